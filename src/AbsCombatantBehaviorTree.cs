@@ -1,0 +1,10 @@
+using UnityEngine;
+using Jalrinor.Tickers;
+using Jalrinor.FiniteStateMachine;
+
+/// <summary>
+/// 作战人员状态基类
+/// </summary>
+public class AbsCombatantBehaviorTree : AbsItemBehaviorTree<CombatantStateType>
+{
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// 出生点
+/// </summary>
+public class CombatantSpawn : AbsCombatantSpawn {
+}

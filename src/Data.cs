@@ -1,0 +1,12 @@
+/*
+ * Declares Data, a class with no fields or methods.
+ */
+using Jalrinor.UI;
+using Jalrinor.Net;
+using Jalrinor.Cs;
+using Google.ProtocolBuffers;
+using Jalrinor.Excel;
+using Yx.Repositories.Impl;
+
+public class Data {	
+}

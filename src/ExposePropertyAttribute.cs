@@ -1,0 +1,9 @@
+/*
+ * Data-less marker attribute that may be placed only on properties.
+ */
+using System;
+
+[AttributeUsage(AttributeTargets.Property)]
+public class ExposePropertyAttribute : Attribute
+{
+}

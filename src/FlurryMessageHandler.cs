@@ -1,0 +1,37 @@
+/*
+ * In AyncPostprocess, when AopAttributeHelper.IsSetMethod accepts the message and the called
+ * method has an AopFlurryAttribute, the call's first input argument is handed to that attribute's
+ * LogEvent. The other three hooks do nothing.
+ */
+using System.Runtime.Remoting.Messaging;
+using UnityEngine;
+
+using Jalrinor.Aop;
+using Jalrinor.Cs;
+
+public class FlurryMessageHandler : IMessageHandler
+{
+	public void AyncPostprocess (IMessage message, ref IMessageCtrl messageCtrl)
+	{
+		if(AopAttributeHelper.IsSetMethod(message)) {
+			var methodCallMessage = message as IMethodCallMessage;
+			var attr = methodCallMessage.GetAttr<AopFlurryAttribute>();
+			if(attr != null) {
+				var value = methodCallMessage.InArgs [0];
+				attr.LogEvent(value);
+			}
+		}
+	}
+
+	public void AyncPreprocess (IMessage message)
+	{
+	}
+
+	public void SyncPostprocess (IMessage message, ref IMessage returnMessage)
+	{
+	}
+
+	public void SyncPreprocess (IMessage message)
+	{
+	}
+}

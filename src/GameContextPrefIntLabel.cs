@@ -1,0 +1,7 @@
+/// <summary>
+/// Integer specialisation of the stored-preference label.
+/// </summary>
+public class GameContextPrefIntLabel : GameContextPrefLabel<int>
+{
+    
+}

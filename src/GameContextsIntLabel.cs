@@ -1,0 +1,7 @@
+/// <summary>
+/// Integer specialisation of the multi-value label.
+/// </summary>
+public class GameContextsIntLabel : GameContextsLabel<int>
+{
+    
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using Jalrinor.Shooter.Commandos;
+
+public class Hide : AbsCommando
+{
+    public Hide()
+    {
+    }
+}

@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using UnityEngine;
+
+namespace Jalrinor.Aop
+{
+    /// <summary>
+    /// Caches attribute, handler and property lookups per call message. The dictionaries are static
+    /// and are never cleared.
+    /// </summary>
+    public class AopAttributeHelper
+    {
+
+        #region Declare
+
+        /// <summary>
+        /// Length of the "get_" or "set_" prefix removed to get the property name.
+        /// </summary>
+        private const int FIELD_COUNT = 4;
+
+        private const string METHOD_GET_START = "get_";
+
+        private const string METHOD_SET_START = "set_";
+
+        /// <summary>
+        /// Keyed by message instance, so each new message does a fresh lookup and adds another
+        /// entry that is never removed.
+        /// </summary>
+        private static Dictionary<IMethodCallMessage, Attribute> sAttrDict = new Dictionary<IMethodCallMessage, Attribute>();
+
+        private static Dictionary<Type, IMessageHandler> sMsgHandlerDict = new Dictionary<Type, IMessageHandler>();
+
+        private static Dictionary<IMethodCallMessage, PropertyInfo> sPropDict = new Dictionary<IMethodCallMessage, PropertyInfo>();
+
+        #endregion
+
+        #region Public
+
+        public static T GetAttr<T>(IMethodCallMessage callMsg) where T : Attribute
+        {
+            Attribute attr = null;
+            if (!sAttrDict.TryGetValue(callMsg, out attr))
+            {
+                // A null lookup result is cached too, so a missing attribute is not looked up
+                // again for that message.
+                attr = Attribute.GetCustomAttribute(GetPropertyInfo(callMsg), typeof(T));
+                // Shares the cache with the other attribute getters, so an earlier lookup of a
+                // different attribute type makes the cast give null.
+                sAttrDict.Add(callMsg, attr);
+            }
+
+            return attr as T;
+        }
+
+        public static IMessageHandler GetMessageHandler(Type type)
+        {
+            IMessageHandler handler = null;
+            if (!sMsgHandlerDict.TryGetValue(type, out handler))
+            {
+                // One shared instance per handler type; types without a public parameterless
+                // constructor throw here.
+                handler = Activator.CreateInstance(type) as IMessageHandler;
+                sMsgHandlerDict.Add(type, handler);
+            }
+
+            return handler;
+        }
+
+        public static AopMethodAttribute GetMethodAttr(IMethodCallMessage callMsg)
+        {
+            Attribute attr = null;
+            if (!sAttrDict.TryGetValue(callMsg, out attr))
+            {
+                MethodInfo methodInfo = callMsg.MethodBase as MethodInfo;
+                attr = Attribute.GetCustomAttribute(methodInfo, typeof(AopMethodAttribute));
+                sAttrDict.Add(callMsg, attr);
+            }
+
+            return attr as AopMethodAttribute;
+        }
+
+        public static AopPropertyAttribute GetPropertyAttr(IMethodCallMessage callMsg)
+        {
+            Attribute attr = null;
+            if (!sAttrDict.TryGetValue(callMsg, out attr))
+            {
+                attr = Attribute.GetCustomAttribute(GetPropertyInfo(callMsg), typeof(AopPropertyAttribute));
+                sAttrDict.Add(callMsg, attr);
+            }
+
+            return attr as AopPropertyAttribute;
+        }
+
+        public static PropertyInfo GetPropertyInfo(IMethodCallMessage callMsg)
+        {
+            PropertyInfo info = null;
+            if (!sPropDict.TryGetValue(callMsg, out info))
+            {
+                // Only valid for property accessors: "get_Score" becomes "Score". Type.GetType
+                // returns null for types it cannot resolve, which then throws.
+                info = Type.GetType(callMsg.TypeName).GetProperty(callMsg.MethodName.Substring(FIELD_COUNT));
+                sPropDict.Add(callMsg, info);
+            }
+            return info;
+        }
+
+        public static bool IsGetMethod(IMessage message)
+        {
+            bool isGetMethod = false;
+            if (message is IMethodCallMessage)
+            {
+                var callMsg = message as IMethodCallMessage;
+                // Name prefix only, so any method whose name starts with "get_" counts as a
+                // getter.
+                if (callMsg.MethodName.StartsWith(METHOD_GET_START))
+                {
+                    isGetMethod = true;
+                }
+            }
+            return isGetMethod;
+        }
+
+        public static bool IsSetMethod(IMessage message)
+        {
+            bool isSetMethod = false;
+            if (message is IMethodCallMessage)
+            {
+                var callMsg = message as IMethodCallMessage;
+                if (callMsg.MethodName.StartsWith(METHOD_SET_START))
+                {
+                    isSetMethod = true;
+                }
+            }
+            return isSetMethod;
+        }
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+using System;
+
+public class LessThanCompareExpressionNode : AbsCompareExpressionNode
+{
+    public LessThanCompareExpressionNode() : base() { }
+
+    public override bool Result()
+    {
+        if (left != null && right != null)
+        {
+            // With both sides present the nodes' comparable results decide the order.
+            return left.Result().CompareTo(right.Result()) < 0;
+        }
+        else if (left != null)
+        {
+            // A present left is treated as not less than a missing right.
+            return false;
+        }
+        else
+        {
+            // A missing left is less than a present right; both missing gives false.
+            return right != null;
+        }
+    }
+}

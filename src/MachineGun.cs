@@ -1,0 +1,18 @@
+/*
+ * Gun whose Fire and Recoil only pass through to AbsGun's versions.
+ */
+using UnityEngine;
+using Jalrinor.Weapons;
+
+public class MachineGun : AbsGun {
+
+	public override void Fire(IWeaponHolder holder)
+	{
+		base.Fire(holder);
+	}
+	
+	public override void Recoil (IWeaponHolder holder)
+	{
+		base.Recoil(holder);
+	}
+}

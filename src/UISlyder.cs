@@ -1,0 +1,190 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Prize wheel that spins with accelerate, cruise and decelerate phases and stops on a chosen slot.
+/// </summary>
+public class UISlyder : MonoBehaviour
+{
+	public UnityEngine.Transform theTransform;
+
+	private System.Collections.Generic.List<UISlyder.SlyderItem> slyderItems;
+
+	public float targetVelocity = 400f;
+
+	public float acc = 200f;
+
+	public float dec = 10f;
+
+	/// <summary>
+	/// Base spin in degrees: 4320 is 12 full turns before the slot offset is subtracted.
+	/// </summary>
+	public float targetAngles = 4320f;
+
+	public class SlyderItem
+	{
+		public int displayWeight;
+
+		public int randomWeight;
+
+		public SlyderItem(int displayWeight, int randomWeight)
+		{
+			this.displayWeight = displayWeight;
+			this.randomWeight = randomWeight;
+		}
+	}
+
+	/// <summary>
+	/// Adds acceleration but clamps to the target once the change from the starting speed would
+	/// exceed the target's distance from it.
+	/// </summary>
+	private float CalcAcc(float currentVelocity, float initVelocity, float targetVelocity, float acceleration, float deltaTime)
+	{
+		float num = currentVelocity + acceleration * deltaTime;
+		float num2 = num - initVelocity;
+		float num3 = targetVelocity - initVelocity;
+		if (Mathf.Abs(num2) > Mathf.Abs(num3))
+		{
+			return targetVelocity;
+		}
+		return initVelocity + num2;
+	}
+
+	public void Goto(int index, Action onFinish)
+	{
+		int num = 0;
+		for (int i = 0; i < this.slyderItems.Count; i++)
+		{
+			UISlyder.SlyderItem slyderItem = this.slyderItems[i];
+			num += slyderItem.displayWeight;
+		}
+		float num2 = 0f;
+		for (int j = 0; j < this.slyderItems.Count; j++)
+		{
+			UISlyder.SlyderItem slyderItem2 = this.slyderItems[j];
+			num2 += (float)slyderItem2.displayWeight;
+			if (j == index)
+			{
+				// Backs up half a slot so the wheel stops at the slot's centre; integer division
+				// halves odd weights down.
+				num2 -= (float)(slyderItem2.displayWeight / 2);
+				break;
+			}
+		}
+		// With eight weight-2 slots (total 16), index 0 gives 1 × 360 / 16 = 22.5°, so the spin is
+		// 4320 − 22.5.
+		this.Rotate(this.theTransform, this.targetVelocity, this.acc, this.dec, this.targetAngles - num2 * 360f / (float)num, true, onFinish);
+	}
+
+	private void OnClick(GameObject go)
+	{
+		this.Random();
+	}
+
+	public void Random()
+	{
+		int num = 0;
+		int num2 = 0;
+		for (int i = 0; i < this.slyderItems.Count; i++)
+		{
+			UISlyder.SlyderItem slyderItem = this.slyderItems[i];
+			num += slyderItem.displayWeight;
+			num2 += slyderItem.randomWeight;
+		}
+		// Chooses the slot by random weight, but places it on the wheel by display weight.
+		int num3 = UnityEngine.Random.Range(0, num2);
+		int num4 = 0;
+		int num5 = 0;
+		for (int j = 0; j < this.slyderItems.Count; j++)
+		{
+			UISlyder.SlyderItem slyderItem2 = this.slyderItems[j];
+			num4 += slyderItem2.displayWeight;
+			num5 += slyderItem2.randomWeight;
+			if (num5 > num3)
+			{
+				num4 -= slyderItem2.displayWeight / 2;
+				break;
+			}
+		}
+		this.Rotate(this.theTransform, this.targetVelocity, this.acc, this.dec, this.targetAngles - (float)num4 * 360f / (float)num, true, null);
+	}
+
+	public void Rotate(UnityEngine.Transform trans, float targetVelocity, float acc, float dec, float targetAngles, bool isClockwise, Action onFinish)
+	{
+		base.StartCoroutine(this.RotateC(trans, targetVelocity, acc, dec, targetAngles, isClockwise, onFinish));
+	}
+
+	private IEnumerator RotateC(UnityEngine.Transform trans, float targetVelocity, float acc, float dec, float targetAngles, bool isClockwise, Action onFinish)
+	{
+		targetAngles += trans.localEulerAngles.z;
+		// These phase times use the fields, not the arguments passed in.
+		float accTime = this.targetVelocity / this.acc;
+		float decTime = this.targetVelocity / this.dec;
+		float accAngles = 0.5f * this.acc * Mathf.Pow(accTime, 2f);
+		float decAngles = 0.5f * this.dec * Mathf.Pow(decTime, 2f);
+		// With the defaults, acceleration takes 2 s and 400°, deceleration 40 s and 8000°, so
+		// cruising time goes negative unless the target is above 8400°.
+		float constTime = (targetAngles - accAngles - decAngles) / this.targetVelocity;
+		float currentVelocity = 0f;
+		float currentTime = 0f;
+		float totalTime = accTime + constTime + decTime;
+		float totalAngles = 0f;
+		float accAndConstTime = accTime + constTime;
+		while (currentTime <= totalTime)
+		{
+			float deltaTime = Time.deltaTime;
+			if (currentTime <= accTime)
+			{
+				currentVelocity = this.CalcAcc(currentVelocity, 0f, this.targetVelocity, this.acc, deltaTime);
+			}
+			else if (currentTime >= accAndConstTime)
+			{
+				// With an initial speed of 0, the clamp stops the speed at 0 rather than letting
+				// it go negative.
+				currentVelocity = this.CalcAcc(currentVelocity, 0f, this.targetVelocity, -this.dec, deltaTime);
+			}
+			float angles = currentVelocity * deltaTime;
+			// Summed but never read.
+			totalAngles += Mathf.Abs(angles);
+			Vector3 tempLocalEulerAngles = trans.localEulerAngles;
+			if (isClockwise)
+			{
+				tempLocalEulerAngles.z -= angles;
+			}
+			else
+			{
+				tempLocalEulerAngles.z += angles;
+			}
+			trans.localEulerAngles = tempLocalEulerAngles;
+			currentTime += deltaTime;
+			yield return null;
+		}
+		if (onFinish != null)
+		{
+			onFinish();
+		}
+		yield return null;
+		yield break;
+	}
+
+	private void Start()
+	{
+		if (this.theTransform == null)
+		{
+			this.theTransform = base.transform;
+		}
+		// Eight equal slots, so each one is 45° and equally likely.
+		this.slyderItems = new System.Collections.Generic.List<UISlyder.SlyderItem>();
+		this.slyderItems.Add(new UISlyder.SlyderItem(2, 2));
+		this.slyderItems.Add(new UISlyder.SlyderItem(2, 2));
+		this.slyderItems.Add(new UISlyder.SlyderItem(2, 2));
+		this.slyderItems.Add(new UISlyder.SlyderItem(2, 2));
+		this.slyderItems.Add(new UISlyder.SlyderItem(2, 2));
+		this.slyderItems.Add(new UISlyder.SlyderItem(2, 2));
+		this.slyderItems.Add(new UISlyder.SlyderItem(2, 2));
+		this.slyderItems.Add(new UISlyder.SlyderItem(2, 2));
+		UIEventListener listener = UIEventListener.Get(base.gameObject);
+		listener.onClick += new UIEventListener.VoidDelegate(this.OnClick);
+	}
+}

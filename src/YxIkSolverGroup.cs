@@ -1,0 +1,18 @@
+using UnityEngine;
+
+using Jalrinor.Cs;
+
+/// <summary>
+/// No behaviour yet.
+/// </summary>
+public class YxIkSolverGroup : MonoBehaviour {
+
+	void Start () {
+	
+	}
+
+	void Update () {
+	
+	}
+
+}
