@@ -9,7 +9,6 @@ using System;
 using Jalrinor.Cs;
 using Jalrinor.GameObjects;
 using Jalrinor.Components;
-using Jalrinor.Timers;
 
 public class Dev
 {

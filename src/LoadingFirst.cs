@@ -1,7 +1,6 @@
 using UnityEngine; 
 using System.Collections; 
 using Jalrinor.Cs;
-using Jalrinor.Services.Https;
 
 public class LoadingFirst : MonoBehaviour {
     public GameObject UC_OBJ;

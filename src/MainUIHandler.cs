@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using com.veltevia.gameserver.shooter;
-using Dev;
+using static Dev;
 using Jalrinor.Actions;
 using Jalrinor.Cs;
 using Jalrinor.Cs.State;

@@ -7,7 +7,7 @@
  * exception is passed to Log.D and swallowed, and methods that return a value then fall back to a
  * fixed result.
  */
-using Dev;
+using static Dev;
 using UnityEngine;
 
 public class Platform

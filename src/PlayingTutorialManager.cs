@@ -10,7 +10,7 @@ using Jalrinor.Tasks;
 using Jalrinor.Tutorials;
 using Jalrinor.UI;
 using Jalrinor.Utils;
-using Dev;
+using static Dev;
 using UnityEngine;
 using MissionInfo = Jalrinor.Excel.MissionInfo;
 

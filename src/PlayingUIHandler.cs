@@ -1,6 +1,6 @@
 using System.Linq;
 using UnityEngine;
-using Dev;
+using static Dev;
 using com.veltevia.basket.copy;
 using Jalrinor.UI;
 using Jalrinor;

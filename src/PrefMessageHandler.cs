@@ -12,7 +12,7 @@ using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using Jalrinor.Aop;
 using UnityEngine;
-using Dev;
+using static Dev;
 
 public class PrefMessageHandler : IMessageHandler
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Dev;
+using static Dev;
 using com.veltevia.basket.copy;
 using com.veltevia.gameserver.data;
 using com.veltevia.gameserver.shooter;

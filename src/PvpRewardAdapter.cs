@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using Dev;
+using static Dev;
 using com.veltevia.basket.copy;
 using com.veltevia.gameserver.data;
 using com.veltevia.gameserver.shooter;

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 
-using Dev;
+using static Dev;
 
 using Jalrinor.Cs;
 using Jalrinor.Datas.Sqlites.Orm;

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using UniRx;
 
-using Dev;
+using static Dev;
 
 public class ShooterUnityHandler : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Jalrinor.Tasks;
-using Dev;
+using static Dev;
 using System;
 
 /// <summary>

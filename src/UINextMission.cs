@@ -1,4 +1,4 @@
-using Dev;
+using static Dev;
 using Jalrinor.Cs;
 using Jalrinor.Scenes;
 

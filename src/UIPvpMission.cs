@@ -1,5 +1,5 @@
 using com.veltevia.gameserver.shooter;
-using Dev;
+using static Dev;
 using System;
 using Jalrinor.Cs;
 using Jalrinor.Scenes;

@@ -10,7 +10,7 @@ namespace Jalrinor.Aop
     /// Caches attribute, handler and property lookups per call message. The dictionaries are static
     /// and are never cleared.
     /// </summary>
-    public class AopAttributeHelper
+    public static class AopAttributeHelper
     {
 
         #region Declare
@@ -38,7 +38,7 @@ namespace Jalrinor.Aop
 
         #region Public
 
-        public static T GetAttr<T>(IMethodCallMessage callMsg) where T : Attribute
+        public static T GetAttr<T>(this IMethodCallMessage callMsg) where T : Attribute
         {
             Attribute attr = null;
             if (!sAttrDict.TryGetValue(callMsg, out attr))

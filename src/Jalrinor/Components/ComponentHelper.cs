@@ -7,10 +7,10 @@ using Jalrinor.Cs;
 namespace Jalrinor.Components
 {
     /// <see cref="ComponentHelper"/>
-    public class ComponentHelper
+    public static class ComponentHelper
     {
         /// <see cref="Get&lt;T&gt;(GameObject)"/>
-        public static T Get<T>(GameObject gameObject) where T : Component
+        public static T Get<T>(this GameObject gameObject) where T : Component
         {
             // Looks up the component by type, but adds it by its short name.
             T component = gameObject.GetComponent(typeof(T)) as T;
@@ -43,7 +43,7 @@ namespace Jalrinor.Components
         /// <param name='type'>
         /// Type.
         /// </param>
-        public static Component Get(GameObject gameObject, Type type)
+        public static Component Get(this GameObject gameObject, Type type)
         {
             Component component = gameObject.GetComponent(type);
             if (component == null)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Jalrinor.Components;
 using Jalrinor.GameObjects;
-using Jalrinor.Dev;
+using static Dev;
 
 namespace Jalrinor.Cs
 {

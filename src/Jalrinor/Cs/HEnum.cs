@@ -13,27 +13,25 @@ namespace Jalrinor.Cs
 	/// </summary>
 	public class HEnum : IEquatable<HEnum>, IComparable<HEnum> 
 	{
-		public HEnum(string name) 
+		/// <summary>
+		/// Without an explicit value, each member counts up from the last value, starting at 0.
+		/// </summary>
+		public HEnum(string name) : this(name, sCounter + 1)
+		{
+		}
+
+		public HEnum(string name, int value) 
 		{
 			Name = name;
-			// Without an explicit value, each member counts up from the last value, starting at 0.
-			this.Value = ++sCounter;
+			Value = value;
+			// Later unnumbered members continue from here, so after (x,5) comes 6.
+			sCounter = value;
 			sMembers.Add(this);
 			// A repeated value keeps its first member in the table.
 			if (!sHashTable.ContainsKey(Value)) 
 			{
 				sHashTable.Add(Value, this);
 			}
-		}
-
-		/// <summary>
-		/// Registered under the counter value first; only then is Value replaced.
-		/// </summary>
-		public HEnum(string name, int value) : this(name) 
-		{
-			Value = value;
-			// Later unnumbered members continue from here, so after (x,5) comes 6.
-			sCounter = value;
 		}
 
 		public string Name { get; set; }
@@ -95,9 +93,7 @@ namespace Jalrinor.Cs
 		{
 			if (sHashTable.ContainsKey(i)) 
 			{
-				// Indexes the list by position, not by value; the two agree only while values run
-				// 0,1,2.
-				return sMembers[i];
+				return (HEnum)sHashTable[i];
 			}
 
 			// An unknown number creates and registers a new member named after it.

@@ -24,7 +24,7 @@ namespace Jalrinor.Cs.Reflections
 
 		public static object GetValueYx(this FieldInfo fieldInfo, object instance)
 		{
-			return null;
+			return fieldInfo.GetValue(instance);
 		}
 		#endregion
 	

@@ -1,0 +1,34 @@
+/*
+ * The start: does the host's part of the player. It points the engine stand-in's persistent data
+ * folder at this machine (setting persistentDataPath in Program.exe.config), registers each scene's
+ * root scripts in build order, loads the first scene and runs the frame loop for the seconds given
+ * on the command line (default 5).
+ */
+using System;
+using System.Configuration;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 5f;
+        Host.PersistentDataPath = Path.GetFullPath(ConfigurationManager.AppSettings["persistentDataPath"] ?? "save");
+        RegisterScenes();
+        Host.LoadScene("LoadingFirst");
+        Host.Run(seconds);
+        Debug.Log("Stopped after " + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + " s of game time in scene " + Application.loadedLevelName);
+    }
+
+    /// <summary>
+    /// The scenes in build order, each with the game's own root scripts it holds.
+    /// </summary>
+    public static void RegisterScenes()
+    {
+        Host.AddScene("LoadingFirst", () => new GameObject("LoadingFirst").AddComponent<LoadingFirst>());
+        Host.AddScene("ShooterLoading", () => { });
+        Host.AddScene("ShooterMain", () => { });
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for UnityEngine.BoneWeight (the engine is not rebuilt): skinning weights of one vertex for the game's scripts.
+namespace UnityEngine
+{
+    public struct BoneWeight
+    {
+        public int boneIndex0;
+        public int boneIndex1;
+        public int boneIndex2;
+        public int boneIndex3;
+        public float weight0;
+        public float weight1;
+        public float weight2;
+        public float weight3;
+    }
+}

@@ -1,0 +1,39 @@
+// Stand-in for UnityEngine.Rect (the engine is not rebuilt): a 2D rectangle for the game's scripts.
+namespace UnityEngine
+{
+    public struct Rect
+    {
+        public float x;
+        public float y;
+        public float width;
+        public float height;
+
+        public Rect(float x, float y, float width, float height)
+        {
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
+        }
+
+        public float xMin
+        {
+            get { return x; }
+        }
+
+        public float xMax
+        {
+            get { return x + width; }
+        }
+
+        public float yMin
+        {
+            get { return y; }
+        }
+
+        public float yMax
+        {
+            get { return y + height; }
+        }
+    }
+}
