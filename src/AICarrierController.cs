@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using Jalrinor.Cs;
 using System.Collections.Generic;
-using Moon.Property;
 using UniRx;
 using Jalrinor.Res;
 using Jalrinor.Tasks;

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Moon.Property;
 using Jalrinor.Shooter.Skills;
-using Jalrinor.Mission;
 
 /// <summary>
 /// Hostage that only runs between points: skill, attack, aim and change states end after one frame.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Jalrinor.Cs;
-using Jalrinor.Shooter.Controllers;
 using Jalrinor.Ai.BehaviorTree.Nodes;
 using Jalrinor.Ai.BehaviorTree.Evaluaters;
 using Jalrinor.Ai.BehaviorTree.Tickers;

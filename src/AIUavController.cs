@@ -5,7 +5,6 @@ using Jalrinor.Tasks;
 using Jalrinor.Cs;
 using Jalrinor.Shooter.Messages;
 using Jalrinor.Shooter;
-using Jalrinor.Shooter.Shot;
 
 /// <summary>
 /// Drone carrier enemy: turns its animated body toward the aim point before attacking, flies

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Jalrinor.Tickers;
-using Jalrinor.FiniteStateMachine;
 
 /// <summary>
 /// 作战人员状态基类

@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using Jalrinor.Shooter.Messages;
-using Yx.Times;
 /// <summary>
 /// Base for items whose state is driven by a behaviour tree found on the same GameObject; the state
 /// properties below read through behaviorTree.input, so they need Awake to have found it.

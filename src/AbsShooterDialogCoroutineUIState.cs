@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using Yx;
 using Jalrinor.Cs;
 using Jalrinor.Tasks;
 using Jalrinor.UI;

@@ -1,4 +1,3 @@
-using Yx;
 using Jalrinor.Cs;
 using Jalrinor.UI;
 

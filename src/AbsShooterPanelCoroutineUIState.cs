@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using Yx;
 using Jalrinor.UI;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using Jalrinor.Components;
 using Jalrinor.Cs;
-using Yx.GameObjects;
 
 /// <summary>
 /// Cover group with one instance per type, created on a GameObject named "_" plus the type name.

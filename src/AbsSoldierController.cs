@@ -2,10 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 using Jalrinor.Res;
-using Jalrinor.Abs;
 using Jalrinor.Cs;
 using Jalrinor.Excel;
-using Jalrinor.Logic;
 using Jalrinor.Shooter.Messages;
 using Jalrinor.Tasks;
 using Animation = UnityEngine.Animation;

@@ -9,11 +9,7 @@ using UnityEngine;
 using Jalrinor.Excel;
 using Jalrinor.UI;
 using Jalrinor.Tasks;
-using Yx.Particles;
-using Yx.Sounds;
-using Yx.Achievements;
 using Jalrinor.Cs;
-using Yx.Res;
 
 public class DailyRewardAdapter : AbsListAdapter<DailyRewardInfo> {
 	/// <summary>

@@ -6,7 +6,6 @@ using Jalrinor.Net;
 using Jalrinor.Cs;
 using Google.ProtocolBuffers;
 using Jalrinor.Excel;
-using Yx.Repositories.Impl;
 
 public class Data {	
 }

@@ -8,7 +8,6 @@ using System.Collections;
 using UnityEngine;
 
 using Jalrinor.Cs;
-using Jalrinor.Io;
 using Jalrinor.Net;
 
 public class DownloadTest : MonoBehaviour

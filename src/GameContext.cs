@@ -5,13 +5,6 @@ using System.Reflection;
 using UnityEngine;
 using Google.ProtocolBuffers;
 using Jalrinor.Cs;
-using Jalrinor.Script;
-using Jalrinor.Collections;
-using Jalrinor.Pb;
-using Skill;
-using Reward;
-using Combatant;
-using Weapon;
 
 public class GameContext : Singleton<GameContext>
 {

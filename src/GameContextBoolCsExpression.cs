@@ -5,7 +5,6 @@ using System.Reflection;
 using Jalrinor.Cs;
 using Jalrinor.Excel;
 using UnityEngine;
-using Jalrinor.Cs.Generic;
 /// <summary>
 /// Condition over game-context values compiled through an expression tree; Get caches one instance
 /// per distinct expression string, so callers sharing a string share its trigger list.

@@ -4,7 +4,6 @@
  * deactivated.
  */
 using UnityEngine;
-using Jalrinor.Assets;
 
 public class GameObjectLoader : ObjectLoader<GameObject> {
 	public bool isEnabledAfterLoading = true;

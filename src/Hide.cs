@@ -1,5 +1,4 @@
 using UnityEngine;
-using Jalrinor.Shooter.Commandos;
 
 public class Hide : AbsCommando
 {

@@ -5,7 +5,6 @@ using Jalrinor.Ai.BehaviorTree;
 using Jalrinor.Ai.BehaviorTree.Tickers;
 using Jalrinor.Ai.BehaviorTree.Evaluaters;
 using Jalrinor.Ai.BehaviorTree.Nodes;
-using Jalrinor.Requin;
 using yX.Injectors;
 
 public class InputBehaviorTree : AbsCombatantBehaviorTree

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Jalrinor.Tasks;
-using Yx.Res;
 
 public class InstantiateTask : AbsNormalTask
 {

@@ -3,13 +3,10 @@
  * stores its messages, fills the pooled "LoseGuide1Dialog" from any TipsDialog message, then runs
  * the base transition. Suppress refills the dialog from those stored messages.
  */
-using Battle;
 using System.Collections;
 using System.Collections.Generic;
-using UI;
 using UnityEngine;
 using Jalrinor.UI;
-using Yx.Utils;
 
 public class LoseGuide1State : AbsShooterDialogCoroutineUIState
 {

@@ -3,13 +3,10 @@
  * messages and fills the pooled "LoseGuideDialog" from any TipsDialog message before the base
  * transition. Suppress fills the dialog again from the kept messages.
  */
-using Battle;
 using System.Collections;
 using System.Collections.Generic;
-using UI;
 using UnityEngine;
 using Jalrinor.UI;
-using Yx.Utils;
 
 public class LoseGuideState : AbsShooterDialogCoroutineUIState
 {

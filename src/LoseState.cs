@@ -4,10 +4,8 @@
  * logs the failed mission. Usurped resets time scale and hides the panel, except when the next
  * state is LevelupState.
  */
-using Battle;
 using System.Collections;
 using System.Collections.Generic;
-using UI;
 using UnityEngine;
 using Jalrinor.Cs;
 using Jalrinor.UI;

@@ -2,7 +2,6 @@
  * Gun whose Fire and Recoil only pass through to AbsGun's versions.
  */
 using UnityEngine;
-using Jalrinor.Weapons;
 
 public class MachineGun : AbsGun {
 

@@ -9,7 +9,6 @@
  * finishes the whole chain at once.
  */
 using UnityEngine;
-using PathologicalGames;
 using Jalrinor;
 using Jalrinor.Cs;
 using Jalrinor.Tasks;

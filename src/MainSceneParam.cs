@@ -4,7 +4,6 @@
 using UnityEngine;
 using Jalrinor.UI;
 using Jalrinor.Cs;
-using Jalrinor.Common;
 
 public class MainSceneParam : ShooterSceneParam
 {

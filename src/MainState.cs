@@ -1,15 +1,9 @@
-using SdkManagerDll.AdManager.YxAction;
-using Jalrinor.AD;
 using System.Collections;
 using UnityEngine;
 using Jalrinor;
-using Galnerex;
 using Jalrinor.Net;
 using Jalrinor.UI;
 using Jalrinor.Cs;
-using SdkManagerDll;
-using ProtoHotUpdate;
-using SdkManagerDll.AdManager;
 
 /// <summary>
 /// Main menu UI state; each entry path resets weapon displays, player facing and the sale timer,

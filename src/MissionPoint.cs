@@ -1,7 +1,6 @@
 using UnityEngine;
 using Jalrinor.Cs;
 using Jalrinor.Excel;
-using Jalrinor.Util;
 
 public class MissionPoint : MonoBehaviour
 {

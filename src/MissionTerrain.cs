@@ -2,7 +2,6 @@ using UnityEngine;
 using Jalrinor.Cs;
 using System.Collections.Generic;
 using Jalrinor.Excel;
-using Jalrinor.Util;
 
 public class MissionTerrain : SingletonScript<MissionTerrain>
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Jalrinor.Cs;
-using Jalrinor.Ngui;
 
 public class MoreGameBadge : MonoBehaviour
 {

@@ -6,7 +6,7 @@
  */
 using UnityEngine;
 using Jalrinor.Cs;
-using GameObjectRecycle;
+using static GameObjectRecycle;
 using Jalrinor.Shooter.Messages;
 using Jalrinor.Tasks;
 using Jalrinor.Excel;

@@ -1,7 +1,6 @@
 using System.Linq;
 using UnityEngine;
 using static Dev;
-using com.veltevia.basket.copy;
 using Jalrinor.UI;
 using Jalrinor;
 using Jalrinor.Cs;

@@ -1,8 +1,8 @@
 /*
  * The start: does the host's part of the player. It points the engine stand-in's persistent data
- * folder at this machine (setting persistentDataPath in Program.exe.config), registers each scene's
- * root scripts in build order, loads the first scene and runs the frame loop for the seconds given
- * on the command line (default 5).
+ * folder and the asset host at this machine (settings persistentDataPath and assetHost in
+ * Program.exe.config), registers each scene's root scripts in build order, loads the first scene
+ * and runs the frame loop for the seconds given on the command line (default 5).
  */
 using System;
 using System.Configuration;
@@ -16,6 +16,7 @@ public static class Program
     {
         float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 5f;
         Host.PersistentDataPath = Path.GetFullPath(ConfigurationManager.AppSettings["persistentDataPath"] ?? "save");
+        DownloadManager.assetHost = ConfigurationManager.AppSettings["assetHost"];
         RegisterScenes();
         Host.LoadScene("LoadingFirst");
         Host.Run(seconds);
@@ -27,8 +28,12 @@ public static class Program
     /// </summary>
     public static void RegisterScenes()
     {
-        Host.AddScene("LoadingFirst", () => new GameObject("LoadingFirst").AddComponent<LoadingFirst>());
-        Host.AddScene("ShooterLoading", () => { });
+        Host.AddScene("LoadingFirst", () =>
+        {
+            new GameObject("LoadingFirst").AddComponent<LoadingFirst>();
+            new GameObject("_Handler").AddComponent<Handler>().IsDontDestroy = true;
+        });
+        Host.AddScene("ShooterLoading", () => new GameObject("SceneLoading").AddComponent<SceneLoading>().defaultLoading = "ShooterMain");
         Host.AddScene("ShooterMain", () => { });
     }
 }

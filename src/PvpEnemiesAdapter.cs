@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using static Dev;
-using com.veltevia.basket.copy;
-using com.veltevia.gameserver.data;
 using com.veltevia.gameserver.shooter;
-using com.veltevia.gameserver.shopping;
-using com.veltevia.gameserver.util;
 using Jalrinor.Excel;
 using Jalrinor.Cs;
 

@@ -1,10 +1,6 @@
 using UnityEngine;
 using static Dev;
-using com.veltevia.basket.copy;
-using com.veltevia.gameserver.data;
 using com.veltevia.gameserver.shooter;
-using com.veltevia.gameserver.shopping;
-using com.veltevia.gameserver.util;
 
 /// <summary>
 /// Fills the player card for duels: name, level, rank, score, medals and rank icon.

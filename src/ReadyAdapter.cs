@@ -5,7 +5,6 @@ using Jalrinor.UI;
 using Jalrinor;
 using Jalrinor.Excel;
 using Jalrinor.Excel;
-using Jalrinor.GamedataManager;
 
 public class ReadyAdapter : MonoBehaviour {
 

@@ -4,9 +4,7 @@ using System;
 using Google.ProtocolBuffers;
 
 using Jalrinor.Cs;
-using Jalrinor.Ui;
 using Jalrinor.Events;
-using Jalrinor.Runtime;
 using Jalrinor.Achievements;
 using Jalrinor.Excel;
 

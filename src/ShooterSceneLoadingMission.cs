@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Jalrinor.Cs;
 using Jalrinor.Scenes;
-using Jalrinor.Common;
 using Jalrinor.Events;
-using Jalrinor.Anim;
 using Jalrinor.Excel;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Jalrinor.Cs;
 using Jalrinor.UI;
-using Jalrinor.Picking;
 
 /// <summary>
 /// Holds every menu and dialog screen by state name and steps back one screen when the back key is

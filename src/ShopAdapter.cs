@@ -1,7 +1,6 @@
 using UnityEngine;
 using Jalrinor.Excel;
 using Jalrinor.Cs;
-using Jalrinor.Cs.IO;
 
 public class ShopAdapter : Jalrinor.UI.AbsListAdapter<ItemInfo>
 {

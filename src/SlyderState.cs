@@ -2,7 +2,6 @@ using UnityEngine;
 using Jalrinor.UI;
 using Jalrinor.Cs;
 using Jalrinor.Excel;
-using Jalrinor.Shooter.Net;
 
 public class SlyderState : AbsShooterPanelCoroutineUIState
 {

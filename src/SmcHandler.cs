@@ -1,8 +1,6 @@
 using UnityEngine;
 using Jalrinor.Cs;
 using Jalrinor.Times;
-using Jalrinor.Ng.MyRpc;
-using Jalrinor.Ng;
 using Jalrinor.Events;
 using System.Collections.Generic;
 

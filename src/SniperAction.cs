@@ -1,9 +1,5 @@
 using UnityEngine;
 using Jalrinor.Cs;
-using Jalrinor.Shooter.Ctrls;
-using Jalrinor.Shooter.Net;
-using Jalrinor.Ng.MyRpc;
-using Jalrinor.Ng;
 using Jalrinor.Times;
 using Jalrinor.Events;
 

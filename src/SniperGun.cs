@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Jalrinor.Cs;
-using Jalrinor.Ng.MyRpc;
-using Jalrinor.Ng;
-using Jalrinor.Shooter.Ctrls;
 using Jalrinor.Events;
-using Jalrinor.Shooter.Net;
 using System.Collections.Generic;
 using Jalrinor.Res;
 

@@ -1,12 +1,10 @@
 using UnityEngine;
-using Jalrinor.Shooter.Net;
 using Jalrinor.Events;
 using Jalrinor.Ai.BehaviorTree;
 using Jalrinor.Times;
 using Jalrinor.Shooter.Messages;
 using Jalrinor.Cs;
 using Jalrinor.Ai.BehaviorTree.Evaluaters;
-using Jalrinor.Ai.BehaviorTree.Actions;
 using System.Collections.Generic;
 
 public class SoldierBehaviorTree : AbsCombatantBehaviorTree

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Jalrinor.Cs;
-using Jalrinor.Shooter.Net;
 
 public class SoundAttach : Attach
 {

@@ -11,13 +11,9 @@ using System;
 using UnityEngine;
 using Jalrinor.Cs;
 using Jalrinor.Components;
-using Jalrinor.Animation;
 using Jalrinor.Excel;
-using Jalrinor.Client;
 using Jalrinor.Shooter;
 using Jalrinor.Shooter.Messages;
-using Jalrinor.Shooter.Map;
-using Jalrinor.Shooter.Weapons;
 using Jalrinor;
 
 public class StrafeAction : AbsCameraAction 

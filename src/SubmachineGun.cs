@@ -3,11 +3,8 @@
  * added.
  */
 using UnityEngine;
-using Jalrinor.Client;
 using Jalrinor.Cs;
-using Jalrinor.Common;
 using Jalrinor.Shooter;
-using Jalrinor.Shooter.Map;
 using Jalrinor.Shooter.Messages;
 
 public class SubmachineGun : AbsGun {

@@ -5,20 +5,13 @@
 using UnityEngine;
 
 using Jalrinor;
-using Jalrinor.Client;
-using Jalrinor.Common;
 using Jalrinor.Components;
 using Jalrinor.Cs;
 using Jalrinor.Excel;
-using Jalrinor.Primitive;
 using Jalrinor.Shooter;
-using Jalrinor.Shooter.Operations;
-using Jalrinor.Shooter.Clues;
-using Jalrinor.Shooter.Filters;
 using Jalrinor.Shooter.Messages;
 using Jalrinor.Shooter.Skills;
 using Jalrinor.Tasks;
-using Jalrinor.Tasks.Nodes;
 
 public class TeammateBehaviorTree : AISoldierBehaviorTree
 {

@@ -6,12 +6,7 @@ using UnityEngine;
 
 using Jalrinor;
 using Jalrinor.Cs;
-using Jalrinor.Math;
 using Jalrinor.Shooter;
-using Jalrinor.Shooter.Clues;
-using Jalrinor.Shooter.Filters;
-using Jalrinor.Shooter.Operations;
-using Pathfinding;
 
 public class TeammateBlindageGroup : AbsSingletonBlindageGroup<TeammateBlindageGroup> 
 {

@@ -12,22 +12,11 @@ using UnityEngine;
 using Jalrinor;
 using Jalrinor.Cs;
 using Jalrinor.Components;
-using Jalrinor.Animation;
-using Jalrinor.Audio;
-using Jalrinor.Common;
 using Jalrinor.Excel;
-using Jalrinor.Police;
-using Jalrinor.Primitive;
 using Jalrinor.Shooter;
-using Jalrinor.Shooter.Clues;
-using Jalrinor.Shooter.Effects;
 using Jalrinor.Shooter.Messages;
 using Jalrinor.Shooter.Skills;
-using Jalrinor.Shooter.Skills.Conditions;
-using Jalrinor.Shooter.Weapons;
-using Jalrinor.Tools;
 using Jalrinor.UI;
-using Pathfinding;
 
 public class TeammateSoldierController :AbsSoldierController
 { 

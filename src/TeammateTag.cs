@@ -9,9 +9,7 @@ using UnityEngine;
 
 
 using Jalrinor;
-using Jalrinor.Architecture;
 using Jalrinor.Shooter;
-using Jalrinor.Tools;
 
 public class TeammateTag :AbsUITag 
 {

@@ -2,7 +2,6 @@
  * Scene parameters that carry the mission info together with the player's and the enemy's user
  * records.
  */
-using Excel;
 
 using Jalrinor.Shooter;
 

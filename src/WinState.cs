@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using Jalrinor.Ads;
 using Jalrinor.UI;
 using Jalrinor.Cs;
 using Jalrinor.Datas.Sqlites;

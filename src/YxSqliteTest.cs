@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Jalrinor.Db;
 
 /// <summary>
 /// No behaviour yet.

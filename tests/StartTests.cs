@@ -6,7 +6,7 @@ using Xunit;
 public class StartTests : EngineTest
 {
     [Fact]
-    public void LoadingFirstAsksForSceneOneAfterOneSecondAndTheRunEndsAtTheGivenTime()
+    public void LoadingFirstAsksForSceneOneAfterOneSecondWhichGoesOnToTheMainMenuAndTheRunEndsAtTheGivenTime()
     {
         var output = new StringWriter();
         TextWriter console = Console.Out;
@@ -22,7 +22,8 @@ public class StartTests : EngineTest
         string log = output.ToString();
         Assert.Contains("Loaded scene 0 LoadingFirst at 0.00 s", log);
         Assert.Contains("Loaded scene 1 ShooterLoading at 1.0", log);
-        Assert.Contains("Stopped after 2.00 s of game time in scene ShooterLoading", log);
+        Assert.Contains("Loaded scene 2 ShooterMain at 1.0", log);
+        Assert.Contains("Stopped after 2.00 s of game time in scene ShooterMain", log);
         Assert.DoesNotContain("Exception", log);
     }
 }

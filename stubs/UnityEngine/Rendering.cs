@@ -114,7 +114,11 @@ namespace UnityEngine
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
     }
 
-    public sealed class AssetBundle : Object { }
+    /// <summary>No bundle content is readable without the engine: an asset loads as missing.</summary>
+    public sealed class AssetBundle : Object
+    {
+        public Object Load(string name) { return null; }
+    }
 
     /// <summary>No network is reached from here: a download finishes with an error and no bundle.</summary>
     public sealed class WWW

@@ -1,11 +1,7 @@
 using UnityEngine;
-using com.veltevia.basket.app.domain;
 using Jalrinor.Cs;
 using Jalrinor.Res;
 using Jalrinor.Tasks;
-using com.veltevia.basket.mission;
-using Jalrinor.Log;
-using Jalrinor.Stats.AttributeOperator;
 namespace Jalrinor.Shooter.Skills{
 	/// <summary>
 	/// 火箭筒类技能

@@ -56,7 +56,7 @@ namespace Jalrinor.Datas.Sqlites.Orm
             {
                 return System.Convert.ToString(value, CultureInfo.InvariantCulture);
             }
-            string text = value == null ? string.Empty : value.ToString();
+            string text = value == null ? string.Empty : System.Convert.ToString(value, CultureInfo.InvariantCulture);
             return "\"" + text.Replace("\"", "\"\"") + "\"";
         }
 

@@ -1,4 +1,3 @@
-using com.veltevia.gameserver.proto;
 namespace com.veltevia.gameserver.shooter.Proto {
   public static class ShooterRequest {
     #region Static variables
