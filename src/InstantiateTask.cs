@@ -1,5 +1,6 @@
 using UnityEngine;
 using Jalrinor.Tasks;
+using Jalrinor.Res;
 
 public class InstantiateTask : AbsNormalTask
 {
