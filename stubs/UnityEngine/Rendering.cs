@@ -299,7 +299,15 @@ namespace UnityEngine
         }
     }
 
-    public class AudioSource : Behaviour { }
+    /// <summary>Nothing is heard: a source keeps its clip and loop flag and whether it was last played or stopped.</summary>
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public bool loop { get; set; }
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+    }
     public class AudioListener : Behaviour { }
     public class GUIText : Behaviour { public string text { get; set; } }
     public class GUITexture : Behaviour { public bool HitTest(Vector3 screenPosition) { return false; } }
