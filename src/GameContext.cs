@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
-using Google.ProtocolBuffers;
 using Jalrinor.Cs;
 
 public class GameContext : Singleton<GameContext>
@@ -1124,6 +1123,14 @@ public class GameContext : Singleton<GameContext>
         // A cached reader is reused without re-probing, so a key that later changes store or type
         // keeps its first resolution.
         return func.Invoke(key);
+    }
+
+    /// <summary>
+    /// GetValue converted to T; a key found nowhere reads as false, which converts to 0.
+    /// </summary>
+    public T GetValue<T>(string key)
+    {
+        return (T)Convert.ChangeType(GetValue(key), typeof(T));
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ public class IntOperator : AbsValueOperator<int>
 
     }
 
-    public IntOperator(string key, int value, ValueTypeTest valueType, object[] messages)
+    public IntOperator(string key, int value, ValueTypeTest valueType, params object[] messages)
         : base(key, value, valueType, messages)
     {
 

@@ -1,0 +1,8 @@
+using System;
+
+/// <summary>
+/// Compares two comparable results.
+/// </summary>
+public abstract class AbsCompareExpressionNode : AbsComparableExpressionNode<IComparable, IComparable, bool>
+{
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Linq.Expressions;
+
+/// <summary>
+/// Compiled condition: Parse turns the text into a System.Linq.Expressions tree and compiles it,
+/// so Value runs a delegate. Numbers meeting in one operation are both taken as float when either
+/// is one, else as int.
+/// </summary>
+public abstract class AbsCsValueExpression<T>
+{
+    public string expressionStr;
+    private Func<T> func;
+
+    public AbsCsValueExpression(string expressionStr)
+    {
+        this.expressionStr = expressionStr;
+    }
+
+    public abstract Expression DefaultValueNode(string str);
+
+    public void Parse()
+    {
+        Expression body = AbsYxExpression.Parse<Expression>(expressionStr, DefaultValueNode, Combine);
+        func = Expression.Lambda<Func<T>>(Expression.Convert(body, typeof(T))).Compile();
+    }
+
+    public T Value()
+    {
+        return func();
+    }
+
+    private static Expression Combine(string op, Expression left, Expression right)
+    {
+        switch (op)
+        {
+            case "||":
+                return Expression.OrElse(Expression.Convert(left, typeof(bool)), Expression.Convert(right, typeof(bool)));
+            case "!":
+                return Expression.Not(Expression.Convert(left, typeof(bool)));
+        }
+        Type type = left.Type == typeof(float) || right.Type == typeof(float) ? typeof(float) : typeof(int);
+        left = Expression.Convert(left, type);
+        right = Expression.Convert(right, type);
+        switch (op)
+        {
+            case ">":
+                return Expression.GreaterThan(left, right);
+            case ">=":
+                return Expression.GreaterThanOrEqual(left, right);
+            case "<":
+                return Expression.LessThan(left, right);
+            case "<=":
+                return Expression.LessThanOrEqual(left, right);
+            case "+":
+                return Expression.Add(left, right);
+            case "-":
+                return Expression.Subtract(left, right);
+            case "*":
+                return Expression.Multiply(left, right);
+            default:
+                return Expression.Divide(left, right);
+        }
+    }
+}
