@@ -7,7 +7,7 @@ using Xunit;
 
 public class EventTests : EngineTest
 {
-    class ShownToaster : UIToaster
+    class ShownToaster : Jalrinor.UI.UIToaster
     {
         public readonly List<string> shown = new List<string>();
 
@@ -18,7 +18,7 @@ public class EventTests : EngineTest
 
     static void Toast(string content)
     {
-        EventManager.Instance.Post(new UIToaster.UIToastEvent { content = content });
+        EventManager.Instance.Post(new Jalrinor.UI.UIToaster.UIToastEvent { content = content });
     }
 
     [Fact]
@@ -62,7 +62,7 @@ public class EventTests : EngineTest
         bool handled = false;
         Func<GameEvent, bool> handler = e => { calls.Add("handler"); return handled; };
         Action<GameEvent> listener = e => calls.Add("listener");
-        Action<UIToaster.UIToastEvent> toastListener = e => calls.Add("toast");
+        Action<Jalrinor.UI.UIToaster.UIToastEvent> toastListener = e => calls.Add("toast");
         EventManager.Instance.RegisterHandler(handler);
         EventManager.Instance.Register(listener);
         EventManager.Instance.Register(toastListener);

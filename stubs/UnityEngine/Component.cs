@@ -13,8 +13,6 @@ namespace UnityEngine
 
         internal void Attach(GameObject go) { owner = go; }
 
-        internal virtual void ResetForCopy(GameObject go) { owner = go; destroyed = false; destroyPending = false; }
-
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
 
@@ -70,7 +68,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool enabledValue = true;
+        internal bool enabledValue = true;
 
         public bool enabled
         {
@@ -90,13 +88,6 @@ namespace UnityEngine
     {
         internal bool awoken, started, enableSent;
         internal List<Coroutine> coroutines = new List<Coroutine>();
-
-        internal override void ResetForCopy(GameObject go)
-        {
-            base.ResetForCopy(go);
-            awoken = started = enableSent = false;
-            coroutines = new List<Coroutine>();
-        }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine, null); }
 

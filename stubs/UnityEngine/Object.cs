@@ -147,8 +147,9 @@ namespace UnityEngine
             foreach (Component c in original.components.ToArray())
             {
                 if (c is Transform || c.destroyed) continue;
-                Component cc = (Component)c.MemberwiseClone();
-                cc.ResetForCopy(copy);
+                Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
+                cc.Attach(copy);
+                CopySerialized(c, cc);
                 copy.components.Add(cc);
                 map[c] = cc;
                 Host.ComponentAdded(cc);
@@ -160,6 +161,28 @@ namespace UnityEngine
             }
             copy.Register();
             return copy;
+        }
+
+        /// <summary>
+        /// Copies what the engine serializes: the public and [SerializeField] fields of the game's
+        /// scripts (all fields of the stand-ins' own components), with lists and arrays copied.
+        /// </summary>
+        static void CopySerialized(Component from, Component to)
+        {
+            if (from is Behaviour b) ((Behaviour)to).enabledValue = b.enabledValue;
+            for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+            {
+                bool engine = t.Assembly == typeof(Object).Assembly;
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+                    if (!engine && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)))) continue;
+                    object v = f.GetValue(from);
+                    if (v is Array array) v = array.Clone();
+                    else if (v is System.Collections.IList && f.FieldType.IsGenericType) v = Activator.CreateInstance(v.GetType(), v);
+                    f.SetValue(to, v);
+                }
+            }
         }
 
         static void RemapFields(Component c, Dictionary<Object, Object> map)
