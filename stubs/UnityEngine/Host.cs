@@ -21,6 +21,7 @@ namespace UnityEngine
         static readonly List<KeyValuePair<float, Action>> timed = new List<KeyValuePair<float, Action>>();
         static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Queue<Action> posted = new Queue<Action>();
         static List<MonoBehaviour> pendingAwake;
         static string pendingScene;
         static AsyncOperation pendingOperation;
@@ -72,6 +73,16 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.Advance(FrameTime);
+            while (true)
+            {
+                Action action;
+                lock (posted)
+                {
+                    if (posted.Count == 0) break;
+                    action = posted.Dequeue();
+                }
+                Guard(action);
+            }
             foreach (var entry in timed.Where(e => e.Key <= Time.time).ToArray())
             {
                 timed.Remove(entry);
@@ -125,6 +136,7 @@ namespace UnityEngine
             coroutines.Clear();
             destroyQueue.Clear();
             timed.Clear();
+            lock (posted) posted.Clear();
             scenes.Clear();
             pendingScene = null;
             pendingOperation = null;
@@ -137,6 +149,12 @@ namespace UnityEngine
         }
 
         internal static void Quit() { QuitRequested = true; }
+
+        /// <summary>Runs the action on the main thread at the start of the next frame; any thread may post.</summary>
+        internal static void Post(Action action)
+        {
+            lock (posted) posted.Enqueue(action);
+        }
 
         static bool Runs(MonoBehaviour mb) { return !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy; }
 
