@@ -4,7 +4,6 @@
 using Jalrinor.UI;
 using Jalrinor.Net;
 using Jalrinor.Cs;
-using Google.ProtocolBuffers;
 using Jalrinor.Excel;
 
 public class Data {	

@@ -97,7 +97,7 @@ public class LevelUp : AbsShooterCoroutineTask
                 // The delay is raised before scheduling, so this star appears 0.4 s after the
                 // previous shown one.
                 delayTime += 0.4f;
-                Singleton<Handler>.Instance.HandleDelay((message) =>
+                SingletonScript<Handler>.Instance.HandleDelay((message) =>
                 {
                     GameObjectPool.Instance.FindComponent<UISprite>("win_01_star02").enabled = true;
 
@@ -116,7 +116,7 @@ public class LevelUp : AbsShooterCoroutineTask
             if (param.missionInfo.taskInfos[2].IsFinished())
             {
                 delayTime += 0.4f;
-                Singleton<Handler>.Instance.HandleDelay((message) =>
+                SingletonScript<Handler>.Instance.HandleDelay((message) =>
                 {
                     GameObjectPool.Instance.FindComponent<UISprite>("win_01_star03").enabled = true;
 
@@ -135,7 +135,7 @@ public class LevelUp : AbsShooterCoroutineTask
 
         // Counters, bar and level check wait until every star has had its turn plus one more
         // second.
-        Singleton<Handler>.Instance.HandleDelay((message) => 
+        SingletonScript<Handler>.Instance.HandleDelay((message) => 
         {
             Singleton<TaskManager>.Instance.Submit(new UILabelRandomTask(GameObjectPool.Instance.FindComponent<UILabel>(expGo), 0, player_exp_tmp, expStr, "+{0}", 1f, null));
             Singleton<TaskManager>.Instance.Submit(new UILabelRandomTask(GameObjectPool.Instance.FindComponent<UILabel>(moneyGo), 0, player_money_tmp, moneyStr, "+{0}", 1f, null));
@@ -176,7 +176,7 @@ public class LevelUp : AbsShooterCoroutineTask
                 // 如果经验条走完后，如果下一等级大于现在，那么提示等级提升
                 if (levelOld < levelNew)
                 {
-                    Singleton<Handler>.Instance.HandleDelay((_) =>
+                    SingletonScript<Handler>.Instance.HandleDelay((_) =>
                     {
                         // After a level-up the bar restarts from 0 and fills to the exp within the
                         // new level's steps.
@@ -185,7 +185,7 @@ public class LevelUp : AbsShooterCoroutineTask
 
                     NGUIRes.SetText(levelGo, "lv." + levelNew);
 
-                    Singleton<Handler>.Instance.HandleDelay((messages) => 
+                    SingletonScript<Handler>.Instance.HandleDelay((messages) => 
                     {
                         GameObjectPool.Instance.Find("black").SetActiveRecursively(false);
 

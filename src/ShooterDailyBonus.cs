@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using Google.ProtocolBuffers;
 
 using Jalrinor.Cs;
 using Jalrinor.Events;

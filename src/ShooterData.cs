@@ -83,7 +83,7 @@ public class ShooterData : SqliteOrmModel
         this.BuyItemInfo(this.GetItemInfo(id), count, onSuccess, onFailed);
     }
 
-    public void BuyItemInfo(ItemInfo itemInfo, int count, Action<ItemInfo> onSuccess, Action<ItemInfo> onFailed)
+    public void BuyItemInfo(ItemInfo itemInfo, int count, Action<ItemInfo> onSuccess, Action<ItemInfo> onFailed = null)
     {
         // Both tags must be set before any currency change, since the spend report reads
         // tmp_buy_type.

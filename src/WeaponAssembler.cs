@@ -73,8 +73,7 @@ public class WeaponAssembler : Jalrinor.Times.AbsBgTimerTask<WeaponAssembler> {
 	}
 
 	/// <summary>
-	/// Pays to finish the queued upgrade early; the quick price is only checked here, never
-	/// deducted.
+	/// Pays the quick price to finish the queued upgrade early.
 	/// </summary>
 	public void DeliveryNow () {
 		item = BgTimer.Instance.GetItem (WEAPON_UPDATE);
@@ -96,6 +95,7 @@ public class WeaponAssembler : Jalrinor.Times.AbsBgTimerTask<WeaponAssembler> {
 
 				var itemInfo = ShooterData.Instance.GetItemInfo (quickPriceType);
 				if (itemInfo != null && itemInfo.count >= quickPrice) {
+					ShooterData.Instance.UpdateItemInfo("Upgrade", itemInfo, -quickPrice, true, true);
 					DeliveryWeapon (item);
 					BgTimer.Instance.Remove (item);
 					item = null;
