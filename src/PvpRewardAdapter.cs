@@ -73,7 +73,7 @@ public class PvpRewardAdapter : AbsUITableListAdapter<ShooterResponse.Types.Rewa
 				}
 
 				// If the prize dialog is not open, the rows are built but hidden.
-				if (Singleton<ShooterUIManager>.Instance.currentStateName != "STATE_PVP_PRIZE")
+				if (SingletonScript<ShooterUIManager>.Instance.currentStateName != "STATE_PVP_PRIZE")
 				{
 					for (int i = 0; i < views.Count; i++)
 					{

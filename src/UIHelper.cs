@@ -50,7 +50,7 @@ public class UIHelper
 	/// <summary>
 	/// Same as the alpha overload, for scale.
 	/// </summary>
-	public static void Begin(TweenScale tween, Vector3 from, Vector3 to, float duration, UITweener.Style style, Action onFinished)
+	public static void Begin(TweenScale tween, Vector3 from, Vector3 to, float duration, UITweener.Style style, Action onFinished = null)
 	{
 		tween.from = from;
 		tween.to = to;
@@ -70,7 +70,7 @@ public class UIHelper
 	/// <summary>
 	/// Same as the alpha overload, for position.
 	/// </summary>
-	public static void Begin(TweenPosition tween, Vector3 from, Vector3 to, float duration, UITweener.Style style, Action onFinished)
+	public static void Begin(TweenPosition tween, Vector3 from, Vector3 to, float duration, UITweener.Style style = UITweener.Style.Once, Action onFinished = null)
 	{
 		tween.from = from;
 		tween.to = to;
