@@ -1,8 +1,9 @@
 /*
  * The start: does the host's part of the player. It points the engine stand-in's persistent data
- * folder and the asset host at this machine (settings persistentDataPath and assetHost in
- * Program.exe.config), registers each scene's root scripts in build order, loads the first scene
- * and runs the frame loop for the seconds given on the command line (default 5).
+ * folder, the asset host and the game server at this machine (settings persistentDataPath,
+ * assetHost, gameServerHost and gameServerPort in Program.exe.config), registers each scene's root
+ * scripts in build order, loads the first scene and runs the frame loop for the seconds given on
+ * the command line (default 5).
  */
 using System;
 using System.Configuration;
@@ -17,6 +18,8 @@ public static class Program
         float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 5f;
         Host.PersistentDataPath = Path.GetFullPath(ConfigurationManager.AppSettings["persistentDataPath"] ?? "save");
         DownloadManager.assetHost = ConfigurationManager.AppSettings["assetHost"];
+        ShooterClientPool.host = ConfigurationManager.AppSettings["gameServerHost"];
+        int.TryParse(ConfigurationManager.AppSettings["gameServerPort"], NumberStyles.None, CultureInfo.InvariantCulture, out ShooterClientPool.port);
         RegisterScenes();
         Host.LoadScene("LoadingFirst");
         Host.Run(seconds);
@@ -32,6 +35,7 @@ public static class Program
         {
             new GameObject("LoadingFirst").AddComponent<LoadingFirst>();
             new GameObject("_Handler").AddComponent<Handler>().IsDontDestroy = true;
+            new GameObject("_ThreadHandler").AddComponent<ThreadHandler>().IsDontDestroy = true;
         });
         Host.AddScene("ShooterLoading", () => new GameObject("SceneLoading").AddComponent<SceneLoading>().defaultLoading = "ShooterMain");
         Host.AddScene("ShooterMain", () => { });

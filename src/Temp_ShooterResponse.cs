@@ -2,7 +2,6 @@ using System;
 using Google.ProtocolBuffers;
 using System.Text;
 using System.Collections.Generic;
-using Google.ProtocolBuffers.Descriptors;
 using Google.ProtocolBuffers.Collections;
 using UnityEngine;
 using Jalrinor.Excel;

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using Jalrinor.Cs;
 using Xunit;
 
+// GameContext keeps its values in PlayerPrefs, which the engine tests reset: never at the same time.
+[Collection("Engine")]
 public class ConditionTests
 {
     static bool Interpreted(string condition)

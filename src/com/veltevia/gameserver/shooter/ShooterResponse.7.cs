@@ -3,7 +3,6 @@
 
 using pb = global::Google.ProtocolBuffers;
 using pbc = global::Google.ProtocolBuffers.Collections;
-using pbd = global::Google.ProtocolBuffers.Descriptors;
 using scg = global::System.Collections.Generic;
 namespace com.veltevia.gameserver.shooter {
   
@@ -717,6 +716,138 @@ namespace com.veltevia.gameserver.shooter {
           internal Builder(ShopItems cloneFrom) {
             result = cloneFrom;
             resultIsReadOnly = true;
+          }
+          
+          private ShopItems PrepareBuilder() {
+            if (resultIsReadOnly) {
+              ShopItems original = result;
+              result = new ShopItems();
+              resultIsReadOnly = false;
+              MergeFrom(original);
+            }
+            return result;
+          }
+          
+          public override bool IsInitialized {
+            get { return result.IsInitialized; }
+          }
+          
+          protected override ShopItems MessageBeingBuilt {
+            get { return PrepareBuilder(); }
+          }
+          
+          public override Builder Clear() {
+            result = DefaultInstance;
+            resultIsReadOnly = true;
+            return this;
+          }
+          
+          public override Builder Clone() {
+            if (resultIsReadOnly) {
+              return new Builder(result);
+            } else {
+              return new Builder().MergeFrom(result);
+            }
+          }
+          
+          public override ShopItems DefaultInstanceForType {
+            get { return global::com.veltevia.gameserver.shooter.ShooterResponse.Types.ShopItems.DefaultInstance; }
+          }
+          
+          public override ShopItems BuildPartial() {
+            if (resultIsReadOnly) {
+              return result;
+            }
+            resultIsReadOnly = true;
+            return result.MakeReadOnly();
+          }
+          
+          protected override Builder ThisBuilder {
+            get { return this; }
+          }
+          
+          public override Builder MergeFrom(pb::IMessageLite other) {
+            if (other is ShopItems) {
+              return MergeFrom((ShopItems) other);
+            } else {
+              base.MergeFrom(other);
+              return this;
+            }
+          }
+          
+          public override Builder MergeFrom(ShopItems other) {
+            if (other == global::com.veltevia.gameserver.shooter.ShooterResponse.Types.ShopItems.DefaultInstance) return this;
+            PrepareBuilder();
+            if (other.shopItem_.Count != 0) {
+              result.shopItem_.Add(other.shopItem_);
+            }
+            return this;
+          }
+          
+          public override Builder MergeFrom(pb::ICodedInputStream input) {
+            return MergeFrom(input, pb::ExtensionRegistry.Empty);
+          }
+          
+          public override Builder MergeFrom(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+            PrepareBuilder();
+            uint tag;
+            string field_name;
+            while (input.ReadTag(out tag, out field_name)) {
+              if(tag == 0 && field_name != null) {
+                int field_ordinal = global::System.Array.BinarySearch(_shopItemsFieldNames, field_name, global::System.StringComparer.Ordinal);
+                if(field_ordinal >= 0)
+                  tag = _shopItemsFieldTags[field_ordinal];
+                else {
+                  ParseUnknownField(input, extensionRegistry, tag, field_name);
+                  continue;
+                }
+              }
+              switch (tag) {
+                case 0: {
+                  throw pb::InvalidProtocolBufferException.InvalidTag();
+                }
+                default: {
+                  if (pb::WireFormat.IsEndGroupTag(tag)) {
+                    return this;
+                  }
+                  ParseUnknownField(input, extensionRegistry, tag, field_name);
+                  break;
+                }
+                case 10: {
+                  input.ReadMessageArray(tag, field_name, result.shopItem_, global::com.veltevia.gameserver.shooter.ShooterResponse.Types.ShopItem.DefaultInstance, extensionRegistry);
+                  break;
+                }
+              }
+            }
+            
+            return this;
+          }
+          
+          public pbc::IPopsicleList<global::com.veltevia.gameserver.shooter.ShooterResponse.Types.ShopItem> ShopItemList {
+            get { return PrepareBuilder().shopItem_; }
+          }
+          public int ShopItemCount {
+            get { return result.ShopItemCount; }
+          }
+          public global::com.veltevia.gameserver.shooter.ShooterResponse.Types.ShopItem GetShopItem(int index) {
+            return result.GetShopItem(index);
+          }
+          public Builder SetShopItem(int index, global::com.veltevia.gameserver.shooter.ShooterResponse.Types.ShopItem value) {
+            pb::ThrowHelper.ThrowIfNull(value, "value");
+            PrepareBuilder();
+            result.shopItem_[index] = value;
+            return this;
+          }
+          public Builder SetShopItem(int index, global::com.veltevia.gameserver.shooter.ShooterResponse.Types.ShopItem.Builder builderForValue) {
+            pb::ThrowHelper.ThrowIfNull(builderForValue, "builderForValue");
+            PrepareBuilder();
+            result.shopItem_[index] = builderForValue.Build();
+            return this;
+          }
+          public Builder ClearShopItem() {
+            PrepareBuilder();
+            result.shopItem_.Clear();
+            return this;
           }
           
           public global::com.veltevia.gameserver.shooter.ShooterResponse.Types.ShopItems.Builder AddRangeShopItem(scg::IEnumerable<global::com.veltevia.gameserver.shooter.ShooterResponse.Types.ShopItem> values) {
