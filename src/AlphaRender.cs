@@ -5,8 +5,6 @@
  */
 using UnityEngine;
 using System;
-using UnityEngine.Rendering;
-using UnityEngine.Events;
 
 [Serializable]
 public class AlphaRender : MonoBehaviour

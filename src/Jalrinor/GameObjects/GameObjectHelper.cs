@@ -37,7 +37,7 @@ namespace Jalrinor.GameObjects
             return null;
         }
 
-        public static void SetLayerRecursively(GameObject go, int layer)
+        public static void SetLayerRecursively(this GameObject go, int layer)
         {
             go.layer = layer;
             foreach (Transform child in go.transform)
