@@ -1,5 +1,6 @@
 using Jalrinor.Components;
 using Jalrinor.Cs;
+using Jalrinor.GameObjects;
 
 /// <summary>
 /// Cover group with one instance per type, created on a GameObject named "_" plus the type name.

@@ -8,6 +8,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using Random = UnityEngine.Random;
 using Jalrinor.Cs;
 
 public class BulletTime : MonoBehaviour

@@ -7,6 +7,7 @@
  */
 using UnityEngine;
 using Jalrinor.Excel;
+using Jalrinor.Achievements;
 using Jalrinor.UI;
 using Jalrinor.Tasks;
 using Jalrinor.Cs;

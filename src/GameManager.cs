@@ -44,7 +44,7 @@ public class GameManager : SingletonScript<GameManager>
 
             // Only a player-camp shot that GameCommander reports as the last one takes this path.
             // Every other hit falls through to normal damage.
-            if (sourceItem.camp == CampType.Player && SingletonScript<GameCommander>.Instance.IsLastShoot(sourceController, targetController, atk))
+            if (sourceItem.camp == Camp.Camp0 && SingletonScript<GameCommander>.Instance.IsLastShoot(sourceController, targetController, atk))
             {
                 // The pause state is disabled and the player's behaviour tree and dragging are
                 // stopped, so the final sequence cannot be paused or steered.

@@ -5,7 +5,7 @@
 using System;
 using Jalrinor.Ai.BehaviorTree.Evaluaters;
 
-public class NextItemStateEvaluater<TEnum> : AbsEvaluater<ItemInput<TEnum>>
+public class NextItemStateEvaluater<TEnum> : AbsEvaluater<ItemInput<TEnum>> where TEnum : struct, IComparable, IFormattable, IConvertible
 {
 	public TEnum theEnum;
 	

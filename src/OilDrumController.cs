@@ -52,7 +52,7 @@ public class OilDrumController : AbsItem
         Vector3 position = this.transform.position;
         Singleton<TaskManager>.Instance.Submit(new EffectTask(EffectsManager.EffectType.WFXM_ExplosiveSmokeGroundSmall, position, 4f, false),
          new SoundEffectTask("fx_explode2", position, false),
-            new HitsInSphereTask(position, 8f, false, new string[] {"Bip001 HeadBip001 Neck" }),
+            new HitsInSphereTask(position, 8f, false, "Bip001 HeadBip001 Neck"),
             new ExplodeTask(this, position, 8f, false),
             new ValueOperatorTask(new IntRefOperator("CURRENT_HP", "TARGET_POWER", -100, ValueTypeTest.Percent, new object[] { this }),
                 ValueOperatorTask.SourceType.OtherCamp,

@@ -78,7 +78,7 @@ public class ShooterData : SqliteOrmModel
         return false;
     }
 
-    public void BuyItemInfo(string id, int count, Action<ItemInfo> onSuccess, Action<ItemInfo> onFailed)
+    public void BuyItemInfo(string id, int count, Action<ItemInfo> onSuccess, Action<ItemInfo> onFailed = null)
     {
         this.BuyItemInfo(this.GetItemInfo(id), count, onSuccess, onFailed);
     }
@@ -121,7 +121,7 @@ public class ShooterData : SqliteOrmModel
         }
     }
 
-    public void BuySpecial(WeaponInfo weaponInfo, Action<WeaponInfo> onSuccess, Action<WeaponInfo> onFailed)
+    public void BuySpecial(WeaponInfo weaponInfo, Action<WeaponInfo> onSuccess, Action<WeaponInfo> onFailed = null)
     {
         Singleton<GameContext>.Instance.tmp_open_type = weaponInfo.ID;
         Singleton<GameContext>.Instance.tmp_buy_type = weaponInfo.ID;

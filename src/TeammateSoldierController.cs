@@ -121,7 +121,7 @@ public class TeammateSoldierController :AbsSoldierController
 
         // Registers with its camp's commander, which is presumably how RandomEnemy and other camp
         // queries come to include it.
-        Jalrinor.Cs.GameCommander.Instance.FindCampCommander(camp).AddCombatant(this);
+        GameCommander.Instance.FindCampCommander(camp).AddCombatant(this);
     }
 
     public override void Update()

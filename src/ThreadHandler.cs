@@ -43,13 +43,19 @@ public class ThreadHandler : SingletonScript<ThreadHandler>
         }
     }
 
-    public void Run<T>(Func<T> work, Action<T> onResult)
+    /// <summary>
+    /// onResult, when given, gets the result on the main thread.
+    /// </summary>
+    public void Run<T>(Func<T> work, Action<T> onResult = null)
     {
         Run(() => {
             T result = work();
-            lock (results)
+            if (onResult != null)
             {
-                results.Enqueue(() => onResult(result));
+                lock (results)
+                {
+                    results.Enqueue(() => onResult(result));
+                }
             }
         });
     }

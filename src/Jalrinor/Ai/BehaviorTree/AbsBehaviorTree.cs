@@ -15,7 +15,7 @@ namespace Jalrinor.Ai.BehaviorTree
         public AbsNode<TInput> currentNode;
         public IEnumerator currentTickCoroutine;
         public IEnumerator currentTransitionCoroutine;
-        private Coroutine tickCoroutine;
+        protected Coroutine tickCoroutine;
 
         /// <summary>
         /// Subclasses build rootNode and input before calling this.
@@ -25,7 +25,7 @@ namespace Jalrinor.Ai.BehaviorTree
             StartCoroutine(UpdateC());
         }
 
-        private IEnumerator UpdateC()
+        protected IEnumerator UpdateC()
         {
             while (true)
             {
@@ -51,7 +51,7 @@ namespace Jalrinor.Ai.BehaviorTree
             }
         }
 
-        private IEnumerator TickC()
+        protected IEnumerator TickC()
         {
             while (currentTransitionCoroutine != null && currentTransitionCoroutine.MoveNext())
             {
@@ -59,7 +59,7 @@ namespace Jalrinor.Ai.BehaviorTree
             }
             currentTransitionCoroutine = null;
             IEnumerator tick = currentTickCoroutine;
-            while (tick.MoveNext())
+            while (tick != null && tick.MoveNext())
             {
                 yield return tick.Current;
             }

@@ -1,0 +1,6 @@
+/// <summary>
+/// The commander of the player's camp.
+/// </summary>
+public class PlayerCampCommader : CampCommander
+{
+}
