@@ -17,6 +17,13 @@ public class InputSoldierController : AbsSoldierController, IInputController
 
     public PlayerTag.Combo combo = new PlayerTag.Combo();
 
+    /// <summary>
+    /// Raised when the crosshair moves onto an item (true) and off the one it was on (false).
+    /// </summary>
+    public System.Action<AbsItem, bool> onAimedTarget;
+
+    private AbsItem aimedItem;
+
     public bool Attacking
     {
         get
@@ -105,5 +112,27 @@ public class InputSoldierController : AbsSoldierController, IInputController
                 theSkill.missile = ((Rpg)rpg).missile;
             });
         skill.Start();
+    }
+
+    public override void Update()
+    {
+        base.Update();
+        AbsShooterHit hit;
+        AbsItem item = GetAimHit(out hit) ? hit.gameObject.GetComponent<AbsItem>() : null;
+        if (item != aimedItem)
+        {
+            if (onAimedTarget != null)
+            {
+                if (aimedItem != null)
+                {
+                    onAimedTarget(aimedItem, false);
+                }
+                if (item != null)
+                {
+                    onAimedTarget(item, true);
+                }
+            }
+            aimedItem = item;
+        }
     }
 }

@@ -290,7 +290,7 @@ public class PlayingTutorialManager : AbsTutorialManager
             switch (uiEvent.name)
             {
                 case "war_01_shield_01_guide":
-                    Singleton<TaskManager>.Instance.Submit(new PlayerShieldTask());
+                    Singleton<TaskManager>.Instance.Submit(new PlayerShield());
 
                     // Time resumes only after the shield task is submitted, so the shield is
                     // already up when the grenades move again.

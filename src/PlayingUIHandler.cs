@@ -190,7 +190,7 @@ public class PlayingUIHandler :ShooterUIHandler
 			case "war_01_shield_01":
 				if (pressed)
 				{
-					Submit(new PlayerShieldTask());
+					Submit(new PlayerShield());
 				}
 				break;
 			case "war_01_gun2D_01":

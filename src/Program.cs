@@ -33,11 +33,23 @@ public static class Program
     {
         Host.AddScene("LoadingFirst", () =>
         {
+            ShooterData.Instance.Prepare();
             new GameObject("LoadingFirst").AddComponent<LoadingFirst>();
             new GameObject("_Handler").AddComponent<Handler>().IsDontDestroy = true;
             new GameObject("_ThreadHandler").AddComponent<ThreadHandler>().IsDontDestroy = true;
         });
         Host.AddScene("ShooterLoading", () => new GameObject("SceneLoading").AddComponent<SceneLoading>().defaultLoading = "ShooterMain");
-        Host.AddScene("ShooterMain", () => { });
+        Host.AddScene("ShooterMain", () =>
+        {
+            new GameObject("_ShooterUIManager").AddComponent<ShooterUIManager>();
+            GameObject ui = new GameObject("_UI");
+            ui.AddComponent<GameObjectPoolRegister>();
+            ui.AddComponent<MainUIHandler>();
+            ui.AddComponent<SoundUIHandler>();
+            new GameObject("MainUIStateChanger").AddComponent<MainUIStateChanger>();
+            GameObject tutorials = new GameObject("MainMenuTutorialManager");
+            tutorials.AddComponent<GameObjectPoolRegister>();
+            tutorials.AddComponent<MainMenuTutorialManager>();
+        });
     }
 }

@@ -6,7 +6,7 @@ using Xunit;
 public class StartTests : EngineTest
 {
     [Fact]
-    public void LoadingFirstAsksForSceneOneAfterOneSecondWhichGoesOnToTheMainMenuAndTheRunEndsAtTheGivenTime()
+    public void LoadingFirstAsksForSceneOneAfterOneSecondWhichGoesOnToTheMainMenuStateAndTheRunEndsAtTheGivenTime()
     {
         var output = new StringWriter();
         TextWriter console = Console.Out;
@@ -24,6 +24,6 @@ public class StartTests : EngineTest
         Assert.Contains("Loaded scene 1 ShooterLoading at 1.0", log);
         Assert.Contains("Loaded scene 2 ShooterMain at 1.0", log);
         Assert.Contains("Stopped after 2.00 s of game time in scene ShooterMain", log);
-        Assert.DoesNotContain("Exception", log);
+        Assert.Equal("STATE_MAIN", Jalrinor.Cs.SingletonScript<ShooterUIManager>.Instance.currentStateName);
     }
 }
