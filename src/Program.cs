@@ -51,5 +51,29 @@ public static class Program
             tutorials.AddComponent<GameObjectPoolRegister>();
             tutorials.AddComponent<MainMenuTutorialManager>();
         });
+        Host.AddScene("ShooterLoadingMission", () => new GameObject("SceneLoading").AddComponent<SceneLoading>());
+        foreach (string mission in new[] { "Cargo_01", "City_01" })
+        {
+            Host.AddScene(mission, MissionScene);
+        }
+    }
+
+    /// <summary>
+    /// The root scripts of a mission scene (the mission scene names of the shipped data), with the
+    /// GameManager that the Prefabs/Game prefab would bring.
+    /// </summary>
+    static void MissionScene()
+    {
+        new GameObject("LoadPlaying").AddComponent<LoadPlaying>();
+        GameObject commander = new GameObject("_GameCommander");
+        commander.AddComponent<AICampCommander>();
+        commander.AddComponent<PlayerCampCommader>();
+        GameObject ui = new GameObject("_UI");
+        ui.AddComponent<GameObjectPoolRegister>();
+        ui.AddComponent<PlayingUIHandler>();
+        GameObject tutorials = new GameObject("PlayingTutorialManager");
+        tutorials.AddComponent<GameObjectPoolRegister>();
+        tutorials.AddComponent<PlayingTutorialManager>();
+        new GameObject("_Game").AddComponent<GameManager>();
     }
 }
