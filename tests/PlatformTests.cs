@@ -177,3 +177,32 @@ public class PlatformTests : DataTest
         Assert.Equal(0.01f * Vector3.one, countDown.transform.localScale);
     }
 }
+
+public class InterstitialTests : DataTest
+{
+    [Fact]
+    public void LosingAMissionAsksForAnInterstitial()
+    {
+        Start();
+        MissionInfo mission = Data.GetMissionInfos()[0];
+        mission.Init();
+        ShooterSceneParam.SetSceneParam("ShooterPlaying", new PlayingSceneParam { missionInfo = mission });
+        foreach (string name in new[] { "lose_01panel", "lose_01_txt01", "lose_01_txt02", "lose_01_txt03", "lose_01_star01", "lose_01_star02", "lose_01_star03" })
+        {
+            new GameObject(name).AddComponent<GameObjectPoolRegister>();
+        }
+        var output = new System.IO.StringWriter();
+        System.IO.TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try
+        {
+            SingletonScript<ShooterUIManager>.Instance.Next("STATE_LOSE");
+            Host.Run(0.2f);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.Contains("CytarenSdk: interstitial asked for", output.ToString());
+    }
+}

@@ -19,8 +19,10 @@ public class CytarenSdk
         Debug.Log("CytarenSdk: " + productId + " is not paid, no store on this machine");
     }
 
+    /// <summary>No ad service: the request is logged and nothing is shown.</summary>
     public void ShowInterstitial()
     {
+        Debug.Log("CytarenSdk: interstitial asked for, no ad service on this machine");
     }
 
     /// <summary>No video is shown, so onCompleted is never called.</summary>
