@@ -37,6 +37,7 @@ public class Issue7Tests : DataTest
     [Fact]
     public void LevelSelectPagesBetweenMissionGroupsAndOpensOnlyAnUnlockedMission()
     {
+        Jalrinor.Scenes.SceneManager.Instance.SetSceneParam("ShooterPlaying", null);
         MainScene();
         GameObject ui = GameObjectPool.Instance.Find("_UI");
         MissionGroupAdapter groups = ui.AddComponent<MissionGroupAdapter>();
