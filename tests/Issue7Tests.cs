@@ -128,6 +128,22 @@ public class Issue7Tests : DataTest
     }
 
     [Fact]
+    public void TheQuitDialogsNoGoesBackToTheMainMenu()
+    {
+        MainScene();
+        Widget("quitgame_01panel").AddComponent<TweenPosition>();
+        ShooterUIManager screens = ShooterUIManager.Instance;
+        screens.currentState.IsAvailable = true;
+        screens.Next("STATE_QUIT");
+        Host.Run(0.6f);
+        Assert.Equal("STATE_QUIT", screens.currentStateName);
+        Tap("quitgame_01_btn01");
+        Host.Run(0.6f);
+        Assert.Equal("STATE_MAIN", screens.currentStateName);
+        Assert.False(Host.QuitRequested);
+    }
+
+    [Fact]
     public void PauseShowsItsPanelAndPausesTheGameAndLeavingItContinues()
     {
         MainScene();
