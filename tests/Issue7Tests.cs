@@ -128,7 +128,7 @@ public class Issue7Tests : DataTest
     }
 
     [Fact]
-    public void TheQuitDialogsNoGoesBackToTheMainMenu()
+    public void TheQuitDialogGoesBackToTheMainMenuOrQuitsAfterTheFade()
     {
         MainScene();
         Widget("quitgame_01panel").AddComponent<TweenPosition>();
@@ -141,6 +141,15 @@ public class Issue7Tests : DataTest
         Host.Run(0.6f);
         Assert.Equal("STATE_MAIN", screens.currentStateName);
         Assert.False(Host.QuitRequested);
+
+        screens.currentState.IsAvailable = true;
+        screens.Next("STATE_QUIT");
+        Host.Run(0.6f);
+        GameObject black = Widget("black");
+        black.AddComponent<UISprite>();
+        black.AddComponent<TweenAlpha>();
+        Tap("quitgame_01_btn03");
+        Assert.True(Host.QuitRequested);
     }
 
     [Fact]
