@@ -66,15 +66,16 @@ public class WeaponAssemblerTests : DataTest
     [Fact]
     public void AQueuedUpgradeIsDeliveredWhenItsTimeComesOrAtOnceForTheQuickPrice()
     {
-        BgTimer.BgTimerItem cri = Queued("WeaponInfo_01-PART_CRI-1", 0.3);
+        BgTimer.BgTimerItem cri = Queued("WeaponInfo_01-PART_CRI-1", 3);
         Start();
-        WeaponRender();
         WeaponAssembler assembler = WeaponAssembler.Instance;
         Host.Frame();
         Assert.False(assembler.IsUpdatable());
         Assert.True(assembler.IsUpdating(Data.Weapon1()));
         Assert.True(assembler.IsUpdating(WeaponAssembler.PART_CRI));
 
+        Host.Run(1.2f);
+        WeaponRender();
         RunUntil(cri.time);
         Assert.Equal(1, Data.Weapon1().criLevel);
         Assert.True(assembler.IsUpdatable());
