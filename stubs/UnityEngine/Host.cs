@@ -166,8 +166,6 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> RootGameObjects() { return gameObjects.Where(g => !g.destroyed && g.transform.parent == null).ToArray(); }
 
-        internal static void ParentChanged(GameObject go) { }
-
         internal static void QueueDestroy(Object o) { destroyQueue.Add(o); }
 
         internal static void After(float seconds, Action action)

@@ -244,8 +244,7 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public float startLifetime { get; set; } = 5f;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
+        public void Play() { }
         public void Simulate(float t, bool withChildren) { }
     }
 
@@ -377,7 +376,7 @@ namespace UnityEngine
         public void AddMixingTransform(Transform mix) { }
     }
 
-    /// <summary>No clips are loaded: states keep the values set on them and play records the last name.</summary>
+    /// <summary>No clips are loaded: states keep the values set on them and nothing plays.</summary>
     public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
@@ -391,12 +390,10 @@ namespace UnityEngine
             }
         }
 
-        public string playing { get; private set; }
-
-        public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
-        public bool Play(string animation, PlayMode mode) { playing = animation; return false; }
-        public void CrossFade(string animation) { playing = animation; }
-        public void CrossFade(string animation, float fadeLength) { playing = animation; }
+        public bool Play(string animation) { return false; }
+        public bool Play(string animation, PlayMode mode) { return false; }
+        public void CrossFade(string animation) { }
+        public void CrossFade(string animation, float fadeLength) { }
         public void Blend(string animation) { }
     }
 

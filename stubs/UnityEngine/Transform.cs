@@ -52,7 +52,6 @@ namespace UnityEngine
             if (parentValue != null) parentValue.children.Remove(this);
             parentValue = value;
             if (value != null) value.children.Add(this);
-            Host.ParentChanged(gameObject);
         }
 
         public Vector3 localPosition { get { return localPositionValue; } set { localPositionValue = value; } }
