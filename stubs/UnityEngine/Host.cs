@@ -20,6 +20,8 @@ namespace UnityEngine
         static readonly List<Object> destroyQueue = new List<Object>();
         static readonly List<KeyValuePair<float, Action>> timed = new List<KeyValuePair<float, Action>>();
         static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
+        static readonly Dictionary<string, Func<Object>> resourceBuilds = new Dictionary<string, Func<Object>>();
+        static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         static readonly Queue<Action> posted = new Queue<Action>();
         static List<MonoBehaviour> pendingAwake;
@@ -53,6 +55,36 @@ namespace UnityEngine
             Application.loadedLevelName = name;
             Debug.Log("Loaded scene " + index + " " + name + " at " + Time.time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " s");
             DeferAwake(scenes[index].Value);
+        }
+
+        /// <summary>
+        /// Puts an asset where Resources.Load finds it by path, as a project's Resources folder holds
+        /// it; build makes it on the first load, and none of its scripts runs, as none of an asset's does.
+        /// </summary>
+        public static void AddResource(string path, Func<Object> build)
+        {
+            resourceBuilds[path] = build;
+        }
+
+        internal static Object Resource(string path)
+        {
+            Object asset;
+            Func<Object> build;
+            if (resources.TryGetValue(path, out asset) || !resourceBuilds.TryGetValue(path, out build)) return asset;
+            List<MonoBehaviour> outer = pendingAwake;
+            int count = gameObjects.Count;
+            pendingAwake = new List<MonoBehaviour>();
+            try
+            {
+                asset = build();
+            }
+            finally
+            {
+                foreach (MonoBehaviour mb in pendingAwake) behaviours.Remove(mb);
+                gameObjects.RemoveRange(count, gameObjects.Count - count);
+                pendingAwake = outer;
+            }
+            return resources[path] = asset;
         }
 
         internal static string SceneName(int index)
@@ -138,6 +170,8 @@ namespace UnityEngine
             timed.Clear();
             lock (posted) posted.Clear();
             scenes.Clear();
+            resourceBuilds.Clear();
+            resources.Clear();
             pendingScene = null;
             pendingOperation = null;
             QuitRequested = false;

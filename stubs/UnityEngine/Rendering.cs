@@ -94,12 +94,12 @@ namespace UnityEngine
         public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
     }
 
-    /// <summary>No asset is bundled: art types load as blank placeholders, prefabs and other assets as missing (null).</summary>
+    /// <summary>No asset is bundled: art types load as blank placeholders, prefabs and other assets as missing (null) unless the host holds them.</summary>
     public static class Resources
     {
         static readonly Type[] art = { typeof(Texture), typeof(Material), typeof(Shader), typeof(AudioClip) };
 
-        public static Object Load(string path) { return null; }
+        public static Object Load(string path) { return Host.Resource(path); }
 
         public static Object Load(string path, Type systemTypeInstance)
         {
@@ -108,7 +108,8 @@ namespace UnityEngine
                     return systemTypeInstance == typeof(Material) ? new Material((Shader)null) { name = path }
                         : systemTypeInstance == typeof(Texture) ? new Texture2D(1, 1) { name = path }
                         : (Object)Activator.CreateInstance(systemTypeInstance, true);
-            return null;
+            Object asset = Host.Resource(path);
+            return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
         }
 
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
