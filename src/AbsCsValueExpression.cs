@@ -20,7 +20,9 @@ public abstract class AbsCsValueExpression<T>
 
     public void Parse()
     {
-        Expression body = AbsYxExpression.Parse<Expression>(expressionStr, DefaultValueNode, Combine);
+        // An empty condition, such as a duel's win and lose triggers, watches nothing and holds
+        // default(T).
+        Expression body = expressionStr.Trim().Length == 0 ? Expression.Default(typeof(T)) : AbsYxExpression.Parse<Expression>(expressionStr, DefaultValueNode, Combine);
         func = Expression.Lambda<Func<T>>(Expression.Convert(body, typeof(T))).Compile();
     }
 

@@ -893,6 +893,10 @@ public class GameManager : SingletonScript<GameManager>
     {
         if (timerEvent == Timer.TimerEvent.OnTimeUp)
         {
+            // The timer stops itself in the frame it runs out, so Update never writes the last
+            // second; all of the time is used.
+            Singleton<GameContext>.Instance.og_time_used = (int)gameTimer.targetTime;
+
             if (playingSceneParam.missionInfo.type == 5)
             {
                 Post(GameEvent.GameEventType.GameOver, "STATE_PVP_LOSE");

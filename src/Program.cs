@@ -66,6 +66,7 @@ public static class Program
     {
         new GameObject("LoadPlaying").AddComponent<LoadPlaying>();
         GameObject commander = new GameObject("_GameCommander");
+        commander.AddComponent<GameObjectPoolRegister>();
         commander.AddComponent<AICampCommander>();
         commander.AddComponent<PlayerCampCommader>();
         GameObject ui = new GameObject("_UI");

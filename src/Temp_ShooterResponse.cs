@@ -367,7 +367,7 @@ public class Temp_ShooterResponse :MonoBehaviour{
         }
       }
 
-      private string publicId_;
+      private string publicId_ = "";
       public string PublicId {
         get { return publicId_; }
         set {

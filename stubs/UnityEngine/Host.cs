@@ -34,10 +34,20 @@ namespace UnityEngine
         /// <summary>The folder Application.persistentDataPath names; the start sets it from a setting.</summary>
         public static string PersistentDataPath { get; set; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "persistent");
 
-        /// <summary>Registers a scene in build order; build creates its root objects and scripts.</summary>
+        /// <summary>
+        /// Registers a scene in build order; build creates its root objects and scripts. Another call
+        /// for a registered scene adds what its build creates to that scene.
+        /// </summary>
         public static void AddScene(string name, Action build)
         {
-            scenes.Add(new KeyValuePair<string, Action>(name, build));
+            int index = scenes.FindIndex(s => s.Key == name);
+            if (index < 0)
+            {
+                scenes.Add(new KeyValuePair<string, Action>(name, build));
+                return;
+            }
+            Action first = scenes[index].Value;
+            scenes[index] = new KeyValuePair<string, Action>(name, () => { first(); build(); });
         }
 
         /// <summary>Loads a registered scene now, as the player does with the first scene of the build.</summary>

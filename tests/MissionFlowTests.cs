@@ -1,0 +1,390 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using com.veltevia.gameserver.shooter;
+using Jalrinor.Cs;
+using Jalrinor.Excel;
+using Jalrinor.Scenes;
+using Jalrinor.Tasks;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// A mission played in the program's own mission scene, from the main menu's start to the result
+/// screen and back: the scene holds the HUD and result widgets the scripts find by name, and the
+/// player prefab that GameManager spawns is registered as a resource.
+/// </summary>
+public class MissionFlowTests : DataTest
+{
+    static readonly string[] Widgets =
+    {
+        "pause_01_progress01", "pause_01_nub101", "UICamera", "war_01_time01", "war_01panel", "testpanel", "combo_01panel", "new_combo",
+        "combo_01_combotxt01", "blood_low", "black",
+        "win_01panel", "win_01_txt01", "win_01_txt02", "win_01_txt03", "win_01_star01", "win_01_star02", "win_01_star03",
+        "win_01_card01", "win_01_card02", "win_01_card03", "win_01_lv01", "win_01_progress01", "win_01_nub01", "win_01_nub02",
+        "lose_01panel", "lose_01_txt01", "lose_01_txt02", "lose_01_txt03", "lose_01_star01", "lose_01_star02", "lose_01_star03",
+        "lose_01_lv01", "lose_01_progress01", "lose_01_nub01", "lose_01_nub02",
+        "pvpwin_01panel", "pvplose_01panel", "pvplose_01_icon", "pvplose_01_name", "pvplose_01_rank",
+        "pvplose_01_star01", "pvplose_01_star02", "pvplose_01_star03", "pvplose_01_txt01", "pvplose_01_txt02", "pvplose_01_txt03",
+    };
+
+    static readonly string[] Buttons = { "win_01_btn01", "win_01_btn02", "win_01_btn03", "lose_01_btn01", "lose_01_btn02", "pause_01_btn03", "pvpwin_01_btn01", "pvplose_01_btn01" };
+
+    static GameManager Manager { get { return SingletonScript<GameManager>.Instance; } }
+
+    static ShooterUIManager Ui { get { return SingletonScript<ShooterUIManager>.Instance; } }
+
+    public MissionFlowTests()
+    {
+        // A new start inherits neither the scene manager's last target level nor the real times
+        // of the last mission start and the last tap, which the engine's restarted clock would put
+        // in the future.
+        typeof(Singleton<SceneManager>).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(UIStartMission).GetField("lastTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
+        typeof(NGUIClick).GetField("lastTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
+    }
+
+    static GameObject Pooled(string name)
+    {
+        GameObject go = new GameObject(name);
+        go.AddComponent<GameObjectPoolRegister>();
+        return go;
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go;
+    }
+
+    /// <summary>
+    /// The player prefab as far as the scripts look into it: the camera rig with its idle camera
+    /// action, and the soldier holding its first weapon.
+    /// </summary>
+    static GameObject PlayerWithCamera()
+    {
+        GameObject root = new GameObject("PlayerWithCamera");
+        GameObject rig = Child(root, "Camera");
+        GameObject camera = Child(rig, "PlayerCamera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        camera.AddComponent<Animation>();
+        camera.AddComponent<BlurEffectWrapper>();
+        camera.AddComponent<GameObjectPoolRegister>();
+        GameObject player = Child(root, "player");
+        IdleAction idle = rig.AddComponent<IdleAction>();
+        idle.targetCamera = camera.GetComponent<Camera>();
+        idle.refrenceTrans = rig.transform;
+        idle.theTransform = camera.transform;
+        idle.leverTransform = rig.transform;
+        idle.targetTransform = Child(rig, "target").transform;
+        rig.AddComponent<CameraAction>().cameraActions = new List<AbsCameraAction> { idle };
+        player.AddComponent<Animation>();
+        player.AddComponent<CombatantAnimation>();
+        player.AddComponent<NavMeshAgent>();
+        InputSoldierController soldier = player.AddComponent<InputSoldierController>();
+        soldier.camp = Camp.Camp0;
+        soldier.characterInfo = new CharacterInfo { hp = 100, currentHp = 100 };
+        soldier.leftInfo = new AbsSoldierController.AnimInfo();
+        soldier.rightInfo = new AbsSoldierController.AnimInfo { handTrans = Child(player, "hand").transform };
+        MachineGun gun = Child(player, "gun").AddComponent<MachineGun>();
+        gun.weaponInfo = ShooterData.Instance.Weapon1();
+        soldier.weapon = gun;
+        soldier.weapons.Add(gun);
+        return root;
+    }
+
+    /// <summary>
+    /// Starts the program on a save past the main menu's mission tutorial and the first mission's
+    /// playing tutorial, with the mission scenes holding their widgets, and runs to the main menu.
+    /// </summary>
+    void Begin()
+    {
+        Start();
+        Context.tutorials_mission = true;
+        Context.tutorials_playing = true;
+        Host.AddResource("Prefabs/NormalMission/PlayerWithCamera", PlayerWithCamera);
+        Host.AddResource("Prefabs/Skill/WP_RPG_01", () => new GameObject("WP_RPG_01").AddComponent<Rpg>().gameObject);
+        foreach (string scene in new[] { "Cargo_01", "City_01" })
+        {
+            Host.AddScene(scene, () =>
+            {
+                foreach (string name in Widgets)
+                {
+                    Pooled(name);
+                }
+                GameObject.Find("black").AddComponent<TweenAlpha>();
+                foreach (string name in Buttons)
+                {
+                    Pooled(name).AddComponent<NGUIClick>();
+                }
+            });
+        }
+        Host.Run(1.5f);
+        Assert.Equal("ShooterMain", Application.loadedLevelName);
+    }
+
+    /// <summary>
+    /// Starts the mission from the main menu as its start button does and runs until the game has
+    /// started.
+    /// </summary>
+    void Play(PlayingSceneParam param)
+    {
+        Ui.currentState.IsAvailable = true;
+        Pooled("black").AddComponent<UISprite>();
+        Pooled("ready_01_start01");
+        Pooled("loading_01panel").AddComponent<TweenAlpha>();
+        GameObject dialog = Pooled("MissionDialog");
+        ShooterSceneLoadingMission loading = dialog.AddComponent<ShooterSceneLoadingMission>();
+        loading.taskDescriptions = new List<UILabel> { Child(dialog, "1").AddComponent<UILabel>(), Child(dialog, "2").AddComponent<UILabel>(), Child(dialog, "3").AddComponent<UILabel>() };
+        loading.tapToStart = Child(dialog, "tap").AddComponent<UILabel>();
+        loading.bgLayer = new GameObject("bg");
+        // The dialog waits switched off until the mission scene has loaded.
+        loading.enabled = false;
+        SceneManager.Instance.SetSceneParam("ShooterPlaying", param);
+        TaskManager.Instance.Submit(new UIStartMission(param.missionInfo));
+        for (int n = 0; n < 500 && Application.loadedLevelName != param.missionInfo.mission_scene; n++)
+        {
+            Host.Frame();
+        }
+        Host.Frame();
+        Assert.Equal(GameEvent.GameEventType.GameStart, Manager.currentEvent);
+        Assert.IsType<InputSoldierController>(Manager.inputController);
+    }
+
+    static void Tap(string name)
+    {
+        GameObjectPool.Instance.Find(name).SendMessage("OnClick");
+    }
+
+    /// <summary>
+    /// Runs until the loading scene has taken the game back to the main menu.
+    /// </summary>
+    static List<string> BackToMainMenu()
+    {
+        var loaded = new List<string>();
+        for (int n = 0; n < 500 && (loaded.Count == 0 || Application.loadedLevelName != "ShooterMain"); n++)
+        {
+            Host.Frame();
+            if (loaded.Count == 0 || loaded[loaded.Count - 1] != Application.loadedLevelName)
+            {
+                loaded.Add(Application.loadedLevelName);
+            }
+        }
+        Host.Run(0.5f);
+        return loaded;
+    }
+
+    [Fact]
+    public void TheClockCountsDownStopsWhilePausedAndRunningOutOfTimeLosesTheMission()
+    {
+        Begin();
+        MissionInfo mission = Data.GetMissionInfos()[0];
+        mission.time = 33;
+        Play(new PlayingSceneParam { missionInfo = mission });
+        Assert.True(Manager.gameTimer.isRunning);
+
+        Host.Run(2.1f);
+        Assert.Equal(2, Context.og_time_used);
+        Assert.Equal("00:31", Context.GetKv<string>("og_time_left_str"));
+        UILabel time = GameObjectPool.Instance.FindComponent<UILabel>("war_01_time01");
+        Assert.NotEqual(Color.red, time.color);
+        Host.Run(1f);
+        Assert.Equal(Color.red, time.color);
+
+        GameManager.Post(GameEvent.GameEventType.GamePause);
+        Assert.Equal(0f, Time.timeScale);
+        Host.Run(2f);
+        Assert.Equal(3, Context.og_time_used);
+        GameManager.Post(GameEvent.GameEventType.GameContinue);
+        Assert.Equal(1f, Time.timeScale);
+        Host.Run(1f);
+        Assert.Equal(4, Context.og_time_used);
+
+        // Time up: the lose ending plays for 3 s, then the lose screen opens.
+        Host.Run(29f);
+        Assert.Equal(GameEvent.GameEventType.GameOver, Manager.currentEvent);
+        Assert.False(Context.og_win);
+        Host.Run(4.5f);
+        Assert.Equal("STATE_LOSE", Ui.currentStateName);
+        Assert.Equal(1, Context.tmp_played);
+        Assert.Equal(0, Context.st_mission_complete);
+        // Running out of time is no near finish.
+        Assert.Equal(33, Context.og_time_used);
+        Assert.Equal(0, Context.st_time_left_min);
+    }
+
+    [Fact]
+    public void WinningMissionOneByItsTriggerCreditsStarsDropsAndExpAndMissionTwoIsOpenAfterARestart()
+    {
+        Begin();
+        MissionInfo mission = Data.GetMissionInfos()[0];
+        Play(new PlayingSceneParam { missionInfo = mission });
+        int cash = Data.GetItemInfo("item01").count;
+        Host.Run(5.1f);
+
+        // Three kills, with what they earn and the card one of them drops, as the enemy camp
+        // counts them.
+        Context.player_exp_tmp = 40;
+        Context.player_money_tmp = 100;
+        string dropped = null;
+        for (int i = 0; i < 100 && dropped == null; i++)
+        {
+            dropped = mission.Drop();
+        }
+        int cards = Data.GetItemInfo(dropped).count;
+        Context.og_enemy_killed = 3;
+        Assert.False(Manager.gameTimer.isRunning);
+
+        // The win is posted 2 s later, the soldier's ending takes 6.2 s and the screen opens 1 s
+        // after it.
+        Host.Run(9.3f);
+        Assert.Equal("STATE_WIN", Ui.currentStateName);
+        Assert.True(Context.og_win);
+        Assert.Equal(1, Context.st_mission_complete);
+        Assert.Equal(1f, Context.og_hp_left);
+        Host.Run(4f);
+        Saved();
+        // og_win and og_hp_left >= 0.5 are met, three head shots are not.
+        Assert.Equal(2, Data.GetMissionStarCount());
+        Assert.Equal(2, Context.st_star_count);
+        Assert.Equal(40, Context.player_exp);
+        Assert.Equal(cash + 100, Data.GetItemInfo("item01").count);
+        Assert.Equal(cards + 1, Data.GetItemInfo(dropped).count);
+
+        Restart();
+        Assert.False(Data.GetMissionInfos()[1].is_locked);
+        Assert.True(Data.GetMissionInfos()[2].is_locked);
+        Assert.Equal(2, Data.GetMissionStarCount());
+        Assert.Equal(40, Context.player_exp);
+        Assert.Equal(cards + 1, Data.GetItemInfo(dropped).count);
+    }
+
+    [Fact]
+    public void LeavingAMissionReloadsTheMainMenuIntoTheStateItsButtonNames()
+    {
+        Begin();
+        MissionInfo mission = Data.GetMissionInfos()[0];
+        Play(new PlayingSceneParam { missionInfo = mission });
+        Host.Run(1f);
+        Tap("pause_01_btn03");
+        Assert.Equal(new[] { "Cargo_01", "ShooterLoading", "ShooterMain" }, BackToMainMenu());
+        Assert.Equal("STATE_MAIN", ShooterSceneParam.GetSceneParam<MainSceneParam>("ShooterMain").uiStateName);
+
+        mission.time = 3;
+        Play(new PlayingSceneParam { missionInfo = mission });
+        Host.Run(3.1f + 4.5f);
+        Assert.Equal("STATE_LOSE", Ui.currentStateName);
+        Tap("lose_01_btn01");
+        Assert.Equal(new[] { "Cargo_01", "ShooterLoading", "ShooterMain" }, BackToMainMenu());
+        Assert.Equal("STATE_READY", ShooterSceneParam.GetSceneParam<MainSceneParam>("ShooterMain").uiStateName);
+
+        // The third mission's next one starts a new group, whose star limit two stars fall short
+        // of: it stays locked and the level screen opens on it.
+        MissionInfo third = Data.GetMissionInfos()[2];
+        MissionInfo fourth = Data.GetMissionInfos()[3];
+        Play(new PlayingSceneParam { missionInfo = third });
+        Context.og_enemy_killed = 3;
+        Host.Run(9.3f);
+        Assert.Equal("STATE_WIN", Ui.currentStateName);
+        Tap("win_01_btn01");
+        Assert.Equal(new[] { "Cargo_01", "ShooterLoading", "ShooterMain" }, BackToMainMenu());
+        MainSceneParam main = ShooterSceneParam.GetSceneParam<MainSceneParam>("ShooterMain");
+        Assert.Equal("STATE_LEVEL", main.uiStateName);
+        Assert.Same(fourth, main.messages[0]);
+        Assert.Same(fourth, ShooterSceneParam.GetSceneParam<PlayingSceneParam>("ShooterPlaying").missionInfo);
+        Assert.Equal(2, Data.GetMissionStarCount());
+        Assert.True(fourth.is_locked);
+    }
+
+    [Fact]
+    public void AGameOverWithinTenSecondsOfTheLastIsDroppedAndAWinWithOneToFiveSecondsLeftIsANearFinish()
+    {
+        Begin();
+        MissionInfo mission = Data.GetMissionInfos()[0];
+        mission.time = 8;
+        Play(new PlayingSceneParam { missionInfo = mission });
+        Host.Run(4.1f);
+        GameManager.Post(GameEvent.GameEventType.GameOver, "STATE_WIN");
+        GameManager.Post(GameEvent.GameEventType.GameOver, "STATE_LOSE");
+        Assert.Equal(1, Context.tmp_played);
+        Assert.True(Context.og_win);
+        Host.Run(7.3f);
+        Assert.Equal("STATE_WIN", Ui.currentStateName);
+        Assert.Equal(1, Context.st_mission_complete);
+        Assert.Equal(1, Context.st_time_left_min);
+
+        Host.Run(3f);
+        GameManager.Post(GameEvent.GameEventType.GameOver, "STATE_LOSE");
+        Assert.Equal(2, Context.tmp_played);
+        Assert.False(Context.og_win);
+    }
+
+    /// <summary>
+    /// A duel against the opponent at index, set up as the PvP list's fight button does.
+    /// </summary>
+    static PlayingSceneParam Duel(int index)
+    {
+        Temp_ShooterResponse response = new Temp_ShooterResponse();
+        MissionInfo mission = new MissionInfo
+        {
+            ID = "MissionInfo_Pvp", name = "MissionInfo_Pvp", mission_scene = "City_01", energy_cost = 3, time = 180, type = 5,
+            win_trigger = string.Empty, lose_trigger = string.Empty, win_settlement = string.Empty, tasks = "TaskInfo_28,TaskInfo_29,TaskInfo_30",
+        };
+        mission.Init();
+        return new PlayingSceneParam { missionInfo = mission, playerInfo = response.Player, enemyInfo = response._emeniesPlayer[index] };
+    }
+
+    [Fact]
+    public void ADuelReportsItsResultToTheServerAndALossGrantsHalfTheOpponentsItemRewards()
+    {
+        GameServer server = new GameServer(0);
+        server.Start();
+        try
+        {
+            ShooterClientPool.host = "127.0.0.1";
+            ShooterClientPool.port = server.Port;
+            typeof(Singleton<ShooterClientPool>).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            var replies = new List<ShooterResponse>();
+            ShooterClientPool.Instance.onRecv += replies.Add;
+            Begin();
+
+            // Lost on time: the loss is reported and half of each item reward is granted.
+            PlayingSceneParam duel = Duel(0);
+            duel.missionInfo.time = 3;
+            Play(duel);
+            Assert.Equal(1, Context.st_pvp_play);
+            var before = new Dictionary<string, int>();
+            foreach (var reward in duel.enemyInfo.Rewards.reward_)
+            {
+                before[reward.ItemId] = Data.GetItemInfo(reward.ItemId).count;
+            }
+            Host.Run(3.1f + 4.5f);
+            Saved();
+            Assert.Equal("STATE_PVP_LOSE", Ui.currentStateName);
+            Assert.Equal(new uint[] { ShooterClientPool.CODE_FIGHT }, replies.ConvertAll(r => r.Code));
+            foreach (var reward in duel.enemyInfo.Rewards.reward_)
+            {
+                Assert.Equal(before[reward.ItemId] + reward.ItemCount / 2, Data.GetItemInfo(reward.ItemId).count);
+            }
+
+            Tap("pvplose_01_btn01");
+            Assert.Equal(new[] { "City_01", "ShooterLoading", "ShooterMain" }, BackToMainMenu());
+            Assert.Equal("STATE_PVP", ShooterSceneParam.GetSceneParam<MainSceneParam>("ShooterMain").uiStateName);
+
+            // Won by the last shot: the win is reported and the win screen opens after the ending.
+            Play(Duel(1));
+            GameManager.Post(GameEvent.GameEventType.GameOver, "STATE_PVP_WIN");
+            Host.Run(7.5f);
+            Saved();
+            Assert.Equal("STATE_PVP_WIN", Ui.currentStateName);
+            Assert.Equal(new uint[] { ShooterClientPool.CODE_FIGHT, ShooterClientPool.CODE_FIGHT }, replies.ConvertAll(r => r.Code));
+            Assert.Equal(2, Context.st_pvp_play);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+}
