@@ -214,13 +214,16 @@ public class NetState : AbsShooterDialogCoroutineUIState
                 ShooterResponse.Types.RewardInfo.Builder rewardInfoBuilder = new ShooterResponse.Types.RewardInfo.Builder();
                 ShooterResponse.Types.Rewards.Builder rewardsBuidler = new ShooterResponse.Types.Rewards.Builder();
                 ShooterResponse.Types.Reward.Builder rewardBuilder = new ShooterResponse.Types.Reward.Builder();
-                // The reward period ends three days after the current UTC time, converted by
-                // BgTimer into a timestamp and cast to long.
+                // The reward week runs from four days before the current UTC time to three days
+                // after it, converted by BgTimer into timestamps and cast to long.
+                rewardInfosBuilder.StartTime = (long)BgTimer.BgTimerItem.DateTimeToJavaTimeStamp(DateTime.UtcNow.AddDays(-4));
+                rewardInfosBuilder.CurrentTime = (long)BgTimer.BgTimerItem.DateTimeToJavaTimeStamp(DateTime.UtcNow);
                 rewardInfosBuilder.EndTime = (long)BgTimer.BgTimerItem.DateTimeToJavaTimeStamp(DateTime.UtcNow.AddDays(3));
 
                 // The tiers cover ranks 1–5, 6–10, 11–50 and 51–100 with no gaps. Because the same
                 // info builder is reused, tiers two to four keep the three rewards set on the
                 // first tier.
+                rewardInfoBuilder.Icon = ShooterData.GetMilitaryIcon(0);
                 rewardInfoBuilder.Title = "Title1";
                 rewardInfoBuilder.Contents = "Contents1";
                 rewardInfoBuilder.RankMin = 1;
@@ -308,6 +311,7 @@ public class NetState : AbsShooterDialogCoroutineUIState
                 shopItemBuilder.ItemCount = 10;
                 shopItemBuilder.PriceType = "item01";
                 shopItemBuilder.PriceCount = 10;
+                shopItemBuilder.IsConsumables = false;
                 shopItemsBuilder.AddShopItem(shopItemBuilder.Build());
 
                 shopItemBuilder.ItemId = "WeaponInfo_02";

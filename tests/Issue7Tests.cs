@@ -174,4 +174,95 @@ public class Issue7Tests : DataTest
         Assert.False(panel.activeSelf);
         Assert.Equal(GameEvent.GameEventType.GameContinue, events.Last().gameEventType);
     }
+
+    /// <summary>
+    /// One achievement row of the panel, with the widgets the achievements dialog fills by name.
+    /// </summary>
+    static Transform AchievementRow(int number)
+    {
+        Transform row = Widget("achievenment_01_panel0" + number).transform;
+        foreach (string name in new[] { "achievenment_01_txt101", "achievenment_01_txt102", "achievenment_01_txt103", "achievenment_01_txt104", "achievenment_01_star01", "achievenment_01_nub12" })
+        {
+            new GameObject(name).AddComponent<UILabel>().transform.parent = row;
+        }
+        foreach (string name in new[] { "achievenment_01_progress01", "achievenment_01_item01", "achievenment_01_btn01" })
+        {
+            new GameObject(name).AddComponent<UISprite>().transform.parent = row;
+        }
+        row.Find("achievenment_01_btn01").gameObject.AddComponent<NGUIClick>();
+        return row;
+    }
+
+    [Fact]
+    public void AchievementsShowTheirProgressAndAFinishedOnePaysOnce()
+    {
+        MainScene();
+        Widget("achievenment_01panel").AddComponent<TweenPosition>();
+        Transform kills = AchievementRow(1), stars = AchievementRow(2);
+        Context.st_enemy_killed_total = 4;
+        ShooterUIManager screens = ShooterUIManager.Instance;
+        screens.currentState.IsAvailable = true;
+        Tap("mainmenu_01_btn11");
+        Assert.Equal("STATE_ACHIEVEMENT", screens.currentStateName);
+        Assert.Equal("Killer I", kills.Find("achievenment_01_txt102").GetComponent<UILabel>().text);
+        Assert.Equal("4/10", kills.Find("achievenment_01_txt103").GetComponent<UILabel>().text);
+        Assert.Equal(0.4f, kills.Find("achievenment_01_progress01").GetComponent<UISprite>().fillAmount, 3);
+        Assert.Equal("1/3", kills.Find("achievenment_01_star01").GetComponent<UILabel>().text);
+        NGUIClick claim = kills.Find("achievenment_01_btn01").GetComponent<NGUIClick>();
+        Assert.False(claim.GetComponent<UISprite>().enabled);
+
+        // Unfinished, a tap pays nothing; finished, a tap pays and the row moves on to the
+        // group's next achievement.
+        ItemInfo gold = Data.GetItemInfo("item02");
+        int before = gold.count;
+        claim.SendMessage("OnClick");
+        Host.Run(0.6f);
+        Assert.Equal(before, gold.count);
+        Context.st_enemy_killed_total = 12;
+        Context.st_star_count = 3;
+        Tap("achievenment_01_close01");
+        screens.currentState.IsAvailable = true;
+        Tap("mainmenu_01_btn11");
+        Assert.Equal("STATE_ACHIEVEMENT", screens.currentStateName);
+        Assert.Equal("10/10", kills.Find("achievenment_01_txt103").GetComponent<UILabel>().text);
+        Assert.True(claim.GetComponent<UISprite>().enabled);
+        claim.SendMessage("OnClick");
+        Host.Run(0.6f);
+        Assert.Equal(before + 5, gold.count);
+        Assert.True(Data.GetDataItem<AchievementInfo>("AchievementInfo_01").isRewarded);
+        Assert.Equal("Killer II", kills.Find("achievenment_01_txt102").GetComponent<UILabel>().text);
+        Assert.Equal("12/50", kills.Find("achievenment_01_txt103").GetComponent<UILabel>().text);
+        Assert.False(claim.GetComponent<UISprite>().enabled);
+
+        // The last achievement of a group stays listed once paid, marked paid, and pays once.
+        NGUIClick starClaim = stars.Find("achievenment_01_btn01").GetComponent<NGUIClick>();
+        ItemInfo cash = Data.GetItemInfo("item01");
+        int cashBefore = cash.count;
+        starClaim.SendMessage("OnClick");
+        Host.Run(0.6f);
+        starClaim.SendMessage("OnClick");
+        Host.Run(0.6f);
+        Assert.Equal(cashBefore + 1000, cash.count);
+        Assert.Equal("Star I", stars.Find("achievenment_01_txt102").GetComponent<UILabel>().text);
+        Assert.True(stars.Find("achievenment_01_txt104").GetComponent<UILabel>().enabled);
+        Assert.False(starClaim.GetComponent<UISprite>().enabled);
+    }
+
+    [Fact]
+    public void APartUpgradeShortOfItsPartFragmentsOpensThePartFragmentDialog()
+    {
+        MainScene();
+        GameObject panel = Widget("partfrag_01panel");
+        panel.AddComponent<TweenPosition>();
+        panel.SetActive(false);
+        ShooterUIManager screens = ShooterUIManager.Instance;
+        screens.currentState.IsAvailable = true;
+        WeaponInfo weapon = Data.Weapon1();
+        Assert.StartsWith("part_frag", weapon.GetUpPriceType(WeaponAssembler.PART_ATT));
+        WeaponAssembler.Instance.UpdateWeapon(weapon, WeaponAssembler.PART_ATT);
+        Host.Run(0.6f);
+        Assert.Equal("STATE_PARTFRAG", screens.currentStateName);
+        Assert.True(panel.activeSelf);
+        Assert.Equal(0, weapon.dmgLevel);
+    }
 }

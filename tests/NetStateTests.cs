@@ -76,8 +76,7 @@ public class NetStateTests : EngineTest
         Assert.Equal(new uint[] { 259 }, handed);
         Assert.Equal("STATE_MAIN", UI.currentStateName);
         Assert.Equal(string.Empty, toast.text);
-        // The screen's own reply after 0.5 s cannot be built (its RewardInfos carry no Icon, a
-        // required field); the failure is logged and nothing more is handed on.
+        // The screen's own reply after 0.5 s comes when the screen has popped and is not handed on.
         Host.Run(0.6f);
         Assert.Equal(new uint[] { 259 }, handed);
 
