@@ -52,15 +52,15 @@ public static class Program
             tutorials.AddComponent<MainMenuTutorialManager>();
         });
         Host.AddScene("ShooterLoadingMission", () => new GameObject("SceneLoading").AddComponent<SceneLoading>());
-        foreach (string mission in new[] { "Cargo_01", "City_01" })
+        foreach (string mission in PvpEnemiesAdapter.sScenes)
         {
             Host.AddScene(mission, MissionScene);
         }
     }
 
     /// <summary>
-    /// The root scripts of a mission scene (the mission scene names of the shipped data), with the
-    /// GameManager that the Prefabs/Game prefab would bring.
+    /// The root scripts of a mission scene (the Terrain scenes that missions and duels load), with
+    /// the GameManager that the Prefabs/Game prefab would bring.
     /// </summary>
     static void MissionScene()
     {

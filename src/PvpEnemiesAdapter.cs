@@ -115,7 +115,7 @@ public class PvpEnemiesAdapter : Jalrinor.UI.AbsListAdapter<Temp_ShooterResponse
 	}
 
 	private static List<MissionGroup> missionGroups = null;
-	private static string[] sScenes = new string[]{
+	internal static string[] sScenes = new string[]{
 		"Terrain_Cargo_1-Cargo_3","Terrain_Cargo_1-Cargo_4","Terrain_Cargo_2-Cargo_1","Terrain_Cargo_2-Cargo_2",
 		"Terrain_City_1-City_3","Terrain_City_1-City_4","Terrain_City_2-City_1","Terrain_City_2-City_2",
 		"Terrain_Desert_1-Desert_1","Terrain_Desert_1-Desert_2","Terrain_Desert_2-Desert_3","Terrain_Desert_2-Desert_4",

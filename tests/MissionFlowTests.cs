@@ -106,7 +106,7 @@ public class MissionFlowTests : DataTest
         Context.tutorials_playing = true;
         Host.AddResource("Prefabs/NormalMission/PlayerWithCamera", PlayerWithCamera);
         Host.AddResource("Prefabs/Skill/WP_RPG_01", () => new GameObject("WP_RPG_01").AddComponent<Rpg>().gameObject);
-        foreach (string scene in new[] { "Cargo_01", "City_01" })
+        foreach (string scene in new[] { "Terrain_Cargo_2-Cargo_1", "Terrain_City_2-City_1" })
         {
             Host.AddScene(scene, () =>
             {
@@ -269,7 +269,7 @@ public class MissionFlowTests : DataTest
         Play(new PlayingSceneParam { missionInfo = mission });
         Host.Run(1f);
         Tap("pause_01_btn03");
-        Assert.Equal(new[] { "Cargo_01", "ShooterLoading", "ShooterMain" }, BackToMainMenu());
+        Assert.Equal(new[] { "Terrain_Cargo_2-Cargo_1", "ShooterLoading", "ShooterMain" }, BackToMainMenu());
         Assert.Equal("STATE_MAIN", ShooterSceneParam.GetSceneParam<MainSceneParam>("ShooterMain").uiStateName);
 
         mission.time = 3;
@@ -277,7 +277,7 @@ public class MissionFlowTests : DataTest
         Host.Run(3.1f + 4.5f);
         Assert.Equal("STATE_LOSE", Ui.currentStateName);
         Tap("lose_01_btn01");
-        Assert.Equal(new[] { "Cargo_01", "ShooterLoading", "ShooterMain" }, BackToMainMenu());
+        Assert.Equal(new[] { "Terrain_Cargo_2-Cargo_1", "ShooterLoading", "ShooterMain" }, BackToMainMenu());
         Assert.Equal("STATE_READY", ShooterSceneParam.GetSceneParam<MainSceneParam>("ShooterMain").uiStateName);
 
         // The third mission's next one starts a new group, whose star limit two stars fall short
@@ -289,7 +289,7 @@ public class MissionFlowTests : DataTest
         Host.Run(9.3f);
         Assert.Equal("STATE_WIN", Ui.currentStateName);
         Tap("win_01_btn01");
-        Assert.Equal(new[] { "Cargo_01", "ShooterLoading", "ShooterMain" }, BackToMainMenu());
+        Assert.Equal(new[] { "Terrain_Cargo_2-Cargo_1", "ShooterLoading", "ShooterMain" }, BackToMainMenu());
         MainSceneParam main = ShooterSceneParam.GetSceneParam<MainSceneParam>("ShooterMain");
         Assert.Equal("STATE_LEVEL", main.uiStateName);
         Assert.Same(fourth, main.messages[0]);
@@ -329,7 +329,7 @@ public class MissionFlowTests : DataTest
         Temp_ShooterResponse response = new Temp_ShooterResponse();
         MissionInfo mission = new MissionInfo
         {
-            ID = "MissionInfo_Pvp", name = "MissionInfo_Pvp", mission_scene = "City_01", energy_cost = 3, time = 180, type = 5,
+            ID = "MissionInfo_Pvp", name = "MissionInfo_Pvp", mission_scene = "Terrain_City_2-City_1", energy_cost = 3, time = 180, type = 5,
             win_trigger = string.Empty, lose_trigger = string.Empty, win_settlement = string.Empty, tasks = "TaskInfo_28,TaskInfo_29,TaskInfo_30",
         };
         mission.Init();
@@ -370,7 +370,7 @@ public class MissionFlowTests : DataTest
             }
 
             Tap("pvplose_01_btn01");
-            Assert.Equal(new[] { "City_01", "ShooterLoading", "ShooterMain" }, BackToMainMenu());
+            Assert.Equal(new[] { "Terrain_City_2-City_1", "ShooterLoading", "ShooterMain" }, BackToMainMenu());
             Assert.Equal("STATE_PVP", ShooterSceneParam.GetSceneParam<MainSceneParam>("ShooterMain").uiStateName);
 
             // Won by the last shot: the win is reported and the win screen opens after the ending.
