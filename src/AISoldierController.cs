@@ -1,5 +1,8 @@
 using System.Collections;
 using UnityEngine;
+using Jalrinor.Cs;
+using Jalrinor.Excel;
+using Jalrinor.Shooter.Messages;
 using Jalrinor.Shooter.Skills;
 
 /// <summary>
@@ -9,6 +12,52 @@ using Jalrinor.Shooter.Skills;
 public class AISoldierController : AbsSoldierController
 {
     [HideInInspector] public AbsUITag infoTag;
+
+    /// <summary>
+    /// Takes its skills and full health from its character, paces its aim and skills by its rage
+    /// as the enemy vehicles do, and heads for the nearest free cover.
+    /// </summary>
+    public override void Start()
+    {
+        base.Start();
+
+        messageTickers.AddTicker(MessageType.Aim, 1f * Random.Range(3f, 6f) / characterInfo.rage);
+        messageTickers.AddTicker(MessageType.UseGrenade, 1f * Random.Range(10f, 20f) / characterInfo.rage);
+        messageTickers.AddTicker(MessageType.UseRpg, 1f * Random.Range(10f, 20f) / characterInfo.rage);
+        messageTickers.AddTicker(MessageType.UseHeal, 1f * Random.Range(10f, 20f) / characterInfo.rage);
+
+        foreach (string skillId in new string[] { characterInfo.SkillInfo_ID_1, characterInfo.SkillInfo_ID_2, characterInfo.SkillInfo_ID_3 })
+        {
+            SkillInfo skillInfo = ShooterData.Instance.GetDataItem<SkillInfo>(skillId);
+            if (skillInfo != null)
+            {
+                AddSkill(AbsSkill.CreateSkill(skillInfo));
+            }
+        }
+
+        characterInfo.currentHp = this.Get<int>("HP");
+
+        ChangeState(CombatantStateType.Goto, SingletonScript<BlindageManager>.Instance.FindNearestAvailableBlindage(gameObject));
+    }
+
+    /// <summary>
+    /// An empty gun is reloaded instead of fired; the attack lasts a frame more so the tree takes
+    /// the reload over from it.
+    /// </summary>
+    public override IEnumerator AttackC()
+    {
+        if (!weapon.CartEnough())
+        {
+            Reload(weapon);
+            yield return null;
+            yield break;
+        }
+        IEnumerator coroutine = base.AttackC();
+        while (coroutine.MoveNext())
+        {
+            yield return coroutine.Current;
+        }
+    }
 
     /// <summary>
     /// Throws (grenade, heal) or shoulders the RPG, and sets the skill off at the end of the pose:

@@ -72,6 +72,44 @@ public class InputSoldierController : AbsSoldierController, IInputController
         return Vector3.zero;
     }
 
+    /// <summary>
+    /// Fires once, and on while fire is held when the gun is a machine gun (type 1), a shot per
+    /// fire time of the gun; an empty gun is reloaded instead, the attack lasting a frame more so
+    /// the tree takes the reload over from it.
+    /// </summary>
+    public override IEnumerator AttackC()
+    {
+        do
+        {
+            if (!weapon.CartEnough())
+            {
+                Reload(weapon);
+                yield return null;
+                yield break;
+            }
+            IEnumerator coroutine = base.AttackC();
+            while (coroutine.MoveNext())
+            {
+                yield return coroutine.Current;
+            }
+            yield return new WaitForSeconds(((AbsGun)weapon).fireTime);
+        }
+        while (Attacking && weapon.GetWeaponInfo().type == 1);
+    }
+
+    /// <summary>
+    /// Each state the player takes is put in the game context, where the enemies watch it.
+    /// </summary>
+    public override IEnumerator OnTick(CombatantStateType stateType, ItemInput<CombatantStateType> input)
+    {
+        Singleton<GameContext>.Instance.playerState = stateType;
+        IEnumerator coroutine = base.OnTick(stateType, input);
+        while (coroutine.MoveNext())
+        {
+            yield return coroutine.Current;
+        }
+    }
+
     public virtual void OnComboTrigger()
     {
         combo.ComboTrigger();

@@ -67,8 +67,13 @@ public static class Program
         new GameObject("LoadPlaying").AddComponent<LoadPlaying>();
         GameObject commander = new GameObject("_GameCommander");
         commander.AddComponent<GameObjectPoolRegister>();
-        commander.AddComponent<AICampCommander>();
-        commander.AddComponent<PlayerCampCommader>();
+        GameCommander gameCommander = commander.AddComponent<GameCommander>();
+        CampCommander playerCamp = commander.AddComponent<PlayerCampCommader>();
+        playerCamp.camp = Camp.Camp0;
+        CampCommander enemyCamp = commander.AddComponent<AICampCommander>();
+        enemyCamp.camp = Camp.Camp1;
+        gameCommander.campCommanders.Add(playerCamp);
+        gameCommander.campCommanders.Add(enemyCamp);
         GameObject ui = new GameObject("_UI");
         ui.AddComponent<GameObjectPoolRegister>();
         ui.AddComponent<PlayingUIHandler>();

@@ -97,10 +97,19 @@ public abstract class MissionTest : EngineTest
         terrain.AddComponent<MissionTerrain>().missionPoints = new List<MissionPoint>();
         new GameObject("point").AddComponent<MissionPoint>().transform.parent = terrain.transform;
         terrain.SetActive(true);
+        Content();
 
         manager = SingletonScript<GameManager>.Instance;
         Host.Frame();
         manager.gameTimer.StartTimer();
+    }
+
+    /// <summary>
+    /// The mission's own content (spawn points, the prefabs it loads), put in place before the
+    /// scene's scripts start.
+    /// </summary>
+    protected virtual void Content()
+    {
     }
 
     public override void Dispose()
