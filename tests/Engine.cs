@@ -21,7 +21,17 @@ public abstract class EngineTest : IDisposable
     public virtual void Dispose()
     {
         Host.Reset();
-        if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+        if (!Directory.Exists(dataPath)) return;
+        try
+        {
+            Directory.Delete(dataPath, true);
+        }
+        catch (IOException)
+        {
+            // A save still running on one of the game's worker threads wrote into the folder.
+            System.Threading.Thread.Sleep(500);
+            Directory.Delete(dataPath, true);
+        }
     }
 }
 
