@@ -343,6 +343,8 @@ public class EnemyTests : MissionTest
         group.SetActive(false);
         MissionPrefabs.Cover bossCover = MissionPrefabs.CoverAt(new Vector3(20, 0, 12));
         bossCover.transform.parent = group.transform;
+        // A second one, for the boss's group picks a free cover other than the one it holds.
+        MissionPrefabs.CoverAt(new Vector3(25, 0, 12)).transform.parent = group.transform;
         group.AddComponent<BossBlindageGroup>();
         group.SetActive(true);
 

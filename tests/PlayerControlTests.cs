@@ -229,32 +229,50 @@ public class PlayerControlTests : MissionTest
         }
     }
 
+    /// <summary>
+    /// An enemy soldier of mission 01, rigged, the grenade its skill, slow to act on its own, at
+    /// a cover of its own, and held by the recycler as the spawn point hands it out.
+    /// </summary>
+    AISoldierController Foe(Vector3 position)
+    {
+        MissionPrefabs.CoverAt(position);
+        GameObject go = new GameObject("enemy");
+        go.SetActive(false);
+        go.transform.position = position;
+        Rig(go);
+        AISoldierController foe = MissionPrefabs.Soldier<AISoldierController, AISoldierBehaviorTree>(go, new CharacterInfo { hp = 20, power = 1, rage = 0.01f, SkillInfo_ID_1 = "SkillInfo_03", SkillInfo_ID_2 = "", SkillInfo_ID_3 = "" }, MissionPrefabs.GunInfo(30, 1));
+        go.SetActive(true);
+        foe.recycleItem = new GameObjectRecycle.GoRecycleItem { go = go, isUsing = true };
+        enemyCamp.AddCombatant(foe);
+        return foe;
+    }
+
     [Fact]
     public void MissionOnesTutorialTakesThePlayerThroughItsStepsInOrder()
     {
         Context.tutorials_all = true;
         Context.tutorials_playing = false;
-        foreach (string name in new[] { "war_01panel", "finger", "finger_left", "finger_right", "player_drag" })
+        foreach (string name in new[] { "war_01panel", "finger", "finger_left", "finger_right", "player_drag",
+            "lose_01_btn02", "lose_01_btn12", "lose_01_btn11", "win_01_btn02", "win_01_btn12", "win_01_btn03", "win_01_btn13" })
         {
             Pooled(name);
         }
+        // The right move button holds its box, a button of its own.
+        Button("war_01_btn51box").transform.parent = GameObjectPool.Instance.Find("war_01_btn51").transform;
         GameObject follow = Pooled("follow");
         follow.AddComponent<UISprite>();
         follow.AddComponent<TweenAlpha>();
         Guider();
         PlayerSoldier();
-        GameObject enemy = new GameObject("enemy");
-        enemy.SetActive(false);
-        enemy.transform.position = new Vector3(0, 0, 10);
-        Rig(enemy);
-        AISoldierController target = MissionPrefabs.Soldier<AISoldierController, AISoldierBehaviorTree>(enemy, new CharacterInfo { hp = 20, power = 1, rage = 0.01f }, MissionPrefabs.GunInfo(30, 1));
-        enemy.SetActive(true);
-        enemyCamp.AddCombatant(target);
-        Enemy(new Vector3(20, 0, 10), 1000);
+        AISoldierController target = Foe(new Vector3(0, 0, 10));
+        AISoldierController sniped = Foe(new Vector3(-10, 0, 10));
+        AISoldierController thrower = Foe(new Vector3(10, 0, 10));
         GameObject go = new GameObject("PlayingTutorialManager");
         go.AddComponent<GameObjectPoolRegister>();
         PlayingTutorialManager tutorials = go.AddComponent<PlayingTutorialManager>();
         var steps = new List<string>();
+        var throws = new List<CombatantStateType>();
+        thrower.onItemEvent += (item, state) => throws.Add(state);
         Host.Frame();
         System.Action note = () =>
         {
@@ -292,7 +310,81 @@ public class PlayerControlTests : MissionTest
         Reach(CombatantStateType.Crouch, 0.5f);
         note();
 
-        Assert.Equal(new[] { "WaitStart", "NormalDrag", "NormalStandUp", "NormalFire", "NormalCrouch", "NormalReload" }, steps.ToArray());
+        // Reload: half a second on, the guide's reload button refills the gun; then the third
+        // enemy is made to throw grenades at the player, and 3 s on the step ends.
+        Frames(0.6f);
+        GameObject.Find("war_01_reload_01_guide").SendMessage("OnClick");
+        Until(() => soldier.weapon.weaponInfo.currentCart == 3, 1f);
+        Frames(3f);
+        Assert.Contains(CombatantStateType.UseSkill, throws);
+        note();
+
+        // Skill: the guide's skill slot throws the player's grenade.
+        throws.Clear();
+        GameObject.Find("war_01_item_bg_01_guide").SendMessage("OnClick");
+        Reach(CombatantStateType.UseSkill, 0.5f);
+        note();
+
+        // Move: the thrower throws again and the game stands still until the guide's move button
+        // (or its box) runs the player to the next cover.
+        Frames(0.4f);
+        Assert.Contains(CombatantStateType.UseSkill, throws);
+        Assert.Equal(0f, Time.timeScale);
+        GameObject.Find("war_01_btn51box_guide").SendMessage("OnClick");
+        Assert.Equal(1f, Time.timeScale);
+        Reach(CombatantStateType.Goto, 1f);
+        Assert.Same(right, soldier.blindage);
+        note();
+
+        // The stand-in's nav agent finds no path, so the run never arrives; the HUD's crouch
+        // button drops the player into the new cover, as arriving does.
+        Frames(0.5f);
+        Press(GameObjectPool.Instance.Find("war_01_crouch_01"), true);
+        Reach(CombatantStateType.Crouch, 0.5f);
+
+        // Weapon change: every gun is left two rounds; 2 s on, the guide's change button takes the
+        // next gun in hand.
+        Assert.Equal(2, soldier.weapons[1].weaponInfo.currentCart);
+        Frames(2f);
+        GameObject.Find("war_01_change_01_guide").SendMessage("OnClick");
+        Host.Frame();
+        Assert.Same(soldier.weapons[1], soldier.weapon);
+        note();
+
+        // Sniper: the view is turned onto the first enemy left, the player's gun turning with it
+        // (as the aim rig of the player's prefab carries it; the test does not build that rig);
+        // the guide's fire button, a moment later, aims at it and leaves the result screens only
+        // a way on; holding fire kills it.
+        AimAt(sniped.transform.position);
+        soldier.transform.LookAt(sniped.transform.position);
+        Host.Frame();
+        note();
+        Frames(0.2f);
+        GameObject.Find("war_01_fire_01_guide").SendMessage("OnClick");
+        Frames(0.3f);
+        Assert.Equal(CombatantStateType.Aim, soldier.CurrentEnum);
+        Assert.Equal("NEXT", GameObjectPool.Instance.FindComponent<UILabel>("lose_01_btn11").text);
+        Assert.False(GameObjectPool.Instance.FindComponent<UIWidget>("win_01_btn02").enabled);
+        note();
+        Press(GameObject.Find("war_01_fire_01_guide"), true);
+        Until(() => Context.GetKv<int>("og_enemy_killed") == 2, 1f);
+        Host.Frame();
+        Assert.Equal(CombatantStateType.Die, sniped.CurrentEnum);
+        Assert.False(soldier.Attacking);
+        note();
+
+        // Crouch again, and the chain ends: the drag widget is back and the tutorial is stored as
+        // done.
+        Assert.False(GameObjectPool.Instance.FindComponent<UIWidget>("player_drag").enabled);
+        Frames(0.4f);
+        GameObject.Find("war_01_crouch_01_guide").SendMessage("OnClick");
+        Reach(CombatantStateType.Crouch, 0.5f);
+        note();
+
+        Assert.Equal(new[] { "WaitStart", "NormalDrag", "NormalStandUp", "NormalFire", "NormalCrouch", "NormalReload", "NormalSkill", "NormalMove",
+            "NormalChangeWeapon", "NormalSniperDrag", "NormalSniperAim", "NormalSniperFire", "NormalSniperCrouch", "none" }, steps.ToArray());
+        Assert.True(GameObjectPool.Instance.FindComponent<UIWidget>("player_drag").enabled);
+        Assert.True(Context.tutorials_playing);
     }
 
     static PlayingTutorialManager Tutorials(int mission)

@@ -186,6 +186,7 @@ namespace UnityEngine
             pendingOperation = null;
             QuitRequested = false;
             Time.Reset();
+            Random.Reset();
             Input.Reset();
             PlayerPrefs.Reload();
             Application.loadedLevel = 0;

@@ -8,7 +8,13 @@ namespace UnityEngine
     {
         private const int Steps = 1 << 24;
 
-        private static readonly System.Random generator = new System.Random(12345);
+        private static System.Random generator = new System.Random(12345);
+
+        /// <summary>Starts the sequence again, as the host does for each new start.</summary>
+        internal static void Reset()
+        {
+            generator = new System.Random(12345);
+        }
 
         /// <summary>A float in [0,1], both ends included.</summary>
         public static float value
