@@ -392,32 +392,13 @@ public class CombatStagedTests : MissionTest
         Assert.Equal(1, playerStates.FindAll(state => state == CombatantStateType.Reload).Count);
     }
 
-    /// <summary>
-    /// A cover point of the mission (the cover prefabs' own script).
-    /// </summary>
-    class Cover : AbsBlindage
-    {
-    }
-
-    static Cover CoverAt(Vector3 position)
-    {
-        GameObject go = new GameObject("cover");
-        go.SetActive(false);
-        go.transform.position = position;
-        Cover cover = go.AddComponent<Cover>();
-        cover.shirkerPosition = go.transform;
-        cover.blindageInfo = new AbsBlindage.BlindageInfo();
-        go.SetActive(true);
-        return cover;
-    }
-
     [Fact]
     public void ACoverIsReservedWhenAFighterHeadsForItAndFreedWhenItLeavesForAnother()
     {
         CarrierCombatantController enemy = Enemy(new Vector3(0, 0, 10), 100);
-        Cover near = CoverAt(new Vector3(0, 0, 12));
-        Cover middle = CoverAt(new Vector3(0, 0, 15));
-        Cover far = CoverAt(new Vector3(0, 0, 30));
+        MissionPrefabs.Cover near = MissionPrefabs.CoverAt(new Vector3(0, 0, 12));
+        MissionPrefabs.Cover middle = MissionPrefabs.CoverAt(new Vector3(0, 0, 15));
+        MissionPrefabs.Cover far = MissionPrefabs.CoverAt(new Vector3(0, 0, 30));
         BlindageManager covers = SingletonScript<BlindageManager>.Instance;
 
         Assert.Same(near, covers.FindNearestAvailableBlindage(enemy.gameObject));
