@@ -37,6 +37,13 @@ public static class Program
             new GameObject("LoadingFirst").AddComponent<LoadingFirst>();
             new GameObject("_Handler").AddComponent<Handler>().IsDontDestroy = true;
             new GameObject("_ThreadHandler").AddComponent<ThreadHandler>().IsDontDestroy = true;
+            new GameObject("_UnityHandler").AddComponent<UnityHandler>().IsDontDestroy = true;
+            GameObject platform = new GameObject("ShooterUnityHandler");
+            platform.AddComponent<ShooterUnityHandler>();
+            GameObject.DontDestroyOnLoad(platform);
+            new GameObject("_FreeRollManager").AddComponent<FreeRollManager>().IsDontDestroy = true;
+            new GameObject("_WeaponAssembler").AddComponent<WeaponAssembler>().IsDontDestroy = true;
+            new GameObject("_EnergyManager").AddComponent<EnergyManager>().IsDontDestroy = true;
         });
         Host.AddScene("ShooterLoading", () => new GameObject("SceneLoading").AddComponent<SceneLoading>().defaultLoading = "ShooterMain");
         Host.AddScene("ShooterMain", () =>
@@ -65,6 +72,7 @@ public static class Program
     static void MissionScene()
     {
         new GameObject("LoadPlaying").AddComponent<LoadPlaying>();
+        new GameObject("UIStateChanger").AddComponent<UIStateChanger>().stateName = "STATE_PLAYING";
         GameObject commander = new GameObject("_GameCommander");
         commander.AddComponent<GameObjectPoolRegister>();
         GameCommander gameCommander = commander.AddComponent<GameCommander>();

@@ -156,7 +156,6 @@ public class EconomyTests : DataTest
         Assert.Equal(0, Data.GetFreeRoll().count);
         BgTimer.BgTimerItem saved = BgTimer.Instance.GetItem(FreeRollManager.FREE_ROLL);
         saved.time = DateTime.UtcNow.AddHours(-1);
-        Assert.NotNull(FreeRollManager.Instance);
         Host.Frame();
         Assert.Equal(1, Data.GetFreeRoll().count);
         Assert.Null(BgTimer.Instance.GetItem(FreeRollManager.FREE_ROLL));
@@ -183,7 +182,6 @@ public class EconomyTests : DataTest
         Restart();
         BgTimer.BgTimerItem saved = BgTimer.Instance.GetItem(EnergyManager.ENERGY);
         saved.time = DateTime.UtcNow.AddMinutes(-GameContext.c_energy_interval * 1.5);
-        Assert.NotNull(EnergyManager.Instance);
         Host.Frame();
         Assert.Equal(6, Data.GetEnergyInfo().count);
         Assert.Equal(DateTime.UtcNow.AddMinutes(GameContext.c_energy_interval * 0.5), EnergyManager.Instance.item.time, TimeSpan.FromSeconds(5));

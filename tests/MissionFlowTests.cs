@@ -19,7 +19,7 @@ public class MissionFlowTests : DataTest
     static readonly string[] Widgets =
     {
         "pause_01_progress01", "pause_01_nub101", "UICamera", "war_01_time01", "war_01panel", "testpanel", "combo_01panel", "new_combo",
-        "combo_01_combotxt01", "blood_low", "black",
+        "combo_01_combotxt01", "blood_low", "black", "pause_01panel",
         "win_01panel", "win_01_txt01", "win_01_txt02", "win_01_txt03", "win_01_star01", "win_01_star02", "win_01_star03",
         "win_01_card01", "win_01_card02", "win_01_card03", "win_01_lv01", "win_01_progress01", "win_01_nub01", "win_01_nub02",
         "lose_01panel", "lose_01_txt01", "lose_01_txt02", "lose_01_txt03", "lose_01_star01", "lose_01_star02", "lose_01_star03",
@@ -28,7 +28,7 @@ public class MissionFlowTests : DataTest
         "pvplose_01_star01", "pvplose_01_star02", "pvplose_01_star03", "pvplose_01_txt01", "pvplose_01_txt02", "pvplose_01_txt03",
     };
 
-    static readonly string[] Buttons = { "win_01_btn01", "win_01_btn02", "win_01_btn03", "lose_01_btn01", "lose_01_btn02", "pause_01_btn03", "pvpwin_01_btn01", "pvplose_01_btn01" };
+    static readonly string[] Buttons = { "war_01_pause_01", "pause_01_btn01", "win_01_btn01", "win_01_btn02", "win_01_btn03", "lose_01_btn01", "lose_01_btn02", "pause_01_btn03", "pvpwin_01_btn01", "pvplose_01_btn01" };
 
     static GameManager Manager { get { return SingletonScript<GameManager>.Instance; } }
 
@@ -193,11 +193,16 @@ public class MissionFlowTests : DataTest
         Host.Run(1f);
         Assert.Equal(Color.red, time.color);
 
-        GameManager.Post(GameEvent.GameEventType.GamePause);
+        // The scene's UIStateChanger has put the UI in STATE_PLAYING: the HUD's pause button
+        // leaves it for the pause screen and the pause screen's button comes back.
+        Assert.Equal("STATE_PLAYING", Ui.currentStateName);
+        Tap("war_01_pause_01");
+        Assert.Equal("STATE_PAUSE", Ui.currentStateName);
         Assert.Equal(0f, Time.timeScale);
         Host.Run(2f);
         Assert.Equal(3, Context.og_time_used);
-        GameManager.Post(GameEvent.GameEventType.GameContinue);
+        Tap("pause_01_btn01");
+        Assert.Equal("STATE_PLAYING", Ui.currentStateName);
         Assert.Equal(1f, Time.timeScale);
         Host.Run(1f);
         Assert.Equal(4, Context.og_time_used);

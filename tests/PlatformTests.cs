@@ -16,11 +16,15 @@ public class PlatformTests : DataTest
 {
     UILabel toast;
 
-    /// <summary>Starts the data and puts the platform handler and the toaster in the scene.</summary>
+    /// <summary>Starts the program, whose first scene holds the platform handler, and puts the toaster in the scene.</summary>
     void StartWithHandler()
     {
         Start();
-        new GameObject("ShooterUnityHandler").AddComponent<ShooterUnityHandler>();
+        Toaster();
+    }
+
+    void Toaster()
+    {
         GameObject toaster = new GameObject("_UIToaster");
         UIToaster toasts = toaster.AddComponent<UIToaster>();
         toasts.toastLabel = toast = toaster.AddComponent<UILabel>();
@@ -37,7 +41,11 @@ public class PlatformTests : DataTest
     [Fact]
     public void AClaimGrantsEachListedItemWithOneToastAndARepeatedPayloadIsIgnored()
     {
-        StartWithHandler();
+        // The platform may send at any time: the handler lives on into the main menu.
+        Start();
+        Host.Run(1.5f);
+        Assert.Equal("ShooterMain", Application.loadedLevelName);
+        Toaster();
         int money = Count("item01"), gold = Count("item02");
         string claim = "{\"item01\":25,\"item02\":\"3\",\"no_such_item\":9}";
 
@@ -138,13 +146,11 @@ public class PlatformTests : DataTest
         Assert.True(Context.st_purchase_buck_first);
         Assert.True(Context.st_purchase_gold_first);
 
-        // A purchase the store reported while the game was not running waits under "AAA".
+        // A purchase the store reported while the game was not running waits under "AAA" and is
+        // credited on the first frame of the next start.
         Data.UpdateItemInfo("Buy", "item02", -Count("item02"), false, false);
         PlayerPrefs.SetInt("AAA", 7);
         Restart();
-        Assert.Equal(0, Count("item02"));
-        new GameObject("ShooterUnityHandler").AddComponent<ShooterUnityHandler>();
-        Host.Frame();
         Assert.Equal(golds[1].count, Count("item02"));
         Assert.False(PlayerPrefs.HasKey("AAA"));
         Host.Frame();

@@ -138,7 +138,6 @@ public class WeaponAssemblerTests : DataTest
         Restart();
         BgTimer.Instance.GetItem(WeaponAssembler.WEAPON_SPECIAL + first.ID).time = DateTime.UtcNow.AddSeconds(-1);
         Assert.Same(Data.GetWeaponInfo(first.ID), Data.GetSpecialSaleWeapon());
-        Assert.NotNull(WeaponAssembler.Instance);
         Host.Frame();
         Assert.Null(Data.GetSpecialSaleWeapon());
         Assert.Null(WeaponAssembler.Instance.GetSpecialSale());
