@@ -47,6 +47,7 @@ public class CoroutineTask {
         while(running) {
             if(paused) {
                 yield return null;
+                continue;
             }
 
             // A null or exhausted coroutine clears running, which ends the loop and fires

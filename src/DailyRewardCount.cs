@@ -15,7 +15,7 @@ public class DailyRewardCount : MonoBehaviour {
 	
 	void Awake() {
 		if((GameContext.Instance.tutorials_upgrade && GameContext.Instance.tutorials_mission) || !GameContext.Instance.tutorials_all) {
-			if(((string)"STATE_MAIN").Equals(ShooterUIManager.Instance.currentState)
+			if(((string)"STATE_MAIN").Equals(ShooterUIManager.Instance.currentStateName)
 				&& ShooterDailyBonus.Instance.IsAvailable()) {
 				Check();
 		    }

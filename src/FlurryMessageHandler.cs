@@ -1,7 +1,7 @@
 /*
  * In AyncPostprocess, when AopAttributeHelper.IsSetMethod accepts the message and the called
  * method has an AopFlurryAttribute, the call's first input argument is handed to that attribute's
- * LogEvent. The other three hooks do nothing.
+ * LogEvent. SyncPostprocess does the same; the other two hooks do nothing.
  */
 using System.Runtime.Remoting.Messaging;
 using UnityEngine;
@@ -29,6 +29,8 @@ public class FlurryMessageHandler : IMessageHandler
 
 	public void SyncPostprocess (IMessage message, ref IMessage returnMessage)
 	{
+		IMessageCtrl messageCtrl = null;
+		AyncPostprocess(message, ref messageCtrl);
 	}
 
 	public void SyncPreprocess (IMessage message)

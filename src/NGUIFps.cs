@@ -15,8 +15,18 @@ public class NGUIFps : MonoBehaviour
 
     void Start(){
         uiLabel = GetComponent<UILabel>();
+        timeleft = updateInterval;
     }
 
     void Update(){
+        timeleft -= Time.deltaTime;
+        accum += Time.timeScale / Time.deltaTime;
+        ++frames;
+        if(timeleft <= 0){
+            uiLabel.text = string.Format("{0:F2} FPS", accum / frames);
+            timeleft = updateInterval;
+            accum = 0;
+            frames = 0;
+        }
     }
 }

@@ -546,8 +546,8 @@ public class ShooterData : SqliteOrmModel
             MissionInfo info = missionInfos[i];
             if (info.IsAvailable())
             {
-                // This assumes ten missions per group in table order. Index 23 gives group 2.
-                return i / 10;
+                // mission_group counts from 1, the page from 0: group 2 gives page 1.
+                return info.mission_group - 1;
             }
         }
         return 0;

@@ -63,7 +63,7 @@ public class ShooterUnityHandler : MonoBehaviour
 	public void OnGetServerTime(long time)
 	{
 		if (ShooterDailyBonus.Instance.FromServer(time)) {
-			if ("STATE_MAIN".Equals(Jalrinor.Cs.SingletonScript<ShooterUIManager>.Instance.currentState)) {
+			if ("STATE_MAIN".Equals(Jalrinor.Cs.SingletonScript<ShooterUIManager>.Instance.currentStateName)) {
 				Jalrinor.Cs.SingletonScript<ShooterUIManager>.Instance.currentState.IsAvailable = true;
 			}
 			Jalrinor.Cs.SingletonScript<ShooterUIManager>.Instance.Next("STATE_DAILYREWARD");

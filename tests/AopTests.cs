@@ -23,6 +23,9 @@ public class AopTestSettings : ContextBoundObject
 
     [AopPref]
     public DateTime LastBonus { get; set; }
+
+    [AopFlurry(Key = "first_win", LogOnce = true)]
+    public int FirstWin { get; set; }
 }
 
 /// <summary>
@@ -69,6 +72,17 @@ public class AopTests : EngineTest
         Assert.Equal("Ghost", restarted.PlayerName);
         Assert.Equal(5000000000L, restarted.Gold);
         Assert.Equal(new DateTime(2024, 2, 29, 18, 30, 0), restarted.LastBonus);
+    }
+
+    [Fact]
+    public void ASetPropertyMarkedForAnalyticsLogsItsEventOnceWhenLoggedOnce()
+    {
+        var settings = new AopTestSettings();
+        Assert.False(PlayerPrefs.HasKey("first_win"));
+        settings.FirstWin = 3;
+
+        Assert.Equal(1, PlayerPrefs.GetInt("first_win"));
+        Assert.Equal(3, settings.FirstWin);
     }
 
     [Fact]

@@ -66,6 +66,17 @@ public class Issue7Tests : DataTest
         new UIMissionGroupNext(false).OnProccess();
         Assert.Equal(Data.GetMissionInfos(count - 1), missions.Items);
 
+        // From the main menu the level screen opens on the group of the latest unlocked mission.
+        Widget("level_01panel").AddComponent<TweenPosition>();
+        GameObject black = Widget("black");
+        black.AddComponent<UISprite>();
+        black.AddComponent<TweenAlpha>();
+        Data.GetMissionInfos(2)[0].is_locked = false;
+        ShooterUIManager.Instance.currentState.IsAvailable = true;
+        Tap("mainmenu_01_mission01");
+        Assert.Equal("STATE_LEVEL", ShooterUIManager.Instance.currentStateName);
+        Assert.Equal(Data.GetMissionInfos(2), missions.Items);
+
         // A tap on a locked mission does nothing; one on the first mission stores it for the
         // mission scene. Views are reused across pages with one listener each.
         groups.Goto(0);

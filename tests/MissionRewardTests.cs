@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using Jalrinor.Cs;
 using Jalrinor.Excel;
 using UnityEngine;
@@ -83,6 +84,36 @@ public class MissionRewardTests : DataTest
         Assert.True(GameObjectPool.Instance.Find("levelup_01panel").activeSelf);
         Assert.Equal("+ 10", adapter.rewardCount.text);
         Assert.Equal("HP: 1000 -> [00ff00]1100[-]", GameObjectPool.Instance.FindComponent<UILabel>("levelup_01_txt103").text);
+
+        // Closing it asks for a rating over the win screen, again after a close, until the
+        // player rates.
+        ShooterUIManager screens = SingletonScript<ShooterUIManager>.Instance;
+        GameObjectPool.Instance.Find("_UI").AddComponent<PlayingUIHandler>();
+        GameObjectPool.Instance.Find("levelup_01_btn01").AddComponent<NGUIClick>();
+        new GameObject("rate_dialogpanel").AddComponent<GameObjectPoolRegister>().gameObject.AddComponent<TweenPosition>();
+        GameObject rate = new GameObject("RateDialog");
+        rate.SetActive(false);
+        rate.AddComponent<GameObjectPoolRegister>();
+        TipsDialog dialog = rate.AddComponent<TipsDialog>();
+        dialog.positiveBtn = new GameObject("rate_btn").AddComponent<NGUIClick>();
+        dialog.closeBtn = new GameObject("rate_close").AddComponent<NGUIClick>();
+        rate.SetActive(true);
+        NGUIClick close = GameObjectPool.Instance.FindComponent<NGUIClick>("levelup_01_btn01");
+        void Tap(NGUIClick button, string state)
+        {
+            typeof(NGUIClick).GetField("lastTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -1f);
+            button.SendMessage("OnClick");
+            Host.Run(0.5f);
+            Assert.Equal(state, screens.currentStateName);
+        }
+        Tap(close, "STATE_RATE");
+        Tap(dialog.closeBtn, "STATE_WIN");
+        Assert.False(Context.st_rated);
+        Tap(close, "STATE_RATE");
+        Tap(dialog.positiveBtn, "STATE_WIN");
+        Assert.True(Context.st_rated);
+        Tap(close, "STATE_WIN");
+        Assert.True(GameObjectPool.Instance.Find("win_01panel").activeSelf);
 
         Host.Run(3f);
         Restart();

@@ -55,10 +55,28 @@ public class PlatformTests : DataTest
     }
 
     [Fact]
-    public void AServerTimeADayAfterTheLastCheckOpensTheNextDayOfTheBonusAndShowsIt()
+    public void AServerTimeADayAfterTheLastCheckOpensTheNextDayOfTheBonusAndShowsItOverTheMainMenu()
     {
-        StartWithHandler();
+        // The main menu, whose screen is still in its opening (its widgets are not built here).
+        Start();
         Context.tutorials_mission = true;
+        Context.tutorials_upgrade = true;
+        Host.LoadScene("ShooterMain");
+        Host.Run(0.6f);
+        ShooterUIManager screens = SingletonScript<ShooterUIManager>.Instance;
+        Assert.Equal("STATE_MAIN", screens.currentStateName);
+        Assert.False(screens.currentState.IsAvailable);
+        new GameObject("ShooterUnityHandler").AddComponent<ShooterUnityHandler>();
+
+        // Its badge counts the days waiting from the start.
+        GameObject badge = new GameObject("DailyRewardCount");
+        badge.SetActive(false);
+        DailyRewardCount count = badge.AddComponent<DailyRewardCount>();
+        count.us = badge.AddComponent<UISprite>();
+        count.text = badge.AddComponent<UILabel>();
+        badge.SetActive(true);
+        Assert.Equal("1", count.text.text);
+
         ShooterDailyBonus bonus = ShooterDailyBonus.Instance;
         try
         {
@@ -75,7 +93,7 @@ public class PlatformTests : DataTest
         UnityHandler.Instance.OnGetServerTime(((long)(server - BgTimer.BgTimerItem.sFromTime).TotalSeconds).ToString());
 
         Assert.Equal(DailyState.Available, bonus.GetDailyState(1));
-        Assert.Equal("STATE_DAILYREWARD", SingletonScript<ShooterUIManager>.Instance.currentStateName);
+        Assert.Equal("STATE_DAILYREWARD", screens.currentStateName);
     }
 
     /// <summary>The gold shop list with one view per pack, as the shop panel holds it.</summary>
@@ -104,6 +122,7 @@ public class PlatformTests : DataTest
         GoldsAdapter shop = GoldShop();
         List<Golds> packs = Data.SelectAll<Golds>();
         Assert.Equal(packs.Count, shop.views.Count);
+        Assert.Equal(new[] { "3 INR", "5 INR", "10 INR", "20 INR", "30 INR", "49 INR" }, shop.views.Select(v => shop.GetViewComponent<UILabel>(v, "shop_01_nub11").text));
         int gold = Count("item02");
 
         shop.GetViewComponent<NGUIClick>(shop.views[1], "shop_01_btn10").gameObject.SendMessage("OnClick");

@@ -92,6 +92,39 @@ public class TaskTests : EngineTest
         Assert.StartsWith("b read", log[6]);
     }
 
+    [Fact]
+    public void APausedCoroutineWrapperStepsNoMoreUntilUnpausedAndStopEndsIt()
+    {
+        int steps = 0;
+        bool? manual = null;
+        CoroutineTask task = SingletonScript<Handler>.Instance.StartCoroutineWrapper(Count(() => steps++));
+        task.Finished += m => manual = m;
+        Host.Run(0.1f);
+        int before = steps;
+        Assert.True(before > 0);
+
+        task.Pause();
+        Host.Run(0.4f);
+        Assert.Equal(before, steps);
+        task.Unpause();
+        Host.Run(0.1f);
+        Assert.True(steps > before);
+
+        task.Pause();
+        task.Stop();
+        Host.Run(0.1f);
+        Assert.True(manual.Value);
+    }
+
+    static IEnumerator Count(Action step)
+    {
+        while (true)
+        {
+            step();
+            yield return null;
+        }
+    }
+
     class Note : AbsNormalTask
     {
         string name;

@@ -287,6 +287,19 @@ public class UiTests : EngineTest
     }
 
     [Fact]
+    public void TheFpsLabelShowsTheFrameRateOncePerInterval()
+    {
+        GameObject fps = new GameObject("fps");
+        UILabel label = fps.AddComponent<UILabel>();
+        NGUIFps counter = fps.AddComponent<NGUIFps>();
+        counter.updateInterval = 1f;
+        Host.Run(0.9f);
+        Assert.True(string.IsNullOrEmpty(label.text));
+        Host.Run(0.2f);
+        Assert.Equal((1f / Time.deltaTime).ToString("F2") + " FPS", label.text);
+    }
+
+    [Fact]
     public void LiveLabelsShowTheirKeysValueAndFollowEachChange()
     {
         GameContext.Instance.SetKv("og_enemy_killed", 0);

@@ -222,12 +222,12 @@ INSERT INTO CollectionInfo VALUES ('CollectionInfo_01', 'item02', 20, 'UI/All0.g
 INSERT INTO CollectionInfo VALUES ('CollectionInfo_02', 'RewardKey_05', 1, 'UI/All0.collection_01', 'card_01', 2, 'card_02', 2, 'card_03', 2, 'card_04', 2);
 
 -- Golds and Bucks: the shop's gold packs (paid in money) and cash packs (paid in the item id).
-INSERT INTO Golds VALUES ('Golds_01', '0.99', 100, 'UI/All0.gold_01', 'False');
-INSERT INTO Golds VALUES ('Golds_02', '1.99', 220, 'UI/All0.gold_02', 'False');
-INSERT INTO Golds VALUES ('Golds_03', '4.99', 600, 'UI/All0.gold_03', 'False');
-INSERT INTO Golds VALUES ('Golds_04', '9.99', 1300, 'UI/All0.gold_04', 'True');
-INSERT INTO Golds VALUES ('Golds_05', '19.99', 2800, 'UI/All0.gold_05', 'True');
-INSERT INTO Golds VALUES ('Golds_06', '49.99', 7500, 'UI/All0.gold_06', 'True');
+INSERT INTO Golds VALUES ('Golds_01', '1.99', 100, 'UI/All0.gold_01', 'False');
+INSERT INTO Golds VALUES ('Golds_02', '4.99', 220, 'UI/All0.gold_02', 'False');
+INSERT INTO Golds VALUES ('Golds_03', '9.99', 600, 'UI/All0.gold_03', 'False');
+INSERT INTO Golds VALUES ('Golds_04', '19.99', 1300, 'UI/All0.gold_04', 'True');
+INSERT INTO Golds VALUES ('Golds_05', '49.99', 2800, 'UI/All0.gold_05', 'True');
+INSERT INTO Golds VALUES ('Golds_06', '99.99', 7500, 'UI/All0.gold_06', 'True');
 INSERT INTO Bucks VALUES ('item02', '', 1000, 'UI/All0.money_01', 'False', 10);
 INSERT INTO Bucks VALUES ('item02', '', 2200, 'UI/All0.money_02', 'False', 20);
 INSERT INTO Bucks VALUES ('item02', '', 6000, 'UI/All0.money_03', 'False', 50);

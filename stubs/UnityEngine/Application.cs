@@ -11,6 +11,9 @@ namespace UnityEngine
         public static int loadedLevel { get; internal set; }
         public static string loadedLevelName { get; internal set; } = "";
 
+        /// <summary>The build's identifier: with no player build, the name of the running program.</summary>
+        public static string bundleIdentifier { get { return (System.Reflection.Assembly.GetEntryAssembly() ?? typeof(Application).Assembly).GetName().Name; } }
+
         /// <summary>Loads the scene at the end of this frame.</summary>
         public static void LoadLevel(int index) { Host.RequestScene(Host.SceneName(index), null); }
 

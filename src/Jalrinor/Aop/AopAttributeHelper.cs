@@ -41,14 +41,12 @@ namespace Jalrinor.Aop
         public static T GetAttr<T>(this IMethodCallMessage callMsg) where T : Attribute
         {
             Attribute attr = null;
-            if (!sAttrDict.TryGetValue(callMsg, out attr))
+            if (!sAttrDict.TryGetValue(callMsg, out attr) || !(attr is T))
             {
-                // A null lookup result is cached too, so a missing attribute is not looked up
-                // again for that message.
+                // The cache is shared with the other attribute getters, so a null or another
+                // type's attribute cached for the message is looked up again and replaced.
                 attr = Attribute.GetCustomAttribute(GetPropertyInfo(callMsg), typeof(T));
-                // Shares the cache with the other attribute getters, so an earlier lookup of a
-                // different attribute type makes the cast give null.
-                sAttrDict.Add(callMsg, attr);
+                sAttrDict[callMsg] = attr;
             }
 
             return attr as T;
