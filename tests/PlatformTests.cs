@@ -74,7 +74,6 @@ public class PlatformTests : DataTest
         ShooterUIManager screens = SingletonScript<ShooterUIManager>.Instance;
         Assert.Equal("STATE_MAIN", screens.currentStateName);
         Assert.False(screens.currentState.IsAvailable);
-        new GameObject("ShooterUnityHandler").AddComponent<ShooterUnityHandler>();
 
         // Its badge counts the days waiting from the start.
         GameObject badge = new GameObject("DailyRewardCount");
