@@ -770,9 +770,8 @@ public abstract class AbsCombatantController : AbsItemController<CombatantStateT
 
     public virtual Jalrinor.Shooter.Skills.AbsSkill RandomSkill() {
         // Random.Range with int bounds excludes the upper bound, so with three skills this picks
-        // index 0 or 1 and never the last. With one skill it returns index 0, and with no skills
-        // GetSkill returns null.
-        return GetSkill(Random.Range(0, skills.Count-1));
+        // index 0, 1 or 2. With no skills GetSkill returns null.
+        return GetSkill(Random.Range(0, skills.Count));
     }
 
     public virtual void Restart() {

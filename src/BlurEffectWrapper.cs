@@ -1,6 +1,7 @@
 /*
  * Adds a cone-tap blur and a tween that takes its iterations from 3 to 0, but only on devices
- * where SysInfoManager.IsSysLevelHigh is true; Enabled switches the blur on and off.
+ * where SysInfoManager.IsSysLevelHigh is true; Begin plays the tween from its start and Enabled
+ * switches the blur on and off.
  */
 using UnityEngine;
 using Jalrinor.Cs;
@@ -31,6 +32,10 @@ public class BlurEffectWrapper : MonoBehaviour
 
     public void Begin()
     {
+        if (!SysInfoManager.IsSysLevelHigh) return;
+        blurEffect.enabled = true;
+        tweenBlurEffect.ResetToBeginning();
+        tweenBlurEffect.enabled = true;
     }
 
     public bool Enabled

@@ -1,7 +1,8 @@
 /*
  * The start: does the host's part of the player. It points the engine stand-in's persistent data
  * folder, the asset host and the game server at this machine (settings persistentDataPath,
- * assetHost, gameServerHost and gameServerPort in Program.exe.config), registers each scene's root
+ * assetHost, gameServerHost and gameServerPort in Program.exe.config; deviceModel, when given, names
+ * the device SystemInfo reports in place of this machine), registers each scene's root
  * scripts in build order, loads the first scene and runs the frame loop for the seconds given on
  * the command line (default 5).
  */
@@ -20,6 +21,7 @@ public static class Program
         DownloadManager.assetHost = ConfigurationManager.AppSettings["assetHost"];
         ShooterClientPool.host = ConfigurationManager.AppSettings["gameServerHost"];
         int.TryParse(ConfigurationManager.AppSettings["gameServerPort"], NumberStyles.None, CultureInfo.InvariantCulture, out ShooterClientPool.port);
+        Host.DeviceModel = ConfigurationManager.AppSettings["deviceModel"];
         RegisterScenes();
         Host.LoadScene("LoadingFirst");
         Host.Run(seconds);

@@ -241,11 +241,10 @@ public class SlyderAdapter : MonoBehaviour
 		for (int index = 0; index < picked.Count; index++)
 		{
 			RewardInfo reward = picked[index];
-			// Range(min, max) on ints excludes max, yet the popup always shows "+min" and not the
-			// amount granted.
-			int amount = UnityEngine.Random.Range(reward.min, reward.max);
+			// Range(min, max) on ints excludes max; the popup shows the amount granted.
+			reward.rewardCount = UnityEngine.Random.Range(reward.min, reward.max);
 			// The last flag is false only for "item03".
-			ShooterData.Instance.UpdateItemInfo("Lottery", reward.ItemInfo_ID, amount, true, !reward.ItemInfo_ID.Equals("item03"));
+			ShooterData.Instance.UpdateItemInfo("Lottery", reward.ItemInfo_ID, reward.rewardCount, true, !reward.ItemInfo_ID.Equals("item03"));
 		}
 		return result;
 	}
@@ -265,13 +264,13 @@ public class SlyderAdapter : MonoBehaviour
 			ItemInfo itemInfo = ShooterData.Instance.GetItemInfo(rewardInfo.ItemInfo_ID);
 			object[] messages = new object[]
 			{
-				new TipsDialog.Message(string.Empty, Localization.Get("SlyderTitle"), "+" + rewardInfo.min, Localization.Get("SlyderBtn"), itemInfo.icon, delegate
+				new TipsDialog.Message(string.Empty, Localization.Get("SlyderTitle"), "+" + rewardInfo.rewardCount, Localization.Get("SlyderBtn"), itemInfo.icon, delegate
 				{
-					SingletonScript<UIBallon>.Instance.Show_Change(GameObjectPool.Instance.Find("reward_dialog_btn01").transform.position, itemInfo.icon, "+" + rewardInfo.min, new Vector3(0f, 100f, 0f), new Vector3(0f, 0f, 0f), 0.75f);
+					SingletonScript<UIBallon>.Instance.Show_Change(GameObjectPool.Instance.Find("reward_dialog_btn01").transform.position, itemInfo.icon, "+" + rewardInfo.rewardCount, new Vector3(0f, 100f, 0f), new Vector3(0f, 0f, 0f), 0.75f);
 					SingletonScript<ShooterUIManager>.Instance.Last(new object[0]);
 				}, delegate
 				{
-					SingletonScript<UIBallon>.Instance.Show_Change(GameObjectPool.Instance.Find("reward_dialog_btn01").transform.position, itemInfo.icon, "+" + rewardInfo.min, new Vector3(0f, 100f, 0f), new Vector3(0f, 0f, 0f), 0.75f);
+					SingletonScript<UIBallon>.Instance.Show_Change(GameObjectPool.Instance.Find("reward_dialog_btn01").transform.position, itemInfo.icon, "+" + rewardInfo.rewardCount, new Vector3(0f, 100f, 0f), new Vector3(0f, 0f, 0f), 0.75f);
 					SingletonScript<ShooterUIManager>.Instance.Last(new object[0]);
 				}, false)
 			};

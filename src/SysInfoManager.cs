@@ -37,8 +37,22 @@ public class SysInfoManager
     /// </summary>
     private static void Init()
     {
-        // This Init rates every device as High.
-        sSysLevel = SysLevel.High;
+        // A device whose model, graphics device or processor type begins with an entry of the
+        // lists above is rated Low.
+        sSysLevel = IsListed(sLowDeviceModels, SystemInfo.deviceModel) || IsListed(sLowGraphicsDeviceName, SystemInfo.graphicsDeviceName)
+            || IsListed(sLowProcessorType, SystemInfo.processorType) ? SysLevel.Low : SysLevel.High;
+    }
+
+    private static bool IsListed(string list, string value)
+    {
+        foreach (string entry in list.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries))
+        {
+            if (value.StartsWith(entry))
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     /// <summary>

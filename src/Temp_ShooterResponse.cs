@@ -89,9 +89,8 @@ public class Temp_ShooterResponse :MonoBehaviour{
 
 			_enemey.Rank = random_Rank();
 			
-			// random_score already includes Self_score, so this adds it twice: a stored 100 gives
-			// an opponent score from 180 to 219.
-			_enemey.Score = PlayerPrefs.GetInt("Self_score", 0) + random_score();
+			// A stored Self_score of 100 gives an opponent score from 81 to 119.
+			_enemey.Score = random_score();
 			
 			// The first opponent copies the player's weapon slots; the others draw from the first
 			// four entries of each table only.

@@ -7,6 +7,7 @@ using Jalrinor.Excel;
 using Jalrinor.Scenes;
 using Jalrinor.Shooter.Messages;
 using Jalrinor.Shooter.Skills;
+using Jalrinor.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -482,6 +483,65 @@ public class CombatStagedTests : MissionTest
         Frames(0.5f);
         Assert.True(rocket == null);
         Assert.Equal(0.5f, SingletonScript<ShooterGameTricker>.Instance.shakeScale, 3);
+    }
+
+    /// <summary>
+    /// Blasts of the enemy at its own place, one a frame, until the condition holds (twenty at
+    /// most); each tells the player it was hit.
+    /// </summary>
+    static void Blasts(AbsItem enemy, Func<bool> condition)
+    {
+        for (int i = 0; i < 20 && !condition(); i++)
+        {
+            TaskManager.Instance.Submit(new ExplodeTask(enemy, enemy.transform.position, 4f, false));
+            Host.Frame();
+        }
+    }
+
+    [Fact]
+    public void NowAndThenAHitOnThePlayerBlursItsCameraFromFullToNoneInASecond()
+    {
+        Player(Gun(30, 10, 0));
+        CarrierCombatantController enemy = Enemy(new Vector3(0, 0, 30), 100);
+        GameObject camera = GameObjectPool.Instance.Find("PlayerCamera");
+
+        Blasts(enemy, () => camera.GetComponent<BlurEffect>() != null);
+        BlurEffect blur = camera.GetComponent<BlurEffect>();
+        Assert.True(blur.enabled);
+        Assert.InRange(blur.iterations, 2, 3);
+        Frames(1f);
+        Assert.False(blur.enabled);
+        Assert.Equal(0, blur.iterations);
+
+        // The next blur starts again from full.
+        Blasts(enemy, () => blur.enabled);
+        Assert.True(blur.enabled);
+        Assert.InRange(blur.iterations, 2, 3);
+    }
+
+    [Fact]
+    public void ADeviceOfTheLowModelListIsRatedLowAndAHitOnThePlayerBlursNothingThere()
+    {
+        FieldInfo rated = typeof(SysInfoManager).GetField("sInited", BindingFlags.NonPublic | BindingFlags.Static);
+        Host.DeviceModel = "samsung GT-S5360";
+        rated.SetValue(null, false);
+        try
+        {
+            Assert.False(SysInfoManager.IsSysLevelHigh);
+            Player(Gun(30, 10, 0));
+            CarrierCombatantController enemy = Enemy(new Vector3(0, 0, 30), 100);
+            GameObject camera = GameObjectPool.Instance.Find("PlayerCamera");
+            Blasts(enemy, () => camera.GetComponent<BlurEffectWrapper>() != null);
+            Assert.NotNull(camera.GetComponent<BlurEffectWrapper>());
+            Blasts(enemy, () => false);
+            Assert.Null(camera.GetComponent<BlurEffect>());
+        }
+        finally
+        {
+            Host.DeviceModel = null;
+            rated.SetValue(null, false);
+        }
+        Assert.True(SysInfoManager.IsSysLevelHigh);
     }
 
     [Fact]

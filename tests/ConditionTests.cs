@@ -1,10 +1,12 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using Jalrinor.Cs;
+using UnityEngine;
 using Xunit;
 
-// GameContext keeps its values in PlayerPrefs, which the engine tests reset: never at the same time.
-[Collection("Engine")]
-public class ConditionTests
+// GameContext keeps its values in PlayerPrefs and the timing demo runs as a script: both need the engine stand-in.
+public class ConditionTests : EngineTest
 {
     static bool Interpreted(string condition)
     {
@@ -66,6 +68,24 @@ public class ConditionTests
 
         Assert.Single(fired);
         Assert.Equal("grenade", fired[0][0]);
+    }
+
+    [Fact]
+    public void TheTimingDemoEvaluatesItsConditionOnTheGameTimeAndLogsTheTime()
+    {
+        var output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try
+        {
+            new GameObject("demo").AddComponent<ValueExpressionTest>();
+            Host.Frame();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.StartsWith("ValueExpressionTest func: ", output.ToString());
     }
 
     [Fact]

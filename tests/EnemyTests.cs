@@ -327,7 +327,7 @@ public class EnemyTests : MissionTest
     }
 
     [Fact]
-    public void ABossAnswersThePlayerSoldierRunningForCoverByReloading()
+    public void ABossAnswersThePlayerSoldierRunningForCoverByReloadingAndDrawsAnyOfItsSkills()
     {
         GameObject go = new GameObject("player");
         go.SetActive(false);
@@ -369,5 +369,15 @@ public class EnemyTests : MissionTest
         soldier.ChangeState(CombatantStateType.Goto, cover);
         Until(() => boss.CurrentEnum == CombatantStateType.Reload, 0.5f);
         Assert.Equal(CombatantStateType.Goto, Context.playerState);
+
+        // A boss with two skills draws either of them for its UseSkill.
+        boss.AddSkill(AbsSkill.CreateSkill("SkillInfo_03"));
+        boss.AddSkill(AbsSkill.CreateSkill("SkillInfo_02"));
+        var drawn = new HashSet<AbsSkill>();
+        for (int i = 0; i < 20; i++)
+        {
+            drawn.Add(boss.RandomSkill());
+        }
+        Assert.Equal(2, drawn.Count);
     }
 }

@@ -128,6 +128,56 @@ public class Issue7Tests : DataTest
     }
 
     [Fact]
+    public void AFreeSpinOfTheWheelShowsThePrizeItPays()
+    {
+        MainScene();
+        // The wheel's panel: the adapter's labels and buttons, the wheel, and the reward dialog.
+        GameObject black = Widget("black");
+        black.AddComponent<UISprite>();
+        black.AddComponent<TweenAlpha>();
+        Widget("slyder_01panel");
+        Widget("slyder_black");
+        GameObject wheel = Widget("UISlyder");
+        wheel.AddComponent<UISlyder>();
+        SlyderAdapter slyder = wheel.AddComponent<SlyderAdapter>();
+        slyder.freeLabel = Widget("slyder_free").AddComponent<UILabel>();
+        slyder.freePlay = Widget("slyder_freeplay").AddComponent<UILabel>();
+        slyder.collectionPlay = Widget("slyder_collectionplay").AddComponent<UILabel>();
+        slyder.freePlay.gameObject.AddComponent<TweenScale>();
+        slyder.collectionPlay.gameObject.AddComponent<TweenScale>();
+        slyder.payRollBtn = Widget("slyder_pay").AddComponent<NGUIClick>();
+        slyder.freeRollBtn = Widget("slyder_freebtn").AddComponent<NGUIClick>();
+        slyder.collectionRollBtn = Widget("slyder_collectionbtn").AddComponent<NGUIClick>();
+        slyder.freeRollBtn.gameObject.AddComponent<UISprite>();
+        slyder.collectionRollBtn.gameObject.AddComponent<UISprite>();
+        slyder.collectionRollViews = new List<SlyderAdapter.CollectionRollView>();
+        slyder.rewardViews = new List<SlyderAdapter.RewardView>();
+        for (int i = 0; i < 4; i++)
+        {
+            slyder.collectionRollViews.Add(new SlyderAdapter.CollectionRollView());
+            slyder.rewardViews.Add(new SlyderAdapter.RewardView { icon = Widget("slyder_reward" + i).AddComponent<UISprite>() });
+        }
+        Widget("reward_dialogpanel").AddComponent<TweenScale>();
+        TipsDialog dialog = Widget("RewardDialog").AddComponent<TipsDialog>();
+        dialog.contentLabel = Widget("reward_dialog_txt").AddComponent<UILabel>();
+        ShooterUIManager screens = ShooterUIManager.Instance;
+        screens.currentState.IsAvailable = true;
+        Tap("mainmenu_01_btn02");
+        Assert.Equal("STATE_SLYDER", screens.currentStateName);
+
+        // The wheel stops after about half a minute and the dialog shows what the spin paid.
+        string[] prizes = { "item01", "item02", "Fragment1" };
+        int before = prizes.Sum(id => Data.GetItemInfo(id).count);
+        slyder.freeRollBtn.SendMessage("OnClick");
+        for (int n = 0; n < 3000 && screens.currentStateName != "STATE_REWARD"; n++)
+        {
+            Host.Frame();
+        }
+        Assert.Equal("STATE_REWARD", screens.currentStateName);
+        Assert.Equal("+" + (prizes.Sum(id => Data.GetItemInfo(id).count) - before), dialog.contentLabel.text);
+    }
+
+    [Fact]
     public void TheQuitDialogGoesBackToTheMainMenuOrQuitsAfterTheFade()
     {
         MainScene();

@@ -98,6 +98,7 @@ public class PvpTests : DataTest
     {
         Lobby();
         Context.player_level = 4;
+        PlayerPrefs.SetInt("Self_score", 100);
         Data.UpdateItemInfo("Reward", "medal01", 12);
         Tap("mainmenu_01_btn06");
         Assert.Equal("STATE_PVP", Screens.currentStateName);
@@ -118,6 +119,7 @@ public class PvpTests : DataTest
             Transform card = enemies.views[i].transform;
             Temp_ShooterResponse.Types.ShooterUser enemy = opponents[i];
             Assert.InRange(enemy.Level, 4 + 3, 4 + 7);
+            Assert.InRange(enemy.Score, 100 - 19, 100 + 19);
             Assert.Equal("Name:" + enemy.Name, card.Find("pvp_enemyname1").GetComponent<UILabel>().text);
             Assert.Equal("+" + enemy.MedalReward, card.Find("pvp_enemyreward1/pvp_enemyreward1Text").GetComponent<UILabel>().text);
             Assert.Equal(3, enemy.Rewards.reward_.Count);

@@ -1,6 +1,7 @@
 // Stand-in for the engine's static services (the engine is not rebuilt): Application (scene loading
 // through Host, persistentDataPath from the start's setting), Time on a fixed step, Debug writing to
-// standard output, Input and Screen as on a device with nothing pressed, SystemInfo.
+// standard output, Input and Screen as on a device with nothing pressed, SystemInfo describing this
+// machine (or the device model the start names).
 using System;
 
 namespace UnityEngine
@@ -119,5 +120,34 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static bool supportsImageEffects { get { return false; } }
+
+        /// <summary>The model Host.DeviceModel names, else this machine's product name, else "n/a" as the engine gives where it can't tell.</summary>
+        public static string deviceModel
+        {
+            get
+            {
+                const string productName = "/sys/class/dmi/id/product_name";
+                return Host.DeviceModel ?? (System.IO.File.Exists(productName) ? System.IO.File.ReadAllText(productName).Trim() : "n/a");
+            }
+        }
+
+        /// <summary>Nothing is drawn: the name the engine gives its null device when it runs without graphics.</summary>
+        public static string graphicsDeviceName { get { return "Null Device"; } }
+
+        /// <summary>This machine's processor as /proc/cpuinfo names it, else "n/a".</summary>
+        public static string processorType
+        {
+            get
+            {
+                if (System.IO.File.Exists("/proc/cpuinfo"))
+                {
+                    foreach (string line in System.IO.File.ReadAllLines("/proc/cpuinfo"))
+                    {
+                        if (line.StartsWith("model name") || line.StartsWith("Processor")) return line.Substring(line.IndexOf(':') + 1).Trim();
+                    }
+                }
+                return "n/a";
+            }
+        }
     }
 }

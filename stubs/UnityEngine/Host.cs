@@ -34,6 +34,9 @@ namespace UnityEngine
         /// <summary>The folder Application.persistentDataPath names; the start sets it from a setting.</summary>
         public static string PersistentDataPath { get; set; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "persistent");
 
+        /// <summary>The device model SystemInfo reports in place of this machine's when set; the start sets it from a setting.</summary>
+        public static string DeviceModel { get; set; }
+
         /// <summary>
         /// Registers a scene in build order; build creates its root objects and scripts. Another call
         /// for a registered scene adds what its build creates to that scene.
@@ -191,6 +194,7 @@ namespace UnityEngine
             PlayerPrefs.Reload();
             Application.loadedLevel = 0;
             Application.loadedLevelName = "";
+            DeviceModel = null;
         }
 
         internal static void Quit() { QuitRequested = true; }

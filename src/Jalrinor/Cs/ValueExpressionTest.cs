@@ -11,7 +11,7 @@ namespace Jalrinor.Cs
 
 		private void Start()
 		{
-			GameContextBoolExpression gameContextBoolExpression = new GameContextBoolExpression("game_time>-1");
+			GameContextBoolExpression gameContextBoolExpression = new GameContextBoolExpression("og_time_used>-1");
 			// The expression is parsed once, outside the loop, so the trace measures only the
 			// evaluation.
 			gameContextBoolExpression.Parse();
