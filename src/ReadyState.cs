@@ -63,11 +63,11 @@ public class ReadyState :AbsShooterMainCoroutineUIState
 			WeaponInfo triedWeaponInfo = ShooterData.Instance.GetTriedWeaponInfo(playingParam.missionInfo);
 
 			// The defeat guide is shown at most once per showed-flag, only after a loss and
-			// outside the first mission, and only on odd failure counts: 1, 3, 5...
+			// outside the first two missions, and only on odd failure counts: 1, 3, 5...
 			if(!GameContext.Instance.tmp_failed_showed 
 			   	&& !GameContext.Instance.og_win 
 			   	&& mainSceneParam.uiStateName == "STATE_READY"
-			   	&& !lastMissionInfo.ID.Equals("MissionInfo_01")
+			   	&& lastMissionInfo != null && !lastMissionInfo.ID.Equals("MissionInfo_01")
 			   	&& GameContext.Instance.tmp_failed > 0  //失败过
 				&& (GameContext.Instance.tmp_failed - 1) % 2 == 0)
 			{

@@ -396,9 +396,9 @@ public class CombatStagedTests : MissionTest
     public void ACoverIsReservedWhenAFighterHeadsForItAndFreedWhenItLeavesForAnother()
     {
         CarrierCombatantController enemy = Enemy(new Vector3(0, 0, 10), 100);
-        MissionPrefabs.Cover near = MissionPrefabs.CoverAt(new Vector3(0, 0, 12));
-        MissionPrefabs.Cover middle = MissionPrefabs.CoverAt(new Vector3(0, 0, 15));
-        MissionPrefabs.Cover far = MissionPrefabs.CoverAt(new Vector3(0, 0, 30));
+        Blindage near = MissionPrefabs.CoverAt(new Vector3(0, 0, 12));
+        Blindage middle = MissionPrefabs.CoverAt(new Vector3(0, 0, 15));
+        Blindage far = MissionPrefabs.CoverAt(new Vector3(0, 0, 30));
         BlindageManager covers = SingletonScript<BlindageManager>.Instance;
 
         Assert.Same(near, covers.FindNearestAvailableBlindage(enemy.gameObject));

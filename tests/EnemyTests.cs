@@ -93,18 +93,14 @@ public static class MissionPrefabs
     }
 
     /// <summary>
-    /// A cover point of the mission (the cover prefabs' own script).
+    /// A cover point of the mission, carrying the cover prefabs' own script.
     /// </summary>
-    public class Cover : AbsBlindage
-    {
-    }
-
-    public static Cover CoverAt(Vector3 position)
+    public static Blindage CoverAt(Vector3 position)
     {
         GameObject go = new GameObject("cover");
         go.SetActive(false);
         go.transform.position = position;
-        Cover cover = go.AddComponent<Cover>();
+        Blindage cover = go.AddComponent<Blindage>();
         cover.shirkerPosition = go.transform;
         cover.blindageInfo = new AbsBlindage.BlindageInfo();
         go.SetActive(true);
@@ -341,7 +337,7 @@ public class EnemyTests : MissionTest
         // The boss's own covers.
         GameObject group = new GameObject("_BossBlindageGroup");
         group.SetActive(false);
-        MissionPrefabs.Cover bossCover = MissionPrefabs.CoverAt(new Vector3(20, 0, 12));
+        Blindage bossCover = MissionPrefabs.CoverAt(new Vector3(20, 0, 12));
         bossCover.transform.parent = group.transform;
         // A second one, for the boss's group picks a free cover other than the one it holds.
         MissionPrefabs.CoverAt(new Vector3(25, 0, 12)).transform.parent = group.transform;
@@ -355,7 +351,7 @@ public class EnemyTests : MissionTest
         bossGo.SetActive(true);
         enemyCamp.AddCombatant(boss);
         var states = States(boss);
-        MissionPrefabs.Cover cover = MissionPrefabs.CoverAt(new Vector3(5, 0, -5));
+        Blindage cover = MissionPrefabs.CoverAt(new Vector3(5, 0, -5));
 
         // It heads for its cover; no nav mesh takes it there, so it is put down in it.
         Until(() => boss.CurrentEnum == CombatantStateType.Goto, 0.5f);

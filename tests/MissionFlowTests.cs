@@ -5,7 +5,6 @@ using com.veltevia.gameserver.shooter;
 using Jalrinor.Cs;
 using Jalrinor.Excel;
 using Jalrinor.Scenes;
-using Jalrinor.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -28,7 +27,7 @@ public class MissionFlowTests : DataTest
         "pvplose_01_star01", "pvplose_01_star02", "pvplose_01_star03", "pvplose_01_txt01", "pvplose_01_txt02", "pvplose_01_txt03",
     };
 
-    static readonly string[] Buttons = { "win_01_btn01", "win_01_btn02", "win_01_btn03", "lose_01_btn01", "lose_01_btn02", "pause_01_btn03", "pvpwin_01_btn01", "pvplose_01_btn01" };
+    static readonly string[] Buttons = { "war_01_change_01", "win_01_btn01", "win_01_btn02", "win_01_btn03", "lose_01_btn01", "lose_01_btn02", "pause_01_btn03", "pvpwin_01_btn01", "pvplose_01_btn01" };
 
     static GameManager Manager { get { return SingletonScript<GameManager>.Instance; } }
 
@@ -59,8 +58,23 @@ public class MissionFlowTests : DataTest
     }
 
     /// <summary>
+    /// A script whose widget fields each hold a widget of their own, every one a button.
+    /// </summary>
+    static T Filled<T>(GameObject go) where T : Component
+    {
+        T script = go.AddComponent<T>();
+        foreach (FieldInfo field in typeof(T).GetFields())
+        {
+            GameObject widget = Child(go, field.Name);
+            field.SetValue(script, field.FieldType == typeof(GameObject) ? (object)widget : widget.AddComponent(field.FieldType));
+            widget.AddComponent<NGUIClick>();
+        }
+        return script;
+    }
+
+    /// <summary>
     /// The player prefab as far as the scripts look into it: the camera rig with its idle camera
-    /// action, and the soldier holding its first weapon.
+    /// action, and the soldier holding the first of its two weapons.
     /// </summary>
     static GameObject PlayerWithCamera()
     {
@@ -92,16 +106,43 @@ public class MissionFlowTests : DataTest
         gun.weaponInfo = ShooterData.Instance.Weapon1();
         soldier.weapon = gun;
         soldier.weapons.Add(gun);
+        MachineGun second = Child(player, "gun2").AddComponent<MachineGun>();
+        second.weaponInfo = ShooterData.Instance.Weapon2();
+        soldier.weapons.Add(second);
         return root;
     }
 
     /// <summary>
     /// Starts the program on a save past the main menu's mission tutorial and the first mission's
-    /// playing tutorial, with the mission scenes holding their widgets, and runs to the main menu.
+    /// playing tutorial, with the main menu, the ready screen and the mission scenes holding their
+    /// widgets, and runs to the main menu.
     /// </summary>
     void Begin()
     {
         Start();
+        Host.AddScene("ShooterMain", () =>
+        {
+            foreach (string name in new[] { "player", "mainmenu_01panel", "ready_01panel" })
+            {
+                Pooled(name);
+            }
+            Filled<SpecialSaleTime>(Pooled("SpecialSaleTime"));
+            Filled<CollectionCount>(Pooled("CollectionCount"));
+            Filled<CollectionCount>(Pooled("CollectionCountReady"));
+            Filled<ReadyAdapter>(GameObject.Find("_UI"));
+            GameObject black = Pooled("black");
+            black.AddComponent<UISprite>();
+            black.AddComponent<TweenAlpha>();
+            Pooled("ready_01_start01").AddComponent<NGUIClick>();
+            Pooled("loading_01panel").AddComponent<TweenAlpha>();
+            GameObject dialog = Pooled("MissionDialog");
+            ShooterSceneLoadingMission loading = dialog.AddComponent<ShooterSceneLoadingMission>();
+            loading.taskDescriptions = new List<UILabel> { Child(dialog, "1").AddComponent<UILabel>(), Child(dialog, "2").AddComponent<UILabel>(), Child(dialog, "3").AddComponent<UILabel>() };
+            loading.tapToStart = Child(dialog, "tap").AddComponent<UILabel>();
+            loading.bgLayer = new GameObject("bg");
+            // The dialog waits switched off until the mission scene has loaded.
+            loading.enabled = false;
+        });
         Context.tutorials_mission = true;
         Context.tutorials_playing = true;
         Host.AddResource("Prefabs/NormalMission/PlayerWithCamera", PlayerWithCamera);
@@ -126,24 +167,19 @@ public class MissionFlowTests : DataTest
     }
 
     /// <summary>
-    /// Starts the mission from the main menu as its start button does and runs until the game has
-    /// started.
+    /// Opens the ready screen from the main menu as a mission row or a duel's fire button does,
+    /// taps its start button and runs until the game has started.
     /// </summary>
     void Play(PlayingSceneParam param)
     {
-        Ui.currentState.IsAvailable = true;
-        Pooled("black").AddComponent<UISprite>();
-        Pooled("ready_01_start01");
-        Pooled("loading_01panel").AddComponent<TweenAlpha>();
-        GameObject dialog = Pooled("MissionDialog");
-        ShooterSceneLoadingMission loading = dialog.AddComponent<ShooterSceneLoadingMission>();
-        loading.taskDescriptions = new List<UILabel> { Child(dialog, "1").AddComponent<UILabel>(), Child(dialog, "2").AddComponent<UILabel>(), Child(dialog, "3").AddComponent<UILabel>() };
-        loading.tapToStart = Child(dialog, "tap").AddComponent<UILabel>();
-        loading.bgLayer = new GameObject("bg");
-        // The dialog waits switched off until the mission scene has loaded.
-        loading.enabled = false;
         SceneManager.Instance.SetSceneParam("ShooterPlaying", param);
-        TaskManager.Instance.Submit(new UIStartMission(param.missionInfo));
+        Ui.Next("STATE_READY", new object[] { param.missionInfo });
+        Host.Run(0.5f);
+        Assert.Equal("STATE_READY", Ui.currentStateName);
+        Assert.True(Ui.currentState.IsAvailable);
+        // The mission type's icon comes from the icon atlas, which loads blank.
+        Assert.NotNull(GameObjectPool.Instance.FindComponent<ReadyAdapter>("_UI").missionTypeBg.atlas);
+        Tap("ready_01_start01");
         for (int n = 0; n < 500 && Application.loadedLevelName != param.missionInfo.mission_scene; n++)
         {
             Host.Frame();
@@ -213,6 +249,22 @@ public class MissionFlowTests : DataTest
         // Running out of time is no near finish.
         Assert.Equal(33, Context.og_time_used);
         Assert.Equal(0, Context.st_time_left_min);
+    }
+
+    [Fact]
+    public void TheChangeButtonTakesTheSpawnedPlayersOtherGunInHand()
+    {
+        Begin();
+        Play(new PlayingSceneParam { missionInfo = Data.GetMissionInfos()[0] });
+        InputSoldierController player = (InputSoldierController)Manager.inputController;
+        // The copy's weapon list and hand point at the copy's own guns and bones.
+        Assert.Same(player.transform.Find("hand"), player.rightInfo.handTrans);
+        Assert.Same(player.transform.Find("gun2").GetComponent<MachineGun>(), player.weapons[1]);
+        Assert.Same(player.weapons[0], player.weapon);
+
+        GameObjectPool.Instance.Find("war_01_change_01").SendMessage("OnPress", true);
+        Host.Frame();
+        Assert.Same(player.weapons[1], player.weapon);
     }
 
     [Fact]
@@ -372,6 +424,9 @@ public class MissionFlowTests : DataTest
             Tap("pvplose_01_btn01");
             Assert.Equal(new[] { "Terrain_City_2-City_1", "ShooterLoading", "ShooterMain" }, BackToMainMenu());
             Assert.Equal("STATE_PVP", ShooterSceneParam.GetSceneParam<MainSceneParam>("ShooterMain").uiStateName);
+            // The lobby's widgets are not there, so its opening stops half way before its fire
+            // button opens the ready screen.
+            Ui.currentState.IsAvailable = true;
 
             // Won by the last shot: the win is reported and the win screen opens after the ending.
             Play(Duel(1));

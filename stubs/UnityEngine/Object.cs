@@ -126,8 +126,8 @@ namespace UnityEngine
                 GameObject copy = CopyObject(original, map);
                 copy.name = original.name + "(Clone)";
                 copy.transform.parent = parent;
-                foreach (Object o in map.Values)
-                    if (o is Component c) RemapFields(c, map);
+                foreach (var pair in map.ToArray())
+                    if (pair.Key is Component c && !(c is Transform)) CopySerialized(c, pair.Value, map, 0);
             });
             return (GameObject)map[original];
         }
@@ -149,7 +149,7 @@ namespace UnityEngine
                 if (c is Transform || c.destroyed) continue;
                 Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
                 cc.Attach(copy);
-                CopySerialized(c, cc);
+                if (c is Behaviour b) ((Behaviour)cc).enabledValue = b.enabledValue;
                 copy.components.Add(cc);
                 map[c] = cc;
                 Host.ComponentAdded(cc);
@@ -165,37 +165,40 @@ namespace UnityEngine
 
         /// <summary>
         /// Copies what the engine serializes: the public and [SerializeField] fields of the game's
-        /// scripts (all fields of the stand-ins' own components), with lists and arrays copied.
+        /// scripts and of the [Serializable] classes they hold (all fields of the stand-ins' own
+        /// components), with lists, arrays and those classes copied and each reference to an object
+        /// of the copied hierarchy, also inside them, pointed at its copy, down to the engine's
+        /// depth limit of 10.
         /// </summary>
-        static void CopySerialized(Component from, Component to)
+        static void CopySerialized(object from, object to, Dictionary<Object, Object> map, int depth)
         {
-            if (from is Behaviour b) ((Behaviour)to).enabledValue = b.enabledValue;
-            for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+            for (Type t = from.GetType(); t != typeof(object) && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
             {
                 bool engine = t.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                     if (!engine && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)))) continue;
-                    object v = f.GetValue(from);
-                    if (v is Array array) v = array.Clone();
-                    else if (v is System.Collections.IList && f.FieldType.IsGenericType) v = Activator.CreateInstance(v.GetType(), v);
-                    f.SetValue(to, v);
+                    f.SetValue(to, Copy(f.GetValue(from), map, depth));
                 }
             }
         }
 
-        static void RemapFields(Component c, Dictionary<Object, Object> map)
+        static object Copy(object v, Dictionary<Object, Object> map, int depth)
         {
-            for (Type t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+            if (v is Object o) return map.TryGetValue(o, out Object copy) ? copy : v;
+            if (v == null || depth >= 10) return v;
+            if (v is System.Collections.IList list && (v is Array || v.GetType().IsGenericType))
             {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (!typeof(Object).IsAssignableFrom(f.FieldType)) continue;
-                    Object v = f.GetValue(c) as Object;
-                    if (!ReferenceEquals(v, null) && map.TryGetValue(v, out Object nv)) f.SetValue(c, nv);
-                }
+                list = v is Array array ? (System.Collections.IList)array.Clone() : (System.Collections.IList)Activator.CreateInstance(v.GetType(), v);
+                for (int i = 0; i < list.Count; i++) list[i] = Copy(list[i], map, depth + 1);
+                return list;
             }
+            Type t = v.GetType();
+            if (!t.IsClass || !t.IsSerializable || t.Assembly == typeof(object).Assembly) return v;
+            object plain = Activator.CreateInstance(t, true);
+            CopySerialized(v, plain, map, depth + 1);
+            return plain;
         }
     }
 

@@ -1,7 +1,7 @@
 // Stand-in for the engine's rendering, asset, animation and physics types (the engine is not
 // rebuilt, nothing is drawn or played): components and assets keep the values the scripts set,
-// Camera projects points with its field of view, art loaded from Resources is a blank placeholder,
-// and a ray hits nothing since no scene geometry is loaded.
+// Camera projects points with its field of view, art loaded from Resources (NGUI atlases too) is a
+// blank placeholder, and a ray hits nothing since no scene geometry is loaded.
 using System;
 using System.Collections.Generic;
 
@@ -94,7 +94,11 @@ namespace UnityEngine
         public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
     }
 
-    /// <summary>No asset is bundled: art types load as blank placeholders, prefabs and other assets as missing (null) unless the host holds them.</summary>
+    /// <summary>
+    /// No asset is bundled: art types load as blank placeholders (an NGUI atlas as a prefab holding
+    /// a blank atlas with no sprites), prefabs and other assets as missing (null) unless the host
+    /// holds them. A component type loads that component of the prefab, as in the engine.
+    /// </summary>
     public static class Resources
     {
         static readonly Type[] art = { typeof(Texture), typeof(Material), typeof(Shader), typeof(AudioClip) };
@@ -108,7 +112,10 @@ namespace UnityEngine
                     return systemTypeInstance == typeof(Material) ? new Material((Shader)null) { name = path }
                         : systemTypeInstance == typeof(Texture) ? new Texture2D(1, 1) { name = path }
                         : (Object)Activator.CreateInstance(systemTypeInstance, true);
+            if (systemTypeInstance == typeof(UIAtlas) && Host.Resource(path) == null)
+                Host.AddResource(path, () => new GameObject(path).AddComponent<UIAtlas>().gameObject);
             Object asset = Host.Resource(path);
+            if (asset is GameObject prefab && typeof(Component).IsAssignableFrom(systemTypeInstance)) asset = prefab.GetComponent(systemTypeInstance);
             return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
         }
 

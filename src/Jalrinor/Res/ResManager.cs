@@ -62,8 +62,7 @@ namespace Jalrinor.Res
         /// </summary>
         public static T LoadComponent<T>(string path) where T : Component
         {
-            GameObject go = Load<GameObject>(path);
-            return go != null ? go.GetComponent<T>() : null;
+            return Load<T>(path);
         }
 
         public static void InstantiateAsync<T>(string path, Action<T> onLoaded) where T : Object
