@@ -50,6 +50,12 @@ public class AICampCommander : CampCommander
         {
             ((IAIInfo)combatant).Info = aiInfo;
         }
+        else if (combatant is AISoldierController)
+        {
+            // A soldier fights as its row's character, in a copy of its own, for the hp it has
+            // left is kept there.
+            combatant.characterInfo = JsonUtility.FromJson<CharacterInfo>(JsonUtility.ToJson(aiInfo.characterInfo));
+        }
         AddCombatant(combatant);
     }
 

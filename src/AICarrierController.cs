@@ -544,7 +544,8 @@ public class AICarrierController : AbsCarrierController, IAIInfo
                 switch (aitrigger.actionName)
                 {
                     // After Release the vehicle goes back to its pool; the tmp_event_trigger key
-                    // tells mission scripts which exit happened.
+                    // tells mission scripts which exit happened, and a failed exit hands its name
+                    // on as the reason of the loss.
                     case "Disappear":
                         {
                             aitrigger.triggered = true;
@@ -555,10 +556,15 @@ public class AICarrierController : AbsCarrierController, IAIInfo
                     case "Disappear_failed":
                         {
                             aitrigger.triggered = true;
-                            Singleton<GameContext>.Instance.SetKv("tmp_event_trigger", aitrigger.actionName);
+                            Singleton<GameContext>.Instance.SetKv("tmp_event_trigger", aitrigger.actionName, aitrigger.actionName);
                             recycleItem.Release();
                             break;
                         }
+                    // The bomb goes off; a lose trigger on tmp_event_trigger hands the reason on.
+                    case "TNT":
+                        aitrigger.triggered = true;
+                        Singleton<GameContext>.Instance.SetKv("tmp_event_trigger", aitrigger.actionName, aitrigger.actionName);
+                        break;
                     case "Patrol":
                         {
                             aitrigger.triggered = true;

@@ -48,4 +48,14 @@ public class AIHostageController : AISoldierController
     {
         return base.CrouchC();
     }
+
+    /// <summary>
+    /// A killed hostage sets tmp_event_trigger, whose lose trigger hands the reason and the
+    /// hostage on to the loss.
+    /// </summary>
+    public override IEnumerator DieC(params object[] messageParams)
+    {
+        GameContext.Instance.SetKv<string>("tmp_event_trigger", Jalrinor.Excel.AIInfo.TAG_HOSTAGE, Jalrinor.Excel.AIInfo.TAG_HOSTAGE, this);
+        return base.DieC(messageParams);
+    }
 }

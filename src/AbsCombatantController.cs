@@ -728,7 +728,7 @@ public abstract class AbsCombatantController : AbsItemController<CombatantStateT
     /// <param name="messageParams">Message parameters.</param>
     public virtual IEnumerator DisappearFailedC(params object[] messageParams) {
         //完成任务eventTrigger触发
-        GameContext.Instance.SetKv<string>("tmp_event_trigger", "Disappear_failed");
+        GameContext.Instance.SetKv<string>("tmp_event_trigger", "Disappear_failed", "Disappear_failed");
         recycleItem.Release();
         yield return null;
     }

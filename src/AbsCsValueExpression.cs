@@ -4,7 +4,7 @@ using System.Linq.Expressions;
 /// <summary>
 /// Compiled condition: Parse turns the text into a System.Linq.Expressions tree and compiles it,
 /// so Value runs a delegate. Numbers meeting in one operation are both taken as float when either
-/// is one, else as int.
+/// is one, else as int; two words are compared as text.
 /// </summary>
 public abstract class AbsCsValueExpression<T>
 {
@@ -39,6 +39,13 @@ public abstract class AbsCsValueExpression<T>
                 return Expression.OrElse(Expression.Convert(left, typeof(bool)), Expression.Convert(right, typeof(bool)));
             case "!":
                 return Expression.Not(Expression.Convert(left, typeof(bool)));
+        }
+        // Two words (a key holding text, an action name, a quoted string) are ordered as the
+        // interpreted nodes order them, by CompareTo, whose result is then set against 0.
+        if (left.Type == typeof(string) && right.Type == typeof(string))
+        {
+            left = Expression.Call(left, typeof(string).GetMethod("CompareTo", new[] { typeof(string) }), right);
+            right = Expression.Constant(0);
         }
         Type type = left.Type == typeof(float) || right.Type == typeof(float) ? typeof(float) : typeof(int);
         left = Expression.Convert(left, type);

@@ -1,6 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using Jalrinor.Cs;
+using Jalrinor.Shooter.Messages;
 using Jalrinor.Shooter.Skills;
 
 /// <summary>
@@ -23,6 +24,42 @@ public class InputSoldierController : AbsSoldierController, IInputController
     public System.Action<AbsItem, bool> onAimedTarget;
 
     private AbsItem aimedItem;
+
+    public AbsSkill extraSkill;
+
+    /// <summary>
+    /// Takes the skills the ready screen leaves in the game context: the three support skills in
+    /// the slots of the HUD's skill buttons, and the extra skill, set off at once as the carrier
+    /// player sets it off.
+    /// </summary>
+    public override void Awake()
+    {
+        base.Awake();
+        GameContext context = Singleton<GameContext>.Instance;
+        foreach (string skillId in new string[] { context.player_skill1, context.player_skill2, context.player_skill3 })
+        {
+            AddSkill(AbsSkill.CreateSkill(skillId));
+        }
+        extraSkill = AbsSkill.CreateSkill(context.player_skill_extra);
+        if (extraSkill != null)
+        {
+            extraSkill.user = this;
+            extraSkill.Start();
+        }
+    }
+
+    /// <summary>
+    /// The extra skill lasts one mission: it is cleared and stopped with the player.
+    /// </summary>
+    public override void OnDestroy()
+    {
+        base.OnDestroy();
+        Singleton<GameContext>.Instance.player_skill_extra = string.Empty;
+        if (extraSkill != null)
+        {
+            extraSkill.Stop();
+        }
+    }
 
     public bool Attacking
     {
@@ -157,8 +194,12 @@ public class InputSoldierController : AbsSoldierController, IInputController
         base.Update();
         AbsShooterHit hit;
         AbsItem item = GetAimHit(out hit) ? hit.gameObject.GetComponent<AbsItem>() : null;
+        // As the carrier player does, the item under the crosshair is told each frame that it is
+        // aimed at, and the one the crosshair left is told once.
+        SingletonScript<GameManager>.Instance.Handle<bool>(this, item, MessageType.Aimed);
         if (item != aimedItem)
         {
+            SingletonScript<GameManager>.Instance.Handle<bool>(this, aimedItem, MessageType.UnAimed);
             if (onAimedTarget != null)
             {
                 if (aimedItem != null)

@@ -60,14 +60,7 @@ public abstract class MissionTest : EngineTest
         {
             Pooled("war_01_itemnub0" + i + "extra");
         }
-        GameObject damage = Pooled("damage");
-        damage.AddComponent<UILabel>();
-        damage.AddComponent<UIAnchor>();
-        damage.AddComponent<TweenAnchor>();
-        damage.AddComponent<TweenStretchRelative>();
-        damage.AddComponent<TweenAlpha>();
-        // The label is a template the damage numbers are copied from.
-        damage.SetActive(false);
+        DamageLabel().SetActive(false);
 
         // The game starts from the mission dialog, so the manager does not spawn the player itself.
         new GameObject("MissionDialog");
@@ -132,6 +125,20 @@ public abstract class MissionTest : EngineTest
         GameObject go = new GameObject(name);
         go.AddComponent<GameObjectPoolRegister>();
         return go;
+    }
+
+    /// <summary>
+    /// The HUD's label that the floating hp numbers are copied from.
+    /// </summary>
+    public static GameObject DamageLabel()
+    {
+        GameObject damage = Pooled("damage");
+        damage.AddComponent<UILabel>();
+        damage.AddComponent<UIAnchor>();
+        damage.AddComponent<TweenAnchor>();
+        damage.AddComponent<TweenStretchRelative>();
+        damage.AddComponent<TweenAlpha>();
+        return damage;
     }
 
     /// <summary>

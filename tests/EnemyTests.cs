@@ -54,10 +54,12 @@ public static class MissionPrefabs
     }
 
     /// <summary>
-    /// Prefabs/Skill/WP_RPG_01, the RPG each soldier takes on waking.
+    /// Prefabs/Skill/WP_RPG_01, the RPG each soldier takes on waking, and the aim marker its rocket
+    /// skill carries.
     /// </summary>
     public static void Rpg()
     {
+        Host.AddResource("Prefabs/GrenadeProjector", () => new GameObject("GrenadeProjector"));
         Host.AddResource("Prefabs/Skill/WP_RPG_01", () =>
         {
             GameObject go = new GameObject("WP_RPG_01");
@@ -112,14 +114,15 @@ public static class MissionPrefabs
     }
 
     /// <summary>
-    /// An enemy soldier prefab at path, of the enemy camp's AISoldierController.
+    /// An enemy soldier prefab at path, of the enemy camp's controller T; its character comes from
+    /// the AIInfo row that spawns it.
     /// </summary>
-    public static void Enemy(string path, int hp)
+    public static void Enemy<T>(string path) where T : AISoldierController
     {
         Host.AddResource(path, () =>
         {
             GameObject go = new GameObject(path);
-            Soldier<AISoldierController, AISoldierBehaviorTree>(go, new CharacterInfo { hp = hp, currentHp = hp, power = 10, rage = 1, exp = 7, money = 3, SkillInfo_ID_1 = "SkillInfo_03", SkillInfo_ID_2 = "SkillInfo_02", SkillInfo_ID_3 = "" }, GunInfo(2, 10));
+            Soldier<T, AISoldierBehaviorTree>(go, null, GunInfo(2, 10));
             return go;
         });
     }
@@ -141,8 +144,14 @@ public class EnemyTests : MissionTest
             Pooled("bloodarrow_0" + i);
         }
         MissionPrefabs.Rpg();
-        MissionPrefabs.Enemy("Characters/Soldier_01", 100);
-        MissionPrefabs.Enemy("Characters/Sniper_01", 80);
+        MissionPrefabs.Enemy<AISoldierController>("Characters/Soldier_01");
+        MissionPrefabs.Enemy<AISoldierController>("Characters/Sniper_01");
+        // The soldier's character throws grenades and heals, at full rage.
+        CharacterInfo soldier = ShooterData.Instance.GetCharacterInfo("CharacterInfo_01");
+        soldier.power = 10;
+        soldier.rage = 1;
+        soldier.SkillInfo_ID_1 = "SkillInfo_03";
+        soldier.SkillInfo_ID_2 = "SkillInfo_02";
         GameObject point = new GameObject("Spawn_01");
         point.transform.position = new Vector3(0, 0, 10);
         spawnPoint = point.AddComponent<OrderCombatantSpawn>();
@@ -180,12 +189,13 @@ public class EnemyTests : MissionTest
         Assert.Same(first, game.RandomEnemy(Camp.Camp0));
         Assert.Same(enemyCamp.combatants, game.Enemies(Camp.Camp0));
 
-        // Its death credits exp and money and brings on the row waiting for one kill only; the
-        // one waiting for two stays back, so the camp is not done and no shot is the last one.
+        // It fights as its row's character; its death credits the character's exp and money and
+        // brings on the row waiting for one kill only; the one waiting for two stays back, so the
+        // camp is not done and no shot is the last one.
         first.RestartWithState(CombatantStateType.Die);
         Frames(0.1f);
-        Assert.Equal(7, Context.player_exp_tmp);
-        Assert.Equal(3, Context.player_money_tmp);
+        Assert.Equal(10, Context.player_exp_tmp);
+        Assert.Equal(20, Context.player_money_tmp);
         AISoldierController second = Assert.IsType<AISoldierController>(Assert.Single(enemyCamp.combatants));
         Assert.Equal("AIInfo_02", second.gameObject.name);
         Assert.Equal(80, second.characterInfo.hp);
@@ -198,6 +208,8 @@ public class EnemyTests : MissionTest
         Frames(0.1f);
         AISoldierController third = Assert.IsType<AISoldierController>(Assert.Single(enemyCamp.combatants));
         Assert.Equal("AIInfo_03", third.gameObject.name);
+        // Of the first one's character it has a copy of its own, for the hp it is left with.
+        Assert.NotSame(first.characterInfo, third.characterInfo);
         Assert.True(commander.Done);
         Assert.False(game.IsClearOtherCamp(Camp.Camp0));
         Assert.True(game.IsLastShoot(player, third, third.characterInfo.currentHp));

@@ -63,6 +63,11 @@ public class Issue7Tests : DataTest
             new UIMissionGroupNext(true).OnProccess();
         }
         Assert.Equal(Data.GetMissionInfos(count), missions.Items);
+        // The last group holds after 04 a mission of each other kind the game plays: the carrier,
+        // night vision, and those whose tutorials start by their IDs (sniper, hostage, TNT).
+        Assert.Equal(new[] { "MissionInfo_04", "MissionInfo_05", "MissionInfo_06", "MissionInfo_07", "MissionInfo_21", "MissionInfo_41" }, missions.Items.Select(m => m.ID));
+        Assert.Equal(new[] { 1, 2, 1, 3, 6, 7 }, missions.Items.Select(m => m.type));
+        Assert.Equal(new[] { false, false, true, false, false, false }, missions.Items.Select(m => m.night_vision));
         new UIMissionGroupNext(false).OnProccess();
         Assert.Equal(Data.GetMissionInfos(count - 1), missions.Items);
 

@@ -28,7 +28,7 @@ public class MissionFlowTests : DataTest
         "pvplose_01_star01", "pvplose_01_star02", "pvplose_01_star03", "pvplose_01_txt01", "pvplose_01_txt02", "pvplose_01_txt03",
     };
 
-    static readonly string[] Buttons = { "win_01_btn01", "win_01_btn02", "win_01_btn03", "lose_01_btn01", "lose_01_btn02", "pause_01_btn03", "pvpwin_01_btn01", "pvplose_01_btn01" };
+    static readonly string[] Buttons = { "win_01_btn01", "win_01_btn02", "win_01_btn03", "lose_01_btn01", "lose_01_btn02", "pause_01_btn03", "pvpwin_01_btn01", "pvplose_01_btn01", "war_01_item_bg_02" };
 
     static GameManager Manager { get { return SingletonScript<GameManager>.Instance; } }
 
@@ -60,7 +60,7 @@ public class MissionFlowTests : DataTest
 
     /// <summary>
     /// The player prefab as far as the scripts look into it: the camera rig with its idle camera
-    /// action, and the soldier holding its first weapon.
+    /// action, and the soldier with its behaviour tree, holding its first weapon.
     /// </summary>
     static GameObject PlayerWithCamera()
     {
@@ -73,6 +73,7 @@ public class MissionFlowTests : DataTest
         camera.AddComponent<BlurEffectWrapper>();
         camera.AddComponent<GameObjectPoolRegister>();
         GameObject player = Child(root, "player");
+        player.SetActive(false);
         IdleAction idle = rig.AddComponent<IdleAction>();
         idle.targetCamera = camera.GetComponent<Camera>();
         idle.refrenceTrans = rig.transform;
@@ -84,6 +85,7 @@ public class MissionFlowTests : DataTest
         player.AddComponent<CombatantAnimation>();
         player.AddComponent<NavMeshAgent>();
         InputSoldierController soldier = player.AddComponent<InputSoldierController>();
+        player.AddComponent<InputBehaviorTree>();
         soldier.camp = Camp.Camp0;
         soldier.characterInfo = new CharacterInfo { hp = 100, currentHp = 100 };
         soldier.leftInfo = new AbsSoldierController.AnimInfo();
@@ -92,6 +94,7 @@ public class MissionFlowTests : DataTest
         gun.weaponInfo = ShooterData.Instance.Weapon1();
         soldier.weapon = gun;
         soldier.weapons.Add(gun);
+        player.SetActive(true);
         return root;
     }
 
@@ -105,7 +108,7 @@ public class MissionFlowTests : DataTest
         Context.tutorials_mission = true;
         Context.tutorials_playing = true;
         Host.AddResource("Prefabs/NormalMission/PlayerWithCamera", PlayerWithCamera);
-        Host.AddResource("Prefabs/Skill/WP_RPG_01", () => new GameObject("WP_RPG_01").AddComponent<Rpg>().gameObject);
+        MissionPrefabs.Rpg();
         foreach (string scene in new[] { "Terrain_Cargo_2-Cargo_1", "Terrain_City_2-City_1" })
         {
             Host.AddScene(scene, () =>
@@ -115,6 +118,7 @@ public class MissionFlowTests : DataTest
                     Pooled(name);
                 }
                 GameObject.Find("black").AddComponent<TweenAlpha>();
+                MissionTest.DamageLabel();
                 foreach (string name in Buttons)
                 {
                     Pooled(name).AddComponent<NGUIClick>();
@@ -319,6 +323,152 @@ public class MissionFlowTests : DataTest
         GameManager.Post(GameEvent.GameEventType.GameOver, "STATE_LOSE");
         Assert.Equal(2, Context.tmp_played);
         Assert.False(Context.og_win);
+    }
+
+    [Fact]
+    public void ThePlayerTakesTheSkillsOfTheGameContextAndItsSkillButtonsUseThem()
+    {
+        Begin();
+        Play(new PlayingSceneParam { missionInfo = Data.GetMissionInfos()[0] });
+        InputSoldierController player = (InputSoldierController)Manager.inputController;
+        Assert.IsType<Jalrinor.Shooter.Skills.RpgSkill>(player.GetSkill(0));
+        Assert.IsType<Jalrinor.Shooter.Skills.HealSkill>(player.GetSkill(1));
+        Assert.IsType<Jalrinor.Shooter.Skills.GrenadeSkill>(player.GetSkill(2));
+
+        // The second skill button heals the player by half its hp (the heal's num).
+        player.characterInfo.currentHp = 40;
+        Tap("war_01_item_bg_02");
+        Host.Run(1f);
+        Assert.Equal(90, player.characterInfo.currentHp);
+    }
+
+    static AICampCommander EnemyCamp { get { return GameObjectPool.Instance.FindComponent<AICampCommander>("_GameCommander"); } }
+
+    /// <summary>
+    /// Puts into the scene the spawn points of the given names, and the toaster.
+    /// </summary>
+    static void SpawnPoints(string scene, params string[] names)
+    {
+        Host.AddScene(scene, () =>
+        {
+            foreach (string name in names)
+            {
+                new GameObject(name).AddComponent<OrderCombatantSpawn>().spawnName = name;
+            }
+            UIToaster toaster = new GameObject("_UIToaster").AddComponent<UIToaster>();
+            toaster.toastLabel = new GameObject("toast").AddComponent<UILabel>();
+            toaster.toastAlpha = toaster.toastLabel.gameObject.AddComponent<TweenAlpha>();
+            toaster.toastPosition = toaster.toastLabel.gameObject.AddComponent<TweenPosition>();
+        });
+    }
+
+    /// <summary>
+    /// An enemy carrier prefab as the mission code looks into it: the vehicle with its tree two
+    /// levels below the camera of its tag, with the tag's anchor and a head bone that passes hits
+    /// on to it.
+    /// </summary>
+    static GameObject Carrier()
+    {
+        GameObject root = new GameObject("Carrier_01");
+        root.AddComponent<Camera>();
+        GameObject go = Child(Child(root, "rig"), "carrier");
+        go.SetActive(false);
+        Child(go, "UITag");
+        go.AddComponent<Animation>();
+        go.AddComponent<CombatantAnimation>();
+        go.AddComponent<NavMeshAgent>();
+        AICarrierController carrier = go.AddComponent<AICarrierController>();
+        go.AddComponent<AISoldierBehaviorTree>();
+        carrier.characterInfo = new CharacterInfo { hp = 500, rage = 0.5f };
+        MissionPrefabs.MeshBone(go, "Bip001 Head", carrier);
+        go.SetActive(true);
+        return root;
+    }
+
+    /// <summary>
+    /// The content the TNT mission (41) loads: its carrier with the missile it parks, and in its
+    /// scene the spawn point, the toaster and the enemy tag panels.
+    /// </summary>
+    static void TntMission()
+    {
+        Host.AddResource("Characters/Carrier_01", Carrier);
+        Host.AddResource("Prefabs/Skill/WP_RPG_missle", () => new GameObject("missile"));
+        SpawnPoints("Terrain_City_2-City_1", "Spawn_01");
+        Host.AddScene("Terrain_City_2-City_1", () =>
+        {
+            Pooled("enemy_info_01panel");
+            Pooled("enemy_info_02panel");
+        });
+    }
+
+    [Fact]
+    public void TheCombatantUnderTheCrosshairIsToldItIsAimedAtAndWhenTheCrosshairLeavesIt()
+    {
+        Begin();
+        Context.tutorials_playing_tnt = true;
+        TntMission();
+        Play(new PlayingSceneParam { missionInfo = Data.GetMissionInfos().Find(m => m.ID == "MissionInfo_41") });
+        AICarrierController carrier = Assert.IsType<AICarrierController>(Assert.Single(EnemyCamp.combatants));
+
+        // The carrier's head faces the crosshair ten units off: its tag shows, its aim ticker runs.
+        Transform view = Camera.main.transform;
+        carrier.transform.position = view.position + view.forward * 10;
+        carrier.transform.rotation = view.rotation;
+        Host.Frame();
+        Assert.True(carrier.infoTag.Enabled);
+        Assert.True(carrier.messageTickers.IsRunning(Jalrinor.Shooter.Messages.MessageType.Aimed));
+
+        // The crosshair leaves it: the tag hides.
+        carrier.transform.position += view.right * 20;
+        Host.Frame();
+        Assert.False(carrier.infoTag.Enabled);
+    }
+
+    /// <summary>
+    /// Runs until the lose screen opens, for at most the given number of frames.
+    /// </summary>
+    static void UntilLoseScreen(int frames)
+    {
+        for (int n = 0; n < frames && Ui.currentStateName != "STATE_LOSE"; n++)
+        {
+            Host.Frame();
+        }
+        Assert.Equal("STATE_LOSE", Ui.currentStateName);
+    }
+
+    [Fact]
+    public void AKilledHostageAndADetonatedBombLoseTheirMissionsWithTheirToasts()
+    {
+        Begin();
+        Context.tutorials_playing_hostage = true;
+        Context.tutorials_playing_tnt = true;
+        MissionPrefabs.Enemy<AISoldierController>("Characters/Soldier_01");
+        MissionPrefabs.Enemy<AIHostageController>("Characters/Hostage_01");
+        SpawnPoints("Terrain_Cargo_2-Cargo_1", "Spawn_01", "Spawn_02");
+        TntMission();
+        List<MissionInfo> missions = Data.GetMissionInfos();
+
+        // Mission 21: the hostage is killed; the game slows down to a tenth for the ending.
+        Play(new PlayingSceneParam { missionInfo = missions.Find(m => m.ID == "MissionInfo_21") });
+        AIHostageController hostage = (AIHostageController)Assert.Single(EnemyCamp.combatants.FindAll(c => c is AIHostageController));
+        hostage.RestartWithState(CombatantStateType.Die);
+        Host.Frame();
+        Assert.Equal("Hostage has been killed", SingletonScript<UIToaster>.Instance.toastLabel.text);
+        Assert.Equal(GameEvent.GameEventType.GameOver, Manager.currentEvent);
+        Assert.Equal(0.1f, SingletonScript<ShooterGameTricker>.Instance.timeScale);
+        UntilLoseScreen(3000);
+        Assert.False(Context.og_win);
+
+        // Mission 41: the carrier's bomb goes off at its row's 30th second.
+        Tap("lose_01_btn01");
+        BackToMainMenu();
+        Play(new PlayingSceneParam { missionInfo = missions.Find(m => m.ID == "MissionInfo_41") });
+        Assert.IsType<AICarrierController>(Assert.Single(EnemyCamp.combatants));
+        Host.Run(29.5f);
+        Assert.Equal(GameEvent.GameEventType.GameStart, Manager.currentEvent);
+        Host.Run(1f);
+        Assert.Equal("Bomb was detonated", SingletonScript<UIToaster>.Instance.toastLabel.text);
+        UntilLoseScreen(3000);
     }
 
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Jalrinor.Cs;
 using Jalrinor.Excel;
-using Jalrinor.Shooter.Skills;
 using UnityEngine;
 using Xunit;
 
@@ -65,7 +64,6 @@ public class PlayerControlTests : MissionTest
         here.IsAvailable = false;
         soldier.weapons.Add(MissionPrefabs.Gun<MachineGun>(go, MissionPrefabs.GunInfo(5, 10)));
         go.SetActive(true);
-        soldier.AddSkill(AbsSkill.CreateSkill("SkillInfo_03"));
         playerCamp.AddCombatant(soldier);
         manager.inputController = soldier;
         Host.Frame();
@@ -120,7 +118,7 @@ public class PlayerControlTests : MissionTest
         Press(GameObjectPool.Instance.Find("war_01_gun2D_01"), true);
         Assert.Same(first, soldier.weapon);
 
-        // The first skill slot throws the grenade.
+        // The first skill slot fires the first skill of the game context, the rocket.
         GameObjectPool.Instance.Find("war_01_item_bg_01").SendMessage("OnClick");
         Reach(CombatantStateType.UseSkill, 1f);
         Reach(CombatantStateType.Crouch, 1f);
@@ -319,7 +317,7 @@ public class PlayerControlTests : MissionTest
         Assert.Contains(CombatantStateType.UseSkill, throws);
         note();
 
-        // Skill: the guide's skill slot throws the player's grenade.
+        // Skill: the guide's skill slot fires the player's first skill, the rocket.
         throws.Clear();
         GameObject.Find("war_01_item_bg_01_guide").SendMessage("OnClick");
         Reach(CombatantStateType.UseSkill, 0.5f);

@@ -120,18 +120,36 @@ INSERT INTO Levelup VALUES ('Levelup_05', 5, 500, 1400, 14, 'item02', 25);
 -- CharacterInfo: the enemies the AIInfo rows spawn.
 INSERT INTO CharacterInfo VALUES ('CharacterInfo_01', 'Soldier', 'soldier', 1, 100, 100, 10, 0.5, 10, 20, 'WeaponInfo_01', '', '', '', '', '', 'UI/All0.enemy_01', 'Characters/Soldier_01', '');
 INSERT INTO CharacterInfo VALUES ('CharacterInfo_02', 'Sniper', 'sniper', 1, 150, 80, 20, 0.5, 15, 30, 'WeaponInfo_02', '', '', '', '', '', 'UI/All0.enemy_02', 'Characters/Sniper_01', '');
+INSERT INTO CharacterInfo VALUES ('CharacterInfo_03', 'Hostage', 'hostage', 1, 0, 50, 0, 0.5, 0, 0, '', '', '', '', '', '', 'UI/All0.hostage_01', 'Characters/Hostage_01', '');
+INSERT INTO CharacterInfo VALUES ('CharacterInfo_04', 'Carrier', 'carrier', 1, 200, 500, 20, 0.5, 30, 60, '', '', '', '', '', '', 'UI/All0.enemy_03', 'Characters/Carrier_01', '');
 
 -- MissionInfo: the first row is open; a new group opens when the stars reach its star_limit.
+-- A won mission opens the next one of its group. type: 1 soldier, 2 carrier, 3 sniper, 6 hostage,
+-- 7 TNT. After 04 group 2 holds one mission of each other kind the game plays: the carrier, night
+-- vision, and those whose tutorials the game starts by ID (07 sniper, 21 hostage, 41 TNT). A lose
+-- trigger naming an event is met when tmp_event_trigger holds it: neither above nor below it.
 INSERT INTO MissionInfo VALUES ('MissionInfo_01', 'False', 1, '1-1', 'MissionInfo_01', 2, 0, 'False', 100, 100, 'MissionInfo_01_info', 120.0, '', 'og_enemy_killed >= 3', 'false', 'TaskInfo_01,TaskInfo_02,TaskInfo_03', '', 1, 'card_01', 0.5, 'card_02', 0.5, '', 0.0, 1, 'Terrain_Cargo_2-Cargo_1', '', '', '', '', '', '', 'False', 'False', 'False', 'False');
 INSERT INTO MissionInfo VALUES ('MissionInfo_02', 'True', 1, '1-2', 'MissionInfo_02', 2, 0, 'False', 100, 100, 'MissionInfo_02_info', 120.0, '', 'og_enemy_killed >= 3', 'false', 'TaskInfo_01,TaskInfo_02,TaskInfo_03', '', 1, 'card_02', 0.5, 'card_03', 0.5, '', 0.0, 1, 'Terrain_Cargo_2-Cargo_1', '', '', '', '', '', '', 'False', 'False', 'False', 'False');
 INSERT INTO MissionInfo VALUES ('MissionInfo_03', 'True', 1, '1-3', 'MissionInfo_03', 2, 0, 'False', 100, 100, 'MissionInfo_03_info', 120.0, '', 'og_enemy_killed >= 3', 'false', 'TaskInfo_01,TaskInfo_02,TaskInfo_03', '', 1, 'card_03', 0.5, 'card_04', 0.5, '', 0.0, 1, 'Terrain_Cargo_2-Cargo_1', '', '', '', '', '', '', 'False', 'False', 'False', 'False');
 INSERT INTO MissionInfo VALUES ('MissionInfo_04', 'True', 2, '2-4', 'MissionInfo_04', 2, 3, 'False', 100, 100, 'MissionInfo_04_info', 120.0, '', 'og_enemy_killed >= 3', 'false', 'TaskInfo_01,TaskInfo_02,TaskInfo_03', '', 1, 'card_04', 0.5, 'card_01', 0.5, '', 0.0, 1, 'Terrain_City_2-City_1', '', '', '', '', '', '', 'False', 'False', 'False', 'False');
+INSERT INTO MissionInfo VALUES ('MissionInfo_05', 'True', 2, '2-5', 'MissionInfo_05', 2, 3, 'False', 100, 100, 'MissionInfo_05_info', 120.0, '', 'og_enemy_killed >= 1', '!(tmp_event_trigger > Disappear_failed || tmp_event_trigger < Disappear_failed)', 'TaskInfo_01,TaskInfo_02,TaskInfo_03', '', 1, '', 0.0, '', 0.0, '', 0.0, 2, 'Terrain_City_2-City_1', '', '', '', '', '', '', 'False', 'False', 'False', 'False');
+INSERT INTO MissionInfo VALUES ('MissionInfo_06', 'True', 2, '2-6', 'MissionInfo_06', 2, 3, 'True', 100, 100, 'MissionInfo_06_info', 120.0, '', 'og_enemy_killed >= 1', 'false', 'TaskInfo_01,TaskInfo_02,TaskInfo_03', '', 1, '', 0.0, '', 0.0, '', 0.0, 1, 'Terrain_Cargo_2-Cargo_1', '', '', '', '', '', '', 'False', 'False', 'False', 'False');
+INSERT INTO MissionInfo VALUES ('MissionInfo_07', 'True', 2, '2-7', 'MissionInfo_07', 2, 3, 'False', 100, 100, 'MissionInfo_07_info', 120.0, '', 'og_enemy_killed >= 1', 'false', 'TaskInfo_01,TaskInfo_02,TaskInfo_03', '', 1, '', 0.0, '', 0.0, '', 0.0, 3, 'Terrain_City_2-City_1', '', '', '', '', '', '', 'False', 'False', 'False', 'False');
+INSERT INTO MissionInfo VALUES ('MissionInfo_21', 'True', 2, '2-21', 'MissionInfo_21', 2, 3, 'False', 100, 100, 'MissionInfo_21_info', 120.0, '', 'og_enemy_killed >= 1', '!(tmp_event_trigger > Hostage || tmp_event_trigger < Hostage)', 'TaskInfo_01,TaskInfo_02,TaskInfo_03', '', 1, '', 0.0, '', 0.0, '', 0.0, 6, 'Terrain_Cargo_2-Cargo_1', '', '', '', '', '', '', 'False', 'False', 'False', 'False');
+INSERT INTO MissionInfo VALUES ('MissionInfo_41', 'True', 2, '2-41', 'MissionInfo_41', 2, 3, 'False', 100, 100, 'MissionInfo_41_info', 120.0, '', 'og_enemy_killed >= 1', '!(tmp_event_trigger > TNT || tmp_event_trigger < TNT)', 'TaskInfo_01,TaskInfo_02,TaskInfo_03', '', 1, '', 0.0, '', 0.0, '', 0.0, 7, 'Terrain_City_2-City_1', '', '', '', '', '', '', 'False', 'False', 'False', 'False');
 
--- AIInfo: who each mission spawns (ai_event and ai_action are matched up by position).
+-- AIInfo: who each mission spawns (ai_event and ai_action are matched up by position; a carrier
+-- acts on them: 'Disappear_failed' drives off, 'TNT' sets its bomb off, at the given second).
 INSERT INTO AIInfo VALUES ('AIInfo_01', 'MissionInfo_01', 'CharacterInfo_01', '1', 'Spawn_01', '', '0', 'Idle', '', 'False');
 INSERT INTO AIInfo VALUES ('AIInfo_02', 'MissionInfo_02', 'CharacterInfo_02', '1', 'Spawn_01', '', '0', 'Idle', '', 'False');
 INSERT INTO AIInfo VALUES ('AIInfo_03', 'MissionInfo_03', 'CharacterInfo_01', '1', 'Spawn_01', '', '0', 'Idle', '', 'False');
 INSERT INTO AIInfo VALUES ('AIInfo_04', 'MissionInfo_04', 'CharacterInfo_02', '1', 'Spawn_01', '', '0', 'Idle', '', 'False');
+INSERT INTO AIInfo VALUES ('AIInfo_05', 'MissionInfo_05', 'CharacterInfo_04', '1', 'Spawn_01', '', '60', 'Disappear_failed', '', 'False');
+INSERT INTO AIInfo VALUES ('AIInfo_06', 'MissionInfo_06', 'CharacterInfo_01', '1', 'Spawn_01', '', '0', 'Idle', '', 'False');
+INSERT INTO AIInfo VALUES ('AIInfo_07', 'MissionInfo_07', 'CharacterInfo_02', '1', 'Spawn_01', '', '0', 'Idle', '', 'False');
+INSERT INTO AIInfo VALUES ('AIInfo_21', 'MissionInfo_21', 'CharacterInfo_01', '1', 'Spawn_01', '', '0', 'Idle', '', 'False');
+INSERT INTO AIInfo VALUES ('AIInfo_22', 'MissionInfo_21', 'CharacterInfo_03', '1', 'Spawn_02', '', '', '', 'Hostage', 'False');
+INSERT INTO AIInfo VALUES ('AIInfo_41', 'MissionInfo_41', 'CharacterInfo_04', '1', 'Spawn_01', '', '30', 'TNT', '', 'False');
 
 -- MissionGroup: groups whose scenes are downloaded; none, every group ships with the game.
 
