@@ -172,6 +172,13 @@ public class InputSoldierController : AbsSoldierController, IInputController
     /// </summary>
     public override IEnumerator UseSkillC(AbsSkill skill)
     {
+        // Each use spends one of the skill's items (its ItemInfo); with none left it is not used.
+        Jalrinor.Excel.ItemInfo itemInfo = ShooterData.Instance.GetItemInfo(skill.skillInfo.ID);
+        if (itemInfo.count <= 0)
+        {
+            yield break;
+        }
+        ShooterData.Instance.UpdateItemInfo(ShooterData.TYPE_USE, itemInfo, -1);
         Vector3 aimPosition = GetAimPosition();
         string animName = skill is RpgSkill ? currentAnimInfo.rpgAnim : currentAnimInfo.throwAnim;
         combatantAnimation.CrossFade(animName);

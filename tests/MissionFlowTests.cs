@@ -392,11 +392,21 @@ public class MissionFlowTests : DataTest
         Assert.IsType<Jalrinor.Shooter.Skills.HealSkill>(player.GetSkill(1));
         Assert.IsType<Jalrinor.Shooter.Skills.GrenadeSkill>(player.GetSkill(2));
 
-        // The second skill button heals the player by half its hp (the heal's num).
+        // The second skill button heals the player by half its hp (the heal's num) and spends one
+        // heal; with none left it heals no more.
+        ItemInfo heals = Data.GetItemInfo(player.GetSkill(1).skillInfo.ID);
+        int count = heals.count;
         player.characterInfo.currentHp = 40;
         Tap("war_01_item_bg_02");
         Host.Run(1f);
         Assert.Equal(90, player.characterInfo.currentHp);
+        Assert.Equal(count - 1, heals.count);
+        Data.UpdateItemInfo(ShooterData.TYPE_USE, heals, -heals.count);
+        player.characterInfo.currentHp = 40;
+        Host.Run(30f);
+        Tap("war_01_item_bg_02");
+        Host.Run(1f);
+        Assert.Equal(40, player.characterInfo.currentHp);
     }
 
     static AICampCommander EnemyCamp { get { return GameObjectPool.Instance.FindComponent<AICampCommander>("_GameCommander"); } }
