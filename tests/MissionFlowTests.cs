@@ -190,7 +190,9 @@ public class MissionFlowTests : DataTest
         }
         Host.Frame();
         Assert.Equal(GameEvent.GameEventType.GameStart, Manager.currentEvent);
-        Assert.IsType<InputSoldierController>(Manager.inputController);
+        // A carrier mission hands the player its carrier after the intro.
+        Host.Run(param.missionInfo.type == 2 ? SingletonScript<CarrierIn>.Instance.totalTime + 0.2f : 0);
+        Assert.IsType(param.missionInfo.type == 2 ? typeof(InputCarrierController) : typeof(InputSoldierController), Manager.inputController);
     }
 
     static void Tap(string name)
@@ -430,6 +432,19 @@ public class MissionFlowTests : DataTest
     }
 
     /// <summary>
+    /// The animation, the controller T and the behaviour tree B of a combatant's prefab.
+    /// </summary>
+    static T Combatant<T, B>(GameObject go) where T : AbsCombatantController where B : AbsCombatantBehaviorTree
+    {
+        go.AddComponent<Animation>();
+        go.AddComponent<CombatantAnimation>();
+        go.AddComponent<NavMeshAgent>();
+        T combatant = go.AddComponent<T>();
+        go.AddComponent<B>();
+        return combatant;
+    }
+
+    /// <summary>
     /// An enemy carrier prefab as the mission code looks into it: the vehicle with its tree two
     /// levels below the camera of its tag, with the tag's anchor and a head bone that passes hits
     /// on to it.
@@ -441,11 +456,7 @@ public class MissionFlowTests : DataTest
         GameObject go = Child(Child(root, "rig"), "carrier");
         go.SetActive(false);
         Child(go, "UITag");
-        go.AddComponent<Animation>();
-        go.AddComponent<CombatantAnimation>();
-        go.AddComponent<NavMeshAgent>();
-        AICarrierController carrier = go.AddComponent<AICarrierController>();
-        go.AddComponent<AISoldierBehaviorTree>();
+        AICarrierController carrier = Combatant<AICarrierController, AISoldierBehaviorTree>(go);
         carrier.characterInfo = new CharacterInfo { hp = 500, rage = 0.5f };
         MissionPrefabs.MeshBone(go, "Bip001 Head", carrier);
         go.SetActive(true);
@@ -465,6 +476,63 @@ public class MissionFlowTests : DataTest
         {
             Pooled("enemy_info_01panel");
             Pooled("enemy_info_02panel");
+        });
+    }
+
+    /// <summary>
+    /// The content the carrier mission (05) loads besides its enemy carrier: the player's gatling
+    /// carrier under its camera rig, the intro with its own camera, and in its scene the player's
+    /// starting cover and the carrier HUD. It follows TntMission, whose toaster it gives a camera.
+    /// </summary>
+    static void CarrierMission()
+    {
+        Host.AddResource("Prefabs/CarrierMission/PlayerWithCamera", () =>
+        {
+            GameObject root = new GameObject("PlayerWithCamera");
+            GameObject camera = Child(Child(root, "Camera"), "PlayerCamera");
+            camera.transform.parent.gameObject.AddComponent<CameraAction>().cameraActions = new List<AbsCameraAction>();
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            camera.AddComponent<BlurEffectWrapper>();
+            camera.AddComponent<GameObjectPoolRegister>();
+            GameObject player = Child(Child(root, "_PlayerCarrier"), "player");
+            player.transform.parent.gameObject.AddComponent<PlayerCarrier>();
+            player.SetActive(false);
+            Child(player, "carrier_body");
+            InputCarrierController carrier = Combatant<InputCarrierController, InputBehaviorTree>(player);
+            carrier.camp = Camp.Camp0;
+            carrier.characterInfo = new CharacterInfo();
+            carrier.shieldGo = Child(player, "shield");
+            carrier.shieldGo.AddComponent<Animation>();
+            carrier.rotater = player.AddComponent<Rotater>();
+            carrier.weapon = MissionPrefabs.Gun<GatlingGun>(player, MissionPrefabs.GunInfo(30, 10));
+            carrier.weapons.Add(carrier.weapon);
+            player.SetActive(true);
+            return root;
+        });
+        Host.AddResource("Prefabs/CarrierMission/CarrierIn", () =>
+        {
+            GameObject root = new GameObject("CarrierIn");
+            CarrierIn intro = root.AddComponent<CarrierIn>();
+            intro.carrierFromTrans = intro.carrierToTrans = Child(root, "Carrier").transform;
+            GameObject camera = Child(root, "Camera");
+            camera.AddComponent<Camera>();
+            camera.tag = "MainCamera";
+            intro.cameraFromTrans = intro.cameraToTrans = camera.transform;
+            intro.cameraCurve = new AnimationCurve();
+            return root;
+        });
+        Host.AddScene("Terrain_City_2-City_1", () =>
+        {
+            Child(GameObject.Find("_UIToaster"), "Camera").AddComponent<Camera>();
+            new GameObject("_PlayerBlindageGroup").AddComponent<PlayerBlindageGroup>().defaultBlindage = MissionPrefabs.CoverAt(Vector3.zero);
+            var names = new List<string> { "war_01_btn51", "war_01_btn52", "war_01_btn51box", "war_01_btn52box", "war_01_crouch_01", "war_01_shield_01", "war_01_bg01",
+                "war_01_bg02", "war_01_health_03", "war_01_healthnub01", "crosshair", "crosshair_point", "crosshair_point_normal", "reticle_01", "reticle_02", "reticle_03", "reticle_04" };
+            for (int i = 1; i <= 3; i++)
+            {
+                names.AddRange(new[] { "war_01_item_0" + i, "war_01_item_bg_0" + i, "num_bg0" + i, "war_01_item_ring_0" + i, "war_01_itemnub0" + i, "war_01_itemnub0" + i + "extra" });
+            }
+            names.ForEach(name => Pooled(name));
         });
     }
 
@@ -504,7 +572,7 @@ public class MissionFlowTests : DataTest
     }
 
     [Fact]
-    public void AKilledHostageAndADetonatedBombLoseTheirMissionsWithTheirToasts()
+    public void AKilledHostageADetonatedBombAndAnEscapedTargetLoseTheirMissionsWithTheirToasts()
     {
         Begin();
         Context.tutorials_playing_hostage = true;
@@ -513,6 +581,7 @@ public class MissionFlowTests : DataTest
         MissionPrefabs.Enemy<AIHostageController>("Characters/Hostage_01");
         SpawnPoints("Terrain_Cargo_2-Cargo_1", "Spawn_01", "Spawn_02");
         TntMission();
+        CarrierMission();
         List<MissionInfo> missions = Data.GetMissionInfos();
 
         // Mission 21: the hostage is killed; the game slows down to a tenth for the ending.
@@ -535,6 +604,17 @@ public class MissionFlowTests : DataTest
         Assert.Equal(GameEvent.GameEventType.GameStart, Manager.currentEvent);
         Host.Run(1f);
         Assert.Equal("Bomb was detonated", SingletonScript<UIToaster>.Instance.toastLabel.text);
+        UntilLoseScreen(3000);
+
+        // Mission 05, played in the player's carrier: the enemy carrier drives off at its row's
+        // 60th second of game time, which runs from the intro's end.
+        Tap("lose_01_btn01");
+        BackToMainMenu();
+        Play(new PlayingSceneParam { missionInfo = missions.Find(m => m.ID == "MissionInfo_05") });
+        Host.Run(59.5f);
+        Assert.Equal(GameEvent.GameEventType.GameStart, Manager.currentEvent);
+        Host.Run(1f);
+        Assert.Equal("Target has been escaped", SingletonScript<UIToaster>.Instance.toastLabel.text);
         UntilLoseScreen(3000);
     }
 
