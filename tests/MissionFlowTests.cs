@@ -27,7 +27,7 @@ public class MissionFlowTests : DataTest
         "pvplose_01_star01", "pvplose_01_star02", "pvplose_01_star03", "pvplose_01_txt01", "pvplose_01_txt02", "pvplose_01_txt03",
     };
 
-    static readonly string[] Buttons = { "war_01_pause_01", "pause_01_btn01", "war_01_change_01", "win_01_btn01", "win_01_btn02", "win_01_btn03", "lose_01_btn01", "lose_01_btn02", "pause_01_btn03", "pvpwin_01_btn01", "pvplose_01_btn01", "war_01_item_bg_02" };
+    static readonly string[] Buttons = { "war_01_fire_01", "war_01_pause_01", "pause_01_btn01", "war_01_change_01", "win_01_btn01", "win_01_btn02", "win_01_btn03", "lose_01_btn01", "lose_01_btn02", "pause_01_btn03", "pvpwin_01_btn01", "pvplose_01_btn01", "war_01_item_bg_02" };
 
     static GameManager Manager { get { return SingletonScript<GameManager>.Instance; } }
 
@@ -104,12 +104,11 @@ public class MissionFlowTests : DataTest
         soldier.characterInfo = new CharacterInfo { hp = 100, currentHp = 100 };
         soldier.leftInfo = new AbsSoldierController.AnimInfo();
         soldier.rightInfo = new AbsSoldierController.AnimInfo { handTrans = Child(player, "hand").transform };
-        MachineGun gun = Child(player, "gun").AddComponent<MachineGun>();
-        gun.weaponInfo = ShooterData.Instance.Weapon1();
+        MachineGun gun = MissionPrefabs.Gun<MachineGun>(player, ShooterData.Instance.Weapon1());
         soldier.weapon = gun;
         soldier.weapons.Add(gun);
-        MachineGun second = Child(player, "gun2").AddComponent<MachineGun>();
-        second.weaponInfo = ShooterData.Instance.Weapon2();
+        MachineGun second = MissionPrefabs.Gun<MachineGun>(player, ShooterData.Instance.Weapon2());
+        second.name = "gun2";
         soldier.weapons.Add(second);
         player.SetActive(true);
         return root;
@@ -159,6 +158,8 @@ public class MissionFlowTests : DataTest
                     Pooled(name);
                 }
                 GameObject.Find("black").AddComponent<TweenAlpha>();
+                Pooled("crosshair_hitted").AddComponent<TweenAlpha>();
+                Pooled("combo_01_headshot").AddComponent<UISprite>();
                 MissionTest.DamageLabel();
                 foreach (string name in Buttons)
                 {
@@ -260,10 +261,29 @@ public class MissionFlowTests : DataTest
         Assert.Equal(0, Context.st_time_left_min);
     }
 
+    /// <summary>
+    /// Prefabs/BulletTime: the follow camera with its motion blur, and the bullet with its particles.
+    /// </summary>
+    static GameObject BulletTimePrefab()
+    {
+        GameObject root = new GameObject("BulletTime");
+        BulletTime bulletTime = root.AddComponent<BulletTime>();
+        GameObject camera = Child(root, "camera");
+        camera.tag = "MainCamera";
+        bulletTime.followCamera = camera.AddComponent<Camera>();
+        bulletTime.motionBlur = camera.AddComponent<MotionBlur>();
+        bulletTime.bulletTrans = bulletTime.particleTrans = Child(root, "bullet").transform;
+        bulletTime.particleTimers = new[] { bulletTime.bulletTrans.gameObject.AddComponent<ParticleTimer>() };
+        return root;
+    }
+
     [Fact]
-    public void TheChangeButtonTakesTheSpawnedPlayersOtherGunInHand()
+    public void TheChangeButtonTakesTheOtherGunInHandWhoseShotThatKillsTheLastEnemyFliesInBulletTimeBeforeTheWinScreen()
     {
         Begin();
+        MissionPrefabs.Enemy<AISoldierController>("Characters/Soldier_01");
+        SpawnPoints("Terrain_Cargo_2-Cargo_1", "Spawn_01");
+        Host.AddResource("Prefabs/BulletTime", BulletTimePrefab);
         Play(new PlayingSceneParam { missionInfo = Data.GetMissionInfos()[0] });
         InputSoldierController player = (InputSoldierController)Manager.inputController;
         // The copy's weapon list and hand point at the copy's own guns and bones.
@@ -271,9 +291,49 @@ public class MissionFlowTests : DataTest
         Assert.Same(player.transform.Find("gun2").GetComponent<MachineGun>(), player.weapons[1]);
         Assert.Same(player.weapons[0], player.weapon);
 
+        // The mission's only enemy, just spawned, stands before the muzzle: the first gun, held,
+        // hits it twice.
+        AISoldierController enemy = Assert.IsType<AISoldierController>(Assert.Single(EnemyCamp.combatants));
+        Transform muzzle = player.weapon.firePosition.transform;
+        enemy.transform.position = muzzle.position + muzzle.forward * 10;
+        GameObject fire = GameObjectPool.Instance.Find("war_01_fire_01");
+        fire.SendMessage("OnPress", true);
+        for (int n = 0; n < 50 && player.weapon.weaponInfo.currentCart > player.weapon.weaponInfo.cart - 2; n++)
+        {
+            Host.Frame();
+        }
+        fire.SendMessage("OnPress", false);
+        Assert.Equal(player.weapon.weaponInfo.cart - 2, player.weapon.weaponInfo.currentCart);
+        Assert.InRange(enemy.characterInfo.currentHp, 1, enemy.characterInfo.hp - 1);
+
         GameObjectPool.Instance.Find("war_01_change_01").SendMessage("OnPress", true);
         Host.Frame();
         Assert.Same(player.weapons[1], player.weapon);
+
+        // The other gun (the rifle, a shot a press) fires on it: the shot that kills flies in
+        // bullet time and the enemy dies as it lands.
+        Host.Run(1f);
+        for (int n = 0; n < 1000 && Time.timeScale == 1f; n++)
+        {
+            if (n % 50 == 0)
+            {
+                fire.SendMessage("OnPress", true);
+            }
+            Host.Frame();
+        }
+        Assert.True(player.weapon.weaponInfo.currentCart < player.weapon.weaponInfo.cart);
+        Assert.True(enemy.characterInfo.currentHp > 0);
+        for (int n = 0; n < 500 && enemy.CurrentEnum != CombatantStateType.Die; n++)
+        {
+            Host.Frame();
+        }
+        Assert.Equal(CombatantStateType.Die, enemy.CurrentEnum);
+        Assert.Equal(1f, Time.timeScale);
+
+        // The win is posted 2 s after the landing, the ending takes 6.2 s, the screen opens 1 s on.
+        Host.Run(9.3f);
+        Assert.Equal("STATE_WIN", Ui.currentStateName);
+        Assert.Equal(1, Context.og_enemy_killed);
     }
 
     [Fact]

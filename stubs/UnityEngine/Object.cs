@@ -168,7 +168,7 @@ namespace UnityEngine
         /// scripts and of the [Serializable] classes they hold (all fields of the stand-ins' own
         /// components), with lists, arrays and those classes copied and each reference to an object
         /// of the copied hierarchy, also inside them, pointed at its copy, down to the engine's
-        /// depth limit of 10.
+        /// depth limit of 10. The engine serializes no null string: a null one is copied empty.
         /// </summary>
         static void CopySerialized(object from, object to, Dictionary<Object, Object> map, int depth)
         {
@@ -179,7 +179,8 @@ namespace UnityEngine
                 {
                     if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                     if (!engine && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)))) continue;
-                    f.SetValue(to, Copy(f.GetValue(from), map, depth));
+                    object v = f.GetValue(from);
+                    f.SetValue(to, v == null && f.FieldType == typeof(string) ? "" : Copy(v, map, depth));
                 }
             }
         }
