@@ -75,16 +75,25 @@ public static class MissionPrefabs
     }
 
     /// <summary>
+    /// The animation, the controller T and the behaviour tree B of a combatant's prefab.
+    /// </summary>
+    public static T Combatant<T, B>(GameObject go) where T : AbsCombatantController where B : AbsCombatantBehaviorTree
+    {
+        go.AddComponent<Animation>();
+        go.AddComponent<CombatantAnimation>();
+        go.AddComponent<NavMeshAgent>();
+        T combatant = go.AddComponent<T>();
+        go.AddComponent<B>();
+        return combatant;
+    }
+
+    /// <summary>
     /// A soldier as its prefab holds it, with the controller T and the behaviour tree B.
     /// </summary>
     public static T Soldier<T, B>(GameObject go, CharacterInfo characterInfo, WeaponInfo weaponInfo)
         where T : AbsSoldierController where B : AbsCombatantBehaviorTree
     {
-        go.AddComponent<Animation>();
-        go.AddComponent<CombatantAnimation>();
-        go.AddComponent<NavMeshAgent>();
-        T soldier = go.AddComponent<T>();
-        go.AddComponent<B>();
+        T soldier = Combatant<T, B>(go);
         soldier.characterInfo = characterInfo;
         soldier.leftInfo = new AbsSoldierController.AnimInfo();
         soldier.rightInfo = new AbsSoldierController.AnimInfo();

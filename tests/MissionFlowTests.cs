@@ -95,11 +95,7 @@ public class MissionFlowTests : DataTest
         idle.leverTransform = rig.transform;
         idle.targetTransform = Child(rig, "target").transform;
         rig.AddComponent<CameraAction>().cameraActions = new List<AbsCameraAction> { idle };
-        player.AddComponent<Animation>();
-        player.AddComponent<CombatantAnimation>();
-        player.AddComponent<NavMeshAgent>();
-        InputSoldierController soldier = player.AddComponent<InputSoldierController>();
-        player.AddComponent<InputBehaviorTree>();
+        InputSoldierController soldier = MissionPrefabs.Combatant<InputSoldierController, InputBehaviorTree>(player);
         soldier.camp = Camp.Camp0;
         soldier.characterInfo = new CharacterInfo { hp = 100, currentHp = 100 };
         soldier.leftInfo = new AbsSoldierController.AnimInfo();
@@ -492,19 +488,6 @@ public class MissionFlowTests : DataTest
     }
 
     /// <summary>
-    /// The animation, the controller T and the behaviour tree B of a combatant's prefab.
-    /// </summary>
-    static T Combatant<T, B>(GameObject go) where T : AbsCombatantController where B : AbsCombatantBehaviorTree
-    {
-        go.AddComponent<Animation>();
-        go.AddComponent<CombatantAnimation>();
-        go.AddComponent<NavMeshAgent>();
-        T combatant = go.AddComponent<T>();
-        go.AddComponent<B>();
-        return combatant;
-    }
-
-    /// <summary>
     /// An enemy carrier prefab as the mission code looks into it: the vehicle with its tree two
     /// levels below the camera of its tag, with the tag's anchor and a head bone that passes hits
     /// on to it.
@@ -516,7 +499,7 @@ public class MissionFlowTests : DataTest
         GameObject go = Child(Child(root, "rig"), "carrier");
         go.SetActive(false);
         Child(go, "UITag");
-        AICarrierController carrier = Combatant<AICarrierController, AISoldierBehaviorTree>(go);
+        AICarrierController carrier = MissionPrefabs.Combatant<AICarrierController, AISoldierBehaviorTree>(go);
         carrier.characterInfo = new CharacterInfo { hp = 500, rage = 0.5f };
         MissionPrefabs.MeshBone(go, "Bip001 Head", carrier);
         go.SetActive(true);
@@ -559,7 +542,7 @@ public class MissionFlowTests : DataTest
             player.transform.parent.gameObject.AddComponent<PlayerCarrier>();
             player.SetActive(false);
             Child(player, "carrier_body");
-            InputCarrierController carrier = Combatant<InputCarrierController, InputBehaviorTree>(player);
+            InputCarrierController carrier = MissionPrefabs.Combatant<InputCarrierController, InputBehaviorTree>(player);
             carrier.camp = Camp.Camp0;
             carrier.characterInfo = new CharacterInfo();
             carrier.shieldGo = Child(player, "shield");
