@@ -255,6 +255,10 @@ public class GameManager : SingletonScript<GameManager>
         // Sets NGUI's private mCam field on the slider to the UI camera by reflection. If NGUI
         // renames the field, GetField returns null and this line throws.
         typeof(UISlider).GetField("mCam", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(slider, camera);
+
+        // Drags on the HUD's drag area turn the view through the player's input controller, as
+        // the tutorials pass their overlay's drags on.
+        UIEventListener.Get(GameObjectPool.Instance.Find("player_drag")).onDrag += (go, delta) => inputController.OnDrag(go, delta);
     }
 
     public float CurrentTime()

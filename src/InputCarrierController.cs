@@ -226,6 +226,16 @@ public class InputCarrierController : AbsCarrierController, IInputController, IM
 
 	public override void Handle<T>(IMessageHandler source, SwitchMessage<MessageType, T> switchMessage, params object[] messages)
 	{
+		InputCarrierController.HandlePlayer<T>(this, source, switchMessage);
+		base.Handle<T>(source, switchMessage, new object[0]);
+	}
+
+	/// <summary>
+	/// The player's feedback on hits, blasts and warnings, for the carrier and the soldier player
+	/// alike.
+	/// </summary>
+	public static void HandlePlayer<T>(AbsItem player, IMessageHandler source, SwitchMessage<MessageType, T> switchMessage)
+	{
 		switchMessage.Case<AbsItem, AbsShooterHit>(MessageType.Hitted, (AbsItem item, AbsShooterHit hit) => {
 			Singleton<TaskManager>.Instance.Submit(new UIPlayerAttackedTask(item));
 			SingletonScript<ShooterGameTricker>.Instance.shakeScale = 0.03f;
@@ -233,23 +243,22 @@ public class InputCarrierController : AbsCarrierController, IInputController, IM
 		}).Case<Vector3>(MessageType.Explode, (Vector3 position) => {
 			// Shake strength falls off linearly with distance, reaching the floor of 0.2 at 16
 			// units and beyond. At distance 5 the strength is 1 - 5/20 = 0.75.
-			SingletonScript<ShooterGameTricker>.Instance.shakeScale = Mathf.Max(1f - Vector3.Distance(position, this.selfTransform.position) / 20f, 0.2f);
+			SingletonScript<ShooterGameTricker>.Instance.shakeScale = Mathf.Max(1f - Vector3.Distance(position, player.selfTransform.position) / 20f, 0.2f);
 			SingletonScript<ShooterGameTricker>.Instance.startShake = true;
 			// A self-caused explosion still shakes the screen but does not show the attacked
 			// indicator.
-			if (source != this)
+			if (source != player)
 			{
 				Singleton<TaskManager>.Instance.Submit(new UIPlayerAttackedTask(null));
 			}
 		}).Case<AbsSkillItem>(MessageType.Explode, (AbsSkillItem skillItem) => {
-			SingletonScript<ShooterGameTricker>.Instance.shakeScale = Mathf.Max(1f - Vector3.Distance(skillItem.gameObject.transform.position, this.selfTransform.position) / 20f, 0.2f);
+			SingletonScript<ShooterGameTricker>.Instance.shakeScale = Mathf.Max(1f - Vector3.Distance(skillItem.gameObject.transform.position, player.selfTransform.position) / 20f, 0.2f);
 			SingletonScript<ShooterGameTricker>.Instance.startShake = true;
-			if (source != this)
+			if (source != player)
 			{
 				Singleton<TaskManager>.Instance.Submit(new UIPlayerAttackedTask(null));
 			}
 		}).Case<GrenadeSkill>(MessageType.Warning, (GrenadeSkill theSkill) => Singleton<TaskManager>.Instance.Submit(new UIWarningTask("war_01_warning101", 3f))).Case<RpgSkill>(MessageType.Warning, (RpgSkill theSkill) => Singleton<TaskManager>.Instance.Submit(new UIWarningTask("war_01_warning102", 3f)));
-		base.Handle<T>(source, switchMessage, new object[0]);
 	}
 
 	public override bool IsShowDamage()

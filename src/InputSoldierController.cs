@@ -61,6 +61,25 @@ public class InputSoldierController : AbsSoldierController, IInputController
         }
     }
 
+    /// <summary>
+    /// The player starts at the default cover of the player's covers, as the carrier player does;
+    /// the move buttons go on from it.
+    /// </summary>
+    public override void Start()
+    {
+        base.Start();
+        blindage = AbsSingletonBlindageGroup<PlayerBlindageGroup>.Instance.defaultBlindage;
+    }
+
+    /// <summary>
+    /// Hits, blasts and warnings give the player the carrier player's feedback.
+    /// </summary>
+    public override void Handle<T>(IMessageHandler source, SwitchMessage<MessageType, T> switchMessage, params object[] messages)
+    {
+        InputCarrierController.HandlePlayer<T>(this, source, switchMessage);
+        base.Handle<T>(source, switchMessage, messages);
+    }
+
     public bool Attacking
     {
         get

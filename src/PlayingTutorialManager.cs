@@ -2427,8 +2427,8 @@ public class PlayingTutorialManager : AbsTutorialManager
             }, 0.1f);
             
             SingletonScript<UIGuider>.Instance.ShowContent(Localization.Get("tutorial_text4"));
-            // WaitStartTask is given this step and a duration, and presumably ends the step after
-            // it; the sniper mission waits 4 s instead of 3.
+            // WaitStartTask holds this step until the game has started and ends it the given time
+            // later; the sniper mission waits 4 s instead of 3.
             Singleton<TaskManager>.Instance.Submit(new WaitStartTask(this, 3f));
         }
 

@@ -65,17 +65,40 @@ public static class Program
         {
             Host.AddScene(mission, MissionScene);
         }
+        // The manager prefabs that LoadPlaying brings into a mission scene once it has loaded.
+        foreach (string effects in new[] { "Prefabs/_EffectsManager", "Prefabs/low/_EffectsManager" })
+        {
+            Host.AddResource(effects, () => new GameObject("_EffectsManager").AddComponent<EffectsManager>().gameObject);
+        }
+        Host.AddResource("Prefabs/Game", GamePrefab);
     }
 
     /// <summary>
-    /// The root scripts of a mission scene (the Terrain scenes that missions and duels load), with
-    /// the GameManager that the Prefabs/Game prefab would bring.
+    /// The root scripts of a mission scene (the Terrain scenes that missions and duels load).
     /// </summary>
     static void MissionScene()
     {
         new GameObject("LoadPlaying").AddComponent<LoadPlaying>();
         new GameObject("UIStateChanger").AddComponent<UIStateChanger>().stateName = "STATE_PLAYING";
+        GameObject ui = new GameObject("_UI");
+        ui.AddComponent<GameObjectPoolRegister>();
+        ui.AddComponent<PlayingUIHandler>();
+        GameObject tutorials = new GameObject("PlayingTutorialManager");
+        tutorials.AddComponent<GameObjectPoolRegister>();
+        tutorials.AddComponent<PlayingTutorialManager>();
+    }
+
+    /// <summary>
+    /// The game prefab that LoadPlaying brings into a mission scene once the scene has loaded: the
+    /// GameManager, and _GameCommander with the player and enemy camps, whose enemies need the
+    /// GameManager from their first frame.
+    /// </summary>
+    static GameObject GamePrefab()
+    {
+        GameObject game = new GameObject("_Game");
+        game.AddComponent<GameManager>();
         GameObject commander = new GameObject("_GameCommander");
+        commander.transform.parent = game.transform;
         commander.AddComponent<GameObjectPoolRegister>();
         GameCommander gameCommander = commander.AddComponent<GameCommander>();
         CampCommander playerCamp = commander.AddComponent<PlayerCampCommader>();
@@ -84,12 +107,6 @@ public static class Program
         enemyCamp.camp = Camp.Camp1;
         gameCommander.campCommanders.Add(playerCamp);
         gameCommander.campCommanders.Add(enemyCamp);
-        GameObject ui = new GameObject("_UI");
-        ui.AddComponent<GameObjectPoolRegister>();
-        ui.AddComponent<PlayingUIHandler>();
-        GameObject tutorials = new GameObject("PlayingTutorialManager");
-        tutorials.AddComponent<GameObjectPoolRegister>();
-        tutorials.AddComponent<PlayingTutorialManager>();
-        new GameObject("_Game").AddComponent<GameManager>();
+        return game;
     }
 }

@@ -3,7 +3,8 @@ using UnityEngine;
 using Jalrinor.Tutorials;
 
 /// <summary>
-/// Holds a tutorial's opening step while the mission starts, then ends it after the given time.
+/// Holds a tutorial's opening step until the game has started (the tap on the mission dialog posts
+/// GameManager's GameStart), then ends it after the given time.
 /// </summary>
 public class WaitStartTask : AbsShooterCoroutineTask
 {
@@ -18,6 +19,13 @@ public class WaitStartTask : AbsShooterCoroutineTask
 
     public override IEnumerator OnProccess()
     {
+        // The GameManager comes with the game prefab after the scene has loaded, so it is looked
+        // for rather than created.
+        GameManager manager;
+        while ((manager = Object.FindObjectOfType<GameManager>()) == null || manager.currentEvent != GameEvent.GameEventType.GameStart)
+        {
+            yield return null;
+        }
         yield return new WaitForSeconds(time);
         tutorial.EndTutorial();
     }

@@ -17,7 +17,7 @@ public class MissionFlowTests : DataTest
 {
     static readonly string[] Widgets =
     {
-        "pause_01_progress01", "pause_01_nub101", "UICamera", "war_01_time01", "war_01panel", "testpanel", "combo_01panel", "new_combo",
+        "pause_01_progress01", "pause_01_nub101", "UICamera", "player_drag", "war_01_time01", "war_01panel", "testpanel", "combo_01panel", "new_combo",
         "combo_01_combotxt01", "blood_low", "black", "pause_01panel",
         "win_01panel", "win_01_txt01", "win_01_txt02", "win_01_txt03", "win_01_star01", "win_01_star02", "win_01_star03",
         "win_01_card01", "win_01_card02", "win_01_card03", "win_01_lv01", "win_01_progress01", "win_01_nub01", "win_01_nub02",
@@ -133,12 +133,18 @@ public class MissionFlowTests : DataTest
             black.AddComponent<TweenAlpha>();
             Pooled("ready_01_start01").AddComponent<NGUIClick>();
             Pooled("loading_01panel").AddComponent<TweenAlpha>();
+            // The mission dialog, kept through the scene loads, waits switched off until the
+            // loading scene has loaded, then loads the mission and waits for the tap to start.
             GameObject dialog = Pooled("MissionDialog");
+            GameObject.DontDestroyOnLoad(dialog);
             ShooterSceneLoadingMission loading = dialog.AddComponent<ShooterSceneLoadingMission>();
             loading.taskDescriptions = new List<UILabel> { Child(dialog, "1").AddComponent<UILabel>(), Child(dialog, "2").AddComponent<UILabel>(), Child(dialog, "3").AddComponent<UILabel>() };
             loading.tapToStart = Child(dialog, "tap").AddComponent<UILabel>();
-            loading.bgLayer = new GameObject("bg");
-            // The dialog waits switched off until the mission scene has loaded.
+            loading.loadingProgress = Child(dialog, "progress").AddComponent<UISprite>();
+            loading.loadingProgress1 = Child(dialog, "progress1").AddComponent<UISprite>();
+            loading.tweenBlack = Child(dialog, "fade").AddComponent<TweenAlpha>();
+            loading.tweenAlpha = Child(dialog, "panel").AddComponent<TweenAlpha>();
+            loading.bgLayer = Child(dialog, "bg");
             loading.enabled = false;
         });
         Context.tutorials_mission = true;
@@ -181,11 +187,13 @@ public class MissionFlowTests : DataTest
         // The mission type's icon comes from the icon atlas, which loads blank.
         Assert.NotNull(GameObjectPool.Instance.FindComponent<ReadyAdapter>("_UI").missionTypeBg.atlas);
         Tap("ready_01_start01");
-        for (int n = 0; n < 500 && Application.loadedLevelName != param.missionInfo.mission_scene; n++)
+        // The mission dialog asks for the tap once the scene's LoadPlaying has brought the game.
+        ShooterSceneLoadingMission dialog = GameObjectPool.Instance.FindComponent<ShooterSceneLoadingMission>("MissionDialog");
+        for (int n = 0; n < 800 && (Application.loadedLevelName != param.missionInfo.mission_scene || !dialog.tapToStart.enabled); n++)
         {
             Host.Frame();
         }
-        Host.Frame();
+        dialog.bgLayer.SendMessage("OnClick");
         Assert.Equal(GameEvent.GameEventType.GameStart, Manager.currentEvent);
         // A carrier mission hands the player its carrier after the intro.
         Host.Run(param.missionInfo.type == 2 ? SingletonScript<CarrierIn>.Instance.totalTime + 0.2f : 0);

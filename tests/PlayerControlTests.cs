@@ -60,7 +60,7 @@ public class PlayerControlTests : MissionTest
         go.AddComponent<GameObjectPoolRegister>();
         soldier = MissionPrefabs.Soldier<InputSoldierController, InputBehaviorTree>(go, new CharacterInfo { hp = 100, currentHp = 100, power = 100, rage = 1 }, MissionPrefabs.GunInfo(3, 10));
         soldier.camp = Camp.Camp0;
-        soldier.blindage = here;
+        new GameObject("_PlayerBlindageGroup").AddComponent<PlayerBlindageGroup>().defaultBlindage = here;
         here.IsAvailable = false;
         soldier.weapons.Add(MissionPrefabs.Gun<MachineGun>(go, MissionPrefabs.GunInfo(5, 10)));
         go.SetActive(true);
@@ -278,9 +278,13 @@ public class PlayerControlTests : MissionTest
             if (steps.Count == 0 || steps[steps.Count - 1] != step) steps.Add(step);
         };
 
-        // The opening waits 3 s; then the player is to turn the view onto the first enemy.
+        // The opening waits for the game's start, then 3 s; then the player is to turn the view
+        // onto the first enemy.
         AimAt(new Vector3(0, 50, 10));
         note();
+        Frames(1f);
+        note();
+        manager.currentEvent = GameEvent.GameEventType.GameStart;
         Frames(2.9f);
         note();
         Frames(0.2f);
