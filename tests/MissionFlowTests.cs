@@ -662,6 +662,117 @@ public class MissionFlowTests : DataTest
     }
 
     /// <summary>
+    /// Gives the player a body bone, as its prefab's model has, for the enemies to aim at and their
+    /// blasts to find.
+    /// </summary>
+    static InputSoldierController PlayerWithBody()
+    {
+        InputSoldierController player = (InputSoldierController)Manager.inputController;
+        player.bodies.Add(MissionPrefabs.MeshBone(player.gameObject, "Bip001 Spine1", player).transform);
+        return player;
+    }
+
+    /// <summary>
+    /// Plays the mission, whose one enemy soldier loses hurt of its hp as it starts, and runs until
+    /// it has used each of its skills; gives for each skill what its first use took from the
+    /// player's hp and gave the soldier's.
+    /// </summary>
+    Dictionary<Type, int[]> EnemySkillsUsed(MissionInfo mission, int hurt)
+    {
+        Play(new PlayingSceneParam { missionInfo = mission });
+        InputSoldierController player = PlayerWithBody();
+        AISoldierController enemy = Assert.IsType<AISoldierController>(Assert.Single(EnemyCamp.combatants));
+        Host.Frame();
+        enemy.characterInfo.currentHp -= hurt;
+        var used = new Dictionary<Type, int[]>();
+        Jalrinor.Shooter.Skills.AbsSkill skill = null;
+        int playerHp = 0, enemyHp = 0;
+        enemy.onItemEvent += (item, state) =>
+        {
+            if (skill != null && !used.ContainsKey(skill.GetType()))
+            {
+                used[skill.GetType()] = new[] { playerHp - player.characterInfo.currentHp, enemy.characterInfo.currentHp - enemyHp };
+            }
+            skill = state == CombatantStateType.UseSkill ? (Jalrinor.Shooter.Skills.AbsSkill)enemy.behaviorTree.input.messages[0] : null;
+            playerHp = player.characterInfo.currentHp;
+            enemyHp = enemy.characterInfo.currentHp;
+        };
+        for (int n = 0; n < 3000 && used.Count < enemy.skills.Count; n++)
+        {
+            Host.Frame();
+        }
+        return used;
+    }
+
+    [Fact]
+    public void TheShippedSoldierThrowsAGrenadeThatHurtsThePlayerAndHealsItselfAndTheSniperFiresAnRpg()
+    {
+        Begin();
+        MissionPrefabs.Enemy<AISoldierController>("Characters/Soldier_01");
+        MissionPrefabs.Enemy<AISoldierController>("Characters/Sniper_01");
+        SpawnPoints("Terrain_Cargo_2-Cargo_1", "Spawn_01");
+        List<MissionInfo> missions = Data.GetMissionInfos();
+
+        // Mission 01's soldier: its grenade takes half its power (100) from the player in the
+        // blast, its heal gives it back half its hp (100).
+        Dictionary<Type, int[]> soldier = EnemySkillsUsed(missions[0], 60);
+        Assert.Equal(new[] { 50, 0 }, soldier[typeof(Jalrinor.Shooter.Skills.GrenadeSkill)]);
+        Assert.Equal(new[] { 0, 50 }, soldier[typeof(Jalrinor.Shooter.Skills.HealSkill)]);
+
+        // Mission 02's sniper: its rocket takes 0.3 of its power (150) from the player.
+        Tap("pause_01_btn03");
+        BackToMainMenu();
+        Dictionary<Type, int[]> sniper = EnemySkillsUsed(missions[1], 0);
+        Assert.Equal(new[] { 45, 0 }, sniper[typeof(Jalrinor.Shooter.Skills.RpgSkill)]);
+    }
+
+    /// <summary>
+    /// The game-server stand-in, started on a free port, with the client pool pointed at it and
+    /// its replies added to replies.
+    /// </summary>
+    static GameServer Server(List<ShooterResponse> replies)
+    {
+        GameServer server = new GameServer(0);
+        server.Start();
+        ShooterClientPool.host = "127.0.0.1";
+        ShooterClientPool.port = server.Port;
+        typeof(Singleton<ShooterClientPool>).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        ShooterClientPool.Instance.onRecv += replies.Add;
+        return server;
+    }
+
+    [Fact]
+    public void TheDuelSpawnsFiveEnemiesWhoKillThePlayerAndTheLossIsReported()
+    {
+        var replies = new List<ShooterResponse>();
+        GameServer server = Server(replies);
+        try
+        {
+            Begin();
+            MissionPrefabs.Enemy<AISoldierController>("Characters/Soldier_01");
+            MissionPrefabs.Enemy<AISoldierController>("Characters/Sniper_01");
+            SpawnPoints("Terrain_City_2-City_1", "Spawn_01");
+            Play(Duel(0));
+            InputSoldierController player = PlayerWithBody();
+            Assert.Equal(5, EnemyCamp.combatants.Count);
+
+            // They fight the player until it dies, which loses the duel and reports the loss.
+            for (int n = 0; n < 5000 && Ui.currentStateName != "STATE_PVP_LOSE"; n++)
+            {
+                Host.Frame();
+            }
+            Assert.True(player.characterInfo.currentHp <= 0);
+            Assert.Equal("STATE_PVP_LOSE", Ui.currentStateName);
+            Saved();
+            Assert.Equal(new uint[] { ShooterClientPool.CODE_FIGHT }, replies.ConvertAll(r => r.Code));
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    /// <summary>
     /// A duel against the opponent at index, set up as the PvP list's fight button does.
     /// </summary>
     static PlayingSceneParam Duel(int index)
@@ -679,15 +790,10 @@ public class MissionFlowTests : DataTest
     [Fact]
     public void ADuelReportsItsResultToTheServerAndALossGrantsHalfTheOpponentsItemRewards()
     {
-        GameServer server = new GameServer(0);
-        server.Start();
+        var replies = new List<ShooterResponse>();
+        GameServer server = Server(replies);
         try
         {
-            ShooterClientPool.host = "127.0.0.1";
-            ShooterClientPool.port = server.Port;
-            typeof(Singleton<ShooterClientPool>).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            var replies = new List<ShooterResponse>();
-            ShooterClientPool.Instance.onRecv += replies.Add;
             Begin();
 
             // Lost on time: the loss is reported and half of each item reward is granted.

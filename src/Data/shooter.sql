@@ -117,9 +117,10 @@ INSERT INTO Levelup VALUES ('Levelup_03', 3, 300, 1200, 12, 'item02', 15);
 INSERT INTO Levelup VALUES ('Levelup_04', 4, 400, 1300, 13, 'item02', 20);
 INSERT INTO Levelup VALUES ('Levelup_05', 5, 500, 1400, 14, 'item02', 25);
 
--- CharacterInfo: the enemies the AIInfo rows spawn.
-INSERT INTO CharacterInfo VALUES ('CharacterInfo_01', 'Soldier', 'soldier', 1, 100, 100, 10, 0.5, 10, 20, 'WeaponInfo_01', '', '', '', '', '', 'UI/All0.enemy_01', 'Characters/Soldier_01', '');
-INSERT INTO CharacterInfo VALUES ('CharacterInfo_02', 'Sniper', 'sniper', 1, 150, 80, 20, 0.5, 15, 30, 'WeaponInfo_02', '', '', '', '', '', 'UI/All0.enemy_02', 'Characters/Sniper_01', '');
+-- CharacterInfo: the enemies the AIInfo rows spawn; a soldier uses the SkillInfo rows it names
+-- (the soldier throws grenades and heals itself, the sniper fires the RPG).
+INSERT INTO CharacterInfo VALUES ('CharacterInfo_01', 'Soldier', 'soldier', 1, 100, 100, 10, 0.5, 10, 20, 'WeaponInfo_01', '', 'SkillInfo_03', 'SkillInfo_02', '', '', 'UI/All0.enemy_01', 'Characters/Soldier_01', '');
+INSERT INTO CharacterInfo VALUES ('CharacterInfo_02', 'Sniper', 'sniper', 1, 150, 80, 20, 0.5, 15, 30, 'WeaponInfo_02', '', 'SkillInfo_01', '', '', '', 'UI/All0.enemy_02', 'Characters/Sniper_01', '');
 INSERT INTO CharacterInfo VALUES ('CharacterInfo_03', 'Hostage', 'hostage', 1, 0, 50, 0, 0.5, 0, 0, '', '', '', '', '', '', 'UI/All0.hostage_01', 'Characters/Hostage_01', '');
 INSERT INTO CharacterInfo VALUES ('CharacterInfo_04', 'Carrier', 'carrier', 1, 200, 500, 20, 0.5, 30, 60, '', '', '', '', '', '', 'UI/All0.enemy_03', 'Characters/Carrier_01', '');
 
@@ -140,6 +141,7 @@ INSERT INTO MissionInfo VALUES ('MissionInfo_41', 'True', 2, '2-41', 'MissionInf
 
 -- AIInfo: who each mission spawns (ai_event and ai_action are matched up by position; a carrier
 -- acts on them: 'Disappear_failed' drives off, 'TNT' sets its bomb off, at the given second).
+-- The duel (MissionInfo_Pvp, on any Terrain scene) spawns five at the point every scene holds.
 INSERT INTO AIInfo VALUES ('AIInfo_01', 'MissionInfo_01', 'CharacterInfo_01', '1', 'Spawn_01', '', '0', 'Idle', '', 'False');
 INSERT INTO AIInfo VALUES ('AIInfo_02', 'MissionInfo_02', 'CharacterInfo_02', '1', 'Spawn_01', '', '0', 'Idle', '', 'False');
 INSERT INTO AIInfo VALUES ('AIInfo_03', 'MissionInfo_03', 'CharacterInfo_01', '1', 'Spawn_01', '', '0', 'Idle', '', 'False');
@@ -150,6 +152,11 @@ INSERT INTO AIInfo VALUES ('AIInfo_07', 'MissionInfo_07', 'CharacterInfo_02', '1
 INSERT INTO AIInfo VALUES ('AIInfo_21', 'MissionInfo_21', 'CharacterInfo_01', '1', 'Spawn_01', '', '0', 'Idle', '', 'False');
 INSERT INTO AIInfo VALUES ('AIInfo_22', 'MissionInfo_21', 'CharacterInfo_03', '1', 'Spawn_02', '', '', '', 'Hostage', 'False');
 INSERT INTO AIInfo VALUES ('AIInfo_41', 'MissionInfo_41', 'CharacterInfo_04', '1', 'Spawn_01', '', '30', 'TNT', '', 'False');
+INSERT INTO AIInfo VALUES ('AIInfo_Pvp_01', 'MissionInfo_Pvp', 'CharacterInfo_01', '1', 'Spawn_01', '', '0', 'Idle', '', 'False');
+INSERT INTO AIInfo VALUES ('AIInfo_Pvp_02', 'MissionInfo_Pvp', 'CharacterInfo_02', '1', 'Spawn_01', '', '0', 'Idle', '', 'False');
+INSERT INTO AIInfo VALUES ('AIInfo_Pvp_03', 'MissionInfo_Pvp', 'CharacterInfo_01', '1', 'Spawn_01', '', '0', 'Idle', '', 'False');
+INSERT INTO AIInfo VALUES ('AIInfo_Pvp_04', 'MissionInfo_Pvp', 'CharacterInfo_02', '1', 'Spawn_01', '', '0', 'Idle', '', 'False');
+INSERT INTO AIInfo VALUES ('AIInfo_Pvp_05', 'MissionInfo_Pvp', 'CharacterInfo_01', '1', 'Spawn_01', '', '0', 'Idle', '', 'False');
 
 -- MissionGroup: groups whose scenes are downloaded; none, every group ships with the game.
 
