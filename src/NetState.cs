@@ -4,8 +4,8 @@
  * the active one. Usurp switches receiving on and Suppressed or Usurped switch it off, so replies
  * that arrive after the screen is covered or left are dropped. On a reply, a timeout or a network
  * error the screen pops itself through the UI manager, and LastState decides where that pop lands.
- * On the path shown, nothing is sent: the screen waits half a second and hands a locally built
- * response to the pool's receive hook.
+ * With debug on, Usurp sends the request through the client pool; the canned reply built below it
+ * (half a second later, through the pool's receive hook) is left for debug off.
  */
 using System;
 using System.Collections;
@@ -21,7 +21,7 @@ public class NetState : AbsShooterDialogCoroutineUIState
     /// When true, Usurp sends the stored request through the client pool and stops. When false, it
     /// builds the canned response instead.
     /// </summary>
-    bool debug = false;
+    bool debug = true;
 	/// <summary>
 	/// Set together with the callback from the messages passed to Usurp. OnRecv matches replies
 	/// against this request's session and hands accepted ones to the callback.

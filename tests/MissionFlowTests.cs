@@ -689,6 +689,16 @@ public class MissionFlowTests : DataTest
             var replies = new List<ShooterResponse>();
             ShooterClientPool.Instance.onRecv += replies.Add;
             Begin();
+            // The main scene comes back with the lobby, and the reply action the duel's return
+            // hands it is watched.
+            var handed = new List<ShooterResponse>();
+            Host.AddScene("ShooterMain", () =>
+            {
+                PvpTests.LobbyPanels();
+                MainSceneParam main = ShooterSceneParam.GetSceneParam<MainSceneParam>("ShooterMain");
+                var given = (Action<ShooterResponse>)Assert.Single(main.messages);
+                main.messages = new object[] { new Action<ShooterResponse>(r => { handed.Add(r); given(r); }) };
+            });
 
             // Lost on time: the loss is reported and half of each item reward is granted.
             PlayingSceneParam duel = Duel(0);
@@ -712,9 +722,13 @@ public class MissionFlowTests : DataTest
             Tap("pvplose_01_btn01");
             Assert.Equal(new[] { "Terrain_City_2-City_1", "ShooterLoading", "ShooterMain" }, BackToMainMenu());
             Assert.Equal("STATE_PVP", ShooterSceneParam.GetSceneParam<MainSceneParam>("ShooterMain").uiStateName);
-            // The lobby's widgets are not there, so its opening stops half way before its fire
-            // button opens the ready screen.
-            Ui.currentState.IsAvailable = true;
+            // The lobby refreshes the player through the waiting screen, and the server's reply
+            // reaches the action.
+            NetworkTests.RunUntil(() => replies.Count == 2);
+            Assert.Equal(ShooterClientPool.CODE_ADD_OR_UPDATE_USER, replies[1].Code);
+            Assert.Same(replies[1], Assert.Single(handed));
+            Host.Run(0.5f);
+            Assert.Equal("STATE_PVP", Ui.currentStateName);
 
             // Won by the last shot: the win is reported and the win screen opens after the ending.
             Play(Duel(1));
@@ -722,7 +736,7 @@ public class MissionFlowTests : DataTest
             Host.Run(7.5f);
             Saved();
             Assert.Equal("STATE_PVP_WIN", Ui.currentStateName);
-            Assert.Equal(new uint[] { ShooterClientPool.CODE_FIGHT, ShooterClientPool.CODE_FIGHT }, replies.ConvertAll(r => r.Code));
+            Assert.Equal(new uint[] { ShooterClientPool.CODE_FIGHT, ShooterClientPool.CODE_ADD_OR_UPDATE_USER, ShooterClientPool.CODE_FIGHT }, replies.ConvertAll(r => r.Code));
             Assert.Equal(2, Context.st_pvp_play);
         }
         finally

@@ -12,17 +12,22 @@ using yX.Net;
 /// <summary>
 /// The waiting screen as the main menu opens it: Next("STATE_NET", request, callback), with the net
 /// panel and the toaster as the scene would hold them. The screen opens first, so it pops to the
-/// main menu.
+/// main menu. It sends its request to a server that has not answered yet; the replies are handed
+/// to the pool as if the server had sent them.
 /// </summary>
 public class NetStateTests : EngineTest
 {
     readonly UILabel toast;
+    readonly TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
 
     public NetStateTests()
     {
         // Every NetState subscribes to the shared pool; a fresh pool keeps the screens of earlier
         // tests away.
         typeof(Singleton<ShooterClientPool>).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        silent.Start();
+        ShooterClientPool.host = "127.0.0.1";
+        ShooterClientPool.port = ((IPEndPoint)silent.LocalEndpoint).Port;
         // What the main menu looks up when the waiting screen pops back to it.
         foreach (string name in new[] { "netpanel", "mainmenu_01panel", "_UI", "player" })
         {
@@ -33,11 +38,26 @@ public class NetStateTests : EngineTest
         SpecialSaleTime saleTime = sale.AddComponent<SpecialSaleTime>();
         saleTime.us = new GameObject("sale_sprite").AddComponent<UISprite>();
         saleTime.ul = new GameObject("sale_label").AddComponent<UILabel>();
+        toast = Toaster();
+    }
+
+    public override void Dispose()
+    {
+        silent.Stop();
+        base.Dispose();
+    }
+
+    /// <summary>
+    /// The toaster as the scene holds it; returns the label its toasts are shown in.
+    /// </summary>
+    internal static UILabel Toaster()
+    {
         GameObject toaster = new GameObject("_UIToaster");
         UIToaster toasts = toaster.AddComponent<UIToaster>();
-        toasts.toastLabel = toast = toaster.AddComponent<UILabel>();
+        toasts.toastLabel = toaster.AddComponent<UILabel>();
         toasts.toastAlpha = toaster.AddComponent<TweenAlpha>();
         toasts.toastPosition = toaster.AddComponent<TweenPosition>();
+        return toasts.toastLabel;
     }
 
     static ShooterUIManager UI { get { return SingletonScript<ShooterUIManager>.Instance; } }
@@ -76,9 +96,10 @@ public class NetStateTests : EngineTest
         Assert.Equal(new uint[] { 259 }, handed);
         Assert.Equal("STATE_MAIN", UI.currentStateName);
         Assert.Equal(string.Empty, toast.text);
-        // The screen's own reply after 0.5 s comes when the screen has popped and is not handed on.
-        Host.Run(0.6f);
+        // A reply that comes when the screen has popped is not handed on.
+        Pool.OnRecvDebug(Reply(259));
         Assert.Equal(new uint[] { 259 }, handed);
+        Host.Run(0.6f);
 
         // A reply to another session pops the screen with a toast and is not handed on.
         ShooterRequest other = Pool.Rewarded().ToBuilder().SetSession("another run").Build();
@@ -114,28 +135,10 @@ public class NetStateTests : EngineTest
     }
 
     [Fact]
-    public void ANetworkErrorOrATimeoutPopsTheScreenWithAToast()
+    public void ATimeoutPopsTheScreenWithAToast()
     {
-        // A request the pool cannot deliver: nothing listens on the port.
-        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        ShooterClientPool.host = "127.0.0.1";
-        ShooterClientPool.port = ((IPEndPoint)free.LocalEndpoint).Port;
-        free.Stop();
-        List<uint> handed = Open(Pool.Rewarded());
-        Pool.SendRequest(Pool.Rewarded());
-        for (int i = 0; i < 200 && toast.text == string.Empty; i++)
-        {
-            Host.Frame();
-            System.Threading.Thread.Sleep(5);
-        }
-        Assert.Equal("Connect server failed!", toast.text);
-        Host.Run(0.6f);
-        Assert.Equal("STATE_MAIN", UI.currentStateName);
-        Assert.Empty(handed);
-
         // A timeout takes the pool ten seconds; it is raised here as the pool raises it.
-        handed = Open(Pool.Rewarded());
+        List<uint> handed = Open(Pool.Rewarded());
         var change = (Action<NetworkState>)typeof(ShooterClientPool).GetField("onNetWorkStateChange", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Pool);
         change(NetworkState.TIMEOUT);
         Assert.Equal("Check your network", toast.text);

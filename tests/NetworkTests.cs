@@ -173,7 +173,7 @@ public class NetworkTests : EngineTest
     }
 
     /// <summary>Runs frames, so ThreadHandler hands back what its worker did, until done.</summary>
-    private static void RunUntil(Func<bool> done, int milliseconds = 10000)
+    internal static void RunUntil(Func<bool> done, int milliseconds = 10000)
     {
         Stopwatch watch = Stopwatch.StartNew();
         while (!done())

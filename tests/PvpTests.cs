@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using com.veltevia.gameserver.shooter;
 using Jalrinor.Cs;
 using Jalrinor.Excel;
 using UnityEngine;
 using Xunit;
+using yX.Net;
 
 /// <summary>
 /// The PvP screens of issue 7 in the main menu scene the program reaches, with the named widgets
@@ -17,11 +20,26 @@ public class PvpTests : DataTest
     PvpPlayerAdapter player;
     PvpEnemiesAdapter enemies;
 
+    readonly GameServer server = new GameServer(0);
+    readonly List<ShooterResponse> replies = new List<ShooterResponse>();
+    readonly List<NetworkState> states = new List<NetworkState>();
+
     public PvpTests()
     {
         // Every NetState subscribes to the shared pool; a fresh pool keeps the screens of earlier
-        // tests away.
+        // tests away. The pool talks to the game-server stand-in.
         typeof(Singleton<ShooterClientPool>).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        server.Start();
+        ShooterClientPool.host = "127.0.0.1";
+        ShooterClientPool.port = server.Port;
+        ShooterClientPool.Instance.onRecv += replies.Add;
+        ShooterClientPool.Instance.onNetWorkStateChange += states.Add;
+    }
+
+    public override void Dispose()
+    {
+        server.Stop();
+        base.Dispose();
     }
 
     static GameObject Widget(string name)
@@ -68,9 +86,23 @@ public class PvpTests : DataTest
         GameObject black = Widget("black");
         black.AddComponent<UISprite>();
         black.AddComponent<TweenAlpha>();
-        Widget("pvppanel").SetActive(false);
+        LobbyPanels();
+        GameObjectPool.Instance.Find("pvppanel").SetActive(false);
+        player = GameObjectPool.Instance.FindComponent<PvpPlayerAdapter>("PvpPlayerAdapter");
+        enemies = GameObjectPool.Instance.FindComponent<PvpEnemiesAdapter>("PvpEnemiesAdapter");
+        Host.Frame();
+        Screens.currentState.IsAvailable = true;
+    }
 
-        player = Widget("PvpPlayerAdapter").AddComponent<PvpPlayerAdapter>();
+    /// <summary>
+    /// The lobby panel with its two adapters and the waiting screen's panel, as the main scene
+    /// holds them.
+    /// </summary>
+    internal static void LobbyPanels()
+    {
+        Widget("pvppanel");
+        Widget("netpanel");
+        PvpPlayerAdapter player = Widget("PvpPlayerAdapter").AddComponent<PvpPlayerAdapter>();
         player.playerName = Child<UILabel>(player.transform, "name");
         player.playerLvl = Child<UILabel>(player.transform, "level");
         player.playerRank = Child<UILabel>(player.transform, "rank");
@@ -79,7 +111,7 @@ public class PvpTests : DataTest
         player.playerMedal = Child<UILabel>(player.transform, "medal");
         player.playerMilitary = Child<UISprite>(player.transform, "military");
 
-        enemies = Widget("PvpEnemiesAdapter").AddComponent<PvpEnemiesAdapter>();
+        PvpEnemiesAdapter enemies = Widget("PvpEnemiesAdapter").AddComponent<PvpEnemiesAdapter>();
         Transform card = new GameObject("pvp_enemy").transform;
         foreach (string label in new[] { "pvp_enemyname1", "pvp_enemylv1", "pvp_enemyrank1", "pvp_enemypower1", "pvp_enemyreward1/pvp_enemyreward1Text", "pvp_enemyreward1/pvp_Revenge01" })
         {
@@ -89,8 +121,6 @@ public class PvpTests : DataTest
         Child<NGUIClick>(card, "pvp_enemyfire1/pvp_enemyfire1Button");
         enemies.template = card.gameObject;
         enemies.parent = new GameObject("pvp_grid").transform;
-        Host.Frame();
-        Screens.currentState.IsAvailable = true;
     }
 
     [Fact]
@@ -127,6 +157,50 @@ public class PvpTests : DataTest
         }
     }
 
+    [Fact]
+    public void ARenameSpends500AndTheServerKeepsTheNameOrWithNoServerTheLobbyIsBackWithAToast()
+    {
+        Lobby();
+        UILabel toast = NetStateTests.Toaster();
+        Tap("mainmenu_01_btn06");
+        Widget("pvp_name_pvpname02");
+        Widget("pvp_name_txt105").AddComponent<UILabel>().text = "Ace77";
+        TipsDialog names = Widget("NameCostDialog").AddComponent<TipsDialog>();
+        names.positiveBtn = Child<NGUIClick>(names.transform, "pvp_name_btn01");
+        names.SendMessage("Awake");
+        int cash = Data.GetItemInfo("item01").count;
+        void Rename()
+        {
+            Tap("pvp_rename");
+            names.positiveBtn.SendMessage("OnClick");
+            Assert.Equal("STATE_NET", Screens.currentStateName);
+        }
+
+        // No server listening: the name is set and the 500 spent, then the request fails.
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        ShooterClientPool.port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        Rename();
+        NetworkTests.RunUntil(() => states.Count == 2);
+        Assert.Equal("Connect server failed!", toast.text);
+        Host.Run(0.5f);
+        Assert.Equal("STATE_PVP", Screens.currentStateName);
+        Assert.Equal(cash - 500, Data.GetItemInfo("item01").count);
+
+        // The server keeps the player as Ace77 and answers with its weekly prize tiers.
+        ShooterClientPool.port = server.Port;
+        Rename();
+        NetworkTests.RunUntil(() => replies.Count == 1);
+        Assert.Equal(new List<NetworkState> { NetworkState.CONNECTING, NetworkState.ERROR, NetworkState.CONNECTING, NetworkState.CONNECTED }, states);
+        Assert.Equal(ShooterClientPool.CODE_ADD_OR_UPDATE_USER, replies[0].Code);
+        Assert.Equal("Ace77", replies[0].Player.Name);
+        Assert.Equal(new[] { "Rank 1", "Rank 2-10", "Rank 11-100" }, replies[0].RewardInfos.RewardInfoList.Select(t => t.Title));
+        Host.Run(0.5f);
+        Assert.Equal("STATE_PVP", Screens.currentStateName);
+        Assert.Equal(cash - 1000, Data.GetItemInfo("item01").count);
+    }
+
     static ShooterResponse.Types.Reward Reward(string id, int count)
     {
         return ShooterResponse.Types.Reward.CreateBuilder().SetItemId(id).SetItemTitle(id).SetItemIcon("UI/All0." + id).SetItemCount(count).Build();
@@ -139,7 +213,6 @@ public class PvpTests : DataTest
         Tap("mainmenu_01_btn06");
         Assert.Equal("STATE_PVP", Screens.currentStateName);
         Widget("pvprewarded_dialogpanel").AddComponent<TweenPosition>();
-        Widget("netpanel");
         GameObject dialogGo = Widget("PvpRewardedDialog");
         TipsDialog dialog = dialogGo.AddComponent<TipsDialog>();
         dialog.titleLabel = Child<UILabel>(dialogGo.transform, "pvprewarded_dialog_txt01");
@@ -171,13 +244,15 @@ public class PvpTests : DataTest
         Assert.Equal(new[] { "x50", "x50", "x20", "x2000" }, rows.views.Select(v => v.transform.Find("pvprewarded_dialog_reward_count").GetComponent<UILabel>().text));
 
         dialog.positiveBtn.SendMessage("OnClick");
-        Host.Frame();
         Assert.Equal("STATE_NET", Screens.currentStateName);
         Assert.Equal(gold + 20, Data.GetItemInfo("item02").count);
         Assert.Equal(cash + 2000, Data.GetItemInfo("item01").count);
         Assert.Equal(medals, Data.GetItemInfo("medal01").count);
-        // The waiting screen hands on the reply to the Rewarded request and the lobby is back.
-        Host.Run(0.8f);
+        // The server answers the Rewarded request, the waiting screen hands the reply on and the
+        // lobby is back.
+        NetworkTests.RunUntil(() => replies.Count == 1);
+        Assert.Equal(ShooterClientPool.CODE_REWARDED, replies[0].Code);
+        Host.Run(0.5f);
         Assert.Equal("STATE_PVP", Screens.currentStateName);
         Assert.False(GameObjectPool.Instance.Find("pvprewarded_dialogpanel").activeSelf);
     }
