@@ -25,6 +25,7 @@ public class MissionFlowTests : DataTest
         "lose_01_lv01", "lose_01_progress01", "lose_01_nub01", "lose_01_nub02",
         "pvpwin_01panel", "pvplose_01panel", "pvplose_01_icon", "pvplose_01_name", "pvplose_01_rank",
         "pvplose_01_star01", "pvplose_01_star02", "pvplose_01_star03", "pvplose_01_txt01", "pvplose_01_txt02", "pvplose_01_txt03",
+        "blood", "bloodarrow_01", "bloodarrow_02", "bloodarrow_03", "bloodarrow_04",
     };
 
     static readonly string[] Buttons = { "war_01_fire_01", "war_01_pause_01", "pause_01_btn01", "war_01_change_01", "win_01_btn01", "win_01_btn02", "win_01_btn03", "lose_01_btn01", "lose_01_btn02", "pause_01_btn03", "pvpwin_01_btn01", "pvplose_01_btn01", "war_01_item_bg_02" };
@@ -194,6 +195,7 @@ public class MissionFlowTests : DataTest
             Host.Frame();
         }
         dialog.bgLayer.SendMessage("OnClick");
+        Host.Frame();
         Assert.Equal(GameEvent.GameEventType.GameStart, Manager.currentEvent);
         // A carrier mission hands the player its carrier after the intro.
         Host.Run(param.missionInfo.type == 2 ? SingletonScript<CarrierIn>.Instance.totalTime + 0.2f : 0);
@@ -248,6 +250,10 @@ public class MissionFlowTests : DataTest
         Assert.Equal(0f, Time.timeScale);
         Host.Run(2f);
         Assert.Equal(3, Context.og_time_used);
+        // The pause screen's sensitivity slider sets the turn speed.
+        GameObjectPool.Instance.FindComponent<UISlider>("pause_01_progress01").value = 0.7f;
+        Assert.Equal("70", GameObjectPool.Instance.FindComponent<UILabel>("pause_01_nub101").text);
+        Assert.Equal(1 + 1.99f * 0.5f, SingletonScript<ShooterGameTricker>.Instance.allRotateScale, 3);
         Tap("pause_01_btn01");
         Assert.Equal("STATE_PLAYING", Ui.currentStateName);
         Assert.Equal(1f, Time.timeScale);
@@ -667,6 +673,104 @@ public class MissionFlowTests : DataTest
         Host.Run(1f);
         Assert.Equal("Target has been escaped", SingletonScript<UIToaster>.Instance.toastLabel.text);
         UntilLoseScreen(3000);
+    }
+
+    [Fact]
+    public void OnAFirstPlayTheTntTutorialWaitsForTheTapZoomsOntoTheBombIsStoredAndTheBombStillLosesTheMission()
+    {
+        Begin();
+        TntMission();
+        Host.AddScene("Terrain_City_2-City_1", PlayerControlTests.Guider);
+        Play(new PlayingSceneParam { missionInfo = Data.GetMissionInfos().Find(m => m.ID == "MissionInfo_41") });
+
+        // The opening step has held the HUD hidden until the tap, and holds 3 s on; then the
+        // player's view zooms onto the bomb in slow motion.
+        PlayingTutorialManager tutorials = PlayingTutorialManager.sInstance;
+        Host.Run(2.9f);
+        Assert.Equal("WaitStartTnt", tutorials.currentTutorial.GetType().Name);
+        Host.Run(0.2f);
+        Assert.Equal("TntCamera", tutorials.currentTutorial.GetType().Name);
+        Assert.Equal(0.06f, SingletonScript<ShooterGameTricker>.Instance.timeScale);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(CameraAction)));
+
+        // It ends by itself 5 s on and is stored as done; the bomb goes off at its row's 30th second.
+        Host.Run(5f);
+        Assert.False(tutorials.IsRunning());
+        Assert.True(Context.tutorials_playing_tnt);
+        Assert.Equal(1f, SingletonScript<ShooterGameTricker>.Instance.timeScale);
+        for (int n = 0; n < 2000 && Manager.currentEvent == GameEvent.GameEventType.GameStart; n++)
+        {
+            Host.Frame();
+        }
+        Assert.Equal("Bomb was detonated", SingletonScript<UIToaster>.Instance.toastLabel.text);
+        UntilLoseScreen(3000);
+    }
+
+    [Fact]
+    public void TheSoldierPlayerHoldsTheDefaultCoverAndTheMoveButtonsTakeItToTheNextAndThePreviousCover()
+    {
+        Begin();
+        Host.AddScene("Terrain_Cargo_2-Cargo_1", () =>
+        {
+            Blindage left = MissionPrefabs.CoverAt(new Vector3(-5, 0, 0));
+            Blindage here = MissionPrefabs.CoverAt(Vector3.zero);
+            Blindage right = MissionPrefabs.CoverAt(new Vector3(5, 0, 0));
+            left.nextBlindage = right.lastBlindage = here;
+            here.lastBlindage = left;
+            here.nextBlindage = right;
+            new GameObject("_PlayerBlindageGroup").AddComponent<PlayerBlindageGroup>().defaultBlindage = here;
+            foreach (string name in new[] { "war_01_btn51", "war_01_btn52", "war_01_crouch_01" })
+            {
+                Pooled(name).AddComponent<NGUIClick>();
+            }
+        });
+        Play(new PlayingSceneParam { missionInfo = Data.GetMissionInfos()[0] });
+        InputSoldierController player = (InputSoldierController)Manager.inputController;
+        AbsBlindage start = PlayerBlindageGroup.Instance.defaultBlindage;
+        Assert.Same(start, player.blindage);
+
+        // The right button runs to the next cover; the crouch button drops into it (the stand-in's
+        // nav agent never arrives); the left button runs back.
+        GameObjectPool.Instance.Find("war_01_btn51").SendMessage("OnPress", true);
+        Host.Run(0.5f);
+        Assert.Equal(CombatantStateType.Goto, player.CurrentEnum);
+        Assert.Same(start.nextBlindage, player.blindage);
+        GameObjectPool.Instance.Find("war_01_crouch_01").SendMessage("OnPress", true);
+        Host.Run(0.5f);
+        GameObjectPool.Instance.Find("war_01_btn52").SendMessage("OnPress", true);
+        Host.Run(0.5f);
+        Assert.Same(start, player.blindage);
+    }
+
+    [Fact]
+    public void AnEnemyGrenadesBlastShakesTheSoldierPlayersViewAndMarksItAttacked()
+    {
+        Begin();
+        MissionPrefabs.Enemy<AISoldierController>("Characters/Soldier_01");
+        SpawnPoints("Terrain_Cargo_2-Cargo_1", "Spawn_01");
+        Play(new PlayingSceneParam { missionInfo = Data.GetMissionInfos()[0] });
+        InputSoldierController player = PlayerWithBody();
+        TweenAlpha blood = GameObjectPool.Instance.FindComponent<TweenAlpha>("blood");
+        blood.enabled = false;
+        int hp = player.characterInfo.currentHp;
+        for (int n = 0; n < 3000 && player.characterInfo.currentHp == hp; n++)
+        {
+            Host.Frame();
+        }
+        Assert.True(blood.enabled);
+        Assert.True(SingletonScript<ShooterGameTricker>.Instance.shakeScale >= 0.2f);
+    }
+
+    [Fact]
+    public void ADragOnTheHudsDragAreaTurnsThePlayersView()
+    {
+        Begin();
+        Play(new PlayingSceneParam { missionInfo = Data.GetMissionInfos()[0] });
+        IdleAction idle = (IdleAction)SingletonScript<CameraAction>.Instance.currentAction;
+        idle.eulerYRange = new Vector2(-90, 90);
+        float yaw = idle.euler.y;
+        GameObjectPool.Instance.Find("player_drag").SendMessage("OnDrag", new Vector2(200, 0));
+        Assert.True(idle.euler.y > yaw);
     }
 
     /// <summary>

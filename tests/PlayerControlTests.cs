@@ -189,7 +189,7 @@ public class PlayerControlTests : MissionTest
     /// <summary>
     /// The guide overlay of the playing scene: its dark layer, its text, its arrows and the point.
     /// </summary>
-    static void Guider()
+    internal static void Guider()
     {
         GameObject go = new GameObject("_UIGuider");
         go.SetActive(false);
