@@ -374,10 +374,10 @@ public class EnemyTests : MissionTest
         var states = States(boss);
         Blindage cover = MissionPrefabs.CoverAt(new Vector3(5, 0, -5));
 
-        // It heads for its cover; no nav mesh takes it there, so it is put down in it.
+        // It runs to its cover and crouches there.
         Until(() => boss.CurrentEnum == CombatantStateType.Goto, 0.5f);
         Assert.Same(bossCover, boss.blindage);
-        boss.RestartWithState(CombatantStateType.Crouch);
+        Until(() => boss.CurrentEnum == CombatantStateType.Crouch, 3f);
 
         // The boss watches the player from 5 s on; while the player stays put it does not reload.
         Frames(5.5f - Time.time);

@@ -729,14 +729,15 @@ public class MissionFlowTests : DataTest
         AbsBlindage start = PlayerBlindageGroup.Instance.defaultBlindage;
         Assert.Same(start, player.blindage);
 
-        // The right button runs to the next cover; the crouch button drops into it (the stand-in's
-        // nav agent never arrives); the left button runs back.
+        // The right button runs to the next cover and the player crouches there; the left button
+        // runs back.
         GameObjectPool.Instance.Find("war_01_btn51").SendMessage("OnPress", true);
         Host.Run(0.5f);
         Assert.Equal(CombatantStateType.Goto, player.CurrentEnum);
         Assert.Same(start.nextBlindage, player.blindage);
-        GameObjectPool.Instance.Find("war_01_crouch_01").SendMessage("OnPress", true);
-        Host.Run(0.5f);
+        Host.Run(2.5f);
+        Assert.Equal(CombatantStateType.Crouch, player.CurrentEnum);
+        Assert.Equal(new Vector3(5, 0, 0), player.transform.position);
         GameObjectPool.Instance.Find("war_01_btn52").SendMessage("OnPress", true);
         Host.Run(0.5f);
         Assert.Same(start, player.blindage);
@@ -759,6 +760,70 @@ public class MissionFlowTests : DataTest
         }
         Assert.True(blood.enabled);
         Assert.True(SingletonScript<ShooterGameTricker>.Instance.shakeScale >= 0.2f);
+    }
+
+    [Fact]
+    public void ShotsOnOneOfTwoEnemiesOfOnePrefabRunDownItsOwnHpUntilItDiesAndTheOtherKeepsItsHp()
+    {
+        Begin();
+        MissionPrefabs.Enemy<AISoldierController>("Characters/Soldier_01");
+        MissionPrefabs.Enemy<AISoldierController>("Characters/Sniper_01");
+        SpawnPoints("Terrain_City_2-City_1", "Spawn_01");
+        Play(Duel(0));
+        InputSoldierController player = (InputSoldierController)Manager.inputController;
+        player.characterInfo.currentHp = 1000000;
+        List<AbsCombatantController> soldiers = EnemyCamp.combatants.FindAll(c => c.characterInfo.ID == "CharacterInfo_01");
+        AbsCombatantController shot = soldiers[0], other = soldiers[soldiers.Count - 1];
+        Transform muzzle = player.weapon.firePosition.transform;
+        foreach (AbsCombatantController enemy in EnemyCamp.combatants)
+        {
+            enemy.transform.position = muzzle.position + muzzle.right * 30;
+        }
+        shot.transform.position = muzzle.position + muzzle.forward * 10;
+        int hp = other.characterInfo.currentHp;
+        GameObject fire = GameObjectPool.Instance.Find("war_01_fire_01");
+        for (int n = 0; n < 3000 && shot.CurrentEnum != CombatantStateType.Die; n++)
+        {
+            if (n % 50 == 0)
+            {
+                fire.SendMessage("OnPress", true);
+            }
+            Host.Frame();
+        }
+        Assert.Equal(CombatantStateType.Die, shot.CurrentEnum);
+        Assert.True(shot.characterInfo.currentHp <= 0);
+        Assert.Equal(hp, other.characterInfo.currentHp);
+        Assert.NotEqual(CombatantStateType.Die, other.CurrentEnum);
+    }
+
+    [Fact]
+    public void AnEnemySoldierRunsToItsCoverAndFromThereHurtsThePlayer()
+    {
+        Begin();
+        MissionPrefabs.Enemy<AISoldierController>("Characters/Soldier_01");
+        SpawnPoints("Terrain_Cargo_2-Cargo_1", "Spawn_01");
+        Blindage cover = null;
+        Host.AddScene("Terrain_Cargo_2-Cargo_1", () => cover = MissionPrefabs.CoverAt(new Vector3(0, 0, 4)));
+        Play(new PlayingSceneParam { missionInfo = Data.GetMissionInfos()[0] });
+        InputSoldierController player = PlayerWithBody();
+        AISoldierController enemy = Assert.IsType<AISoldierController>(Assert.Single(EnemyCamp.combatants));
+        int hp = player.characterInfo.currentHp;
+        // The player's hp and the soldier's place as it crouches on arriving.
+        var crouched = new List<KeyValuePair<int, Vector3>>();
+        enemy.onItemEvent += (item, state) =>
+        {
+            if (state == CombatantStateType.Crouch)
+            {
+                crouched.Add(new KeyValuePair<int, Vector3>(player.characterInfo.currentHp, enemy.transform.position));
+            }
+        };
+        for (int n = 0; n < 3000 && player.characterInfo.currentHp == hp; n++)
+        {
+            Host.Frame();
+        }
+        Assert.True(player.characterInfo.currentHp < hp);
+        Assert.Equal(new KeyValuePair<int, Vector3>(hp, cover.shirkerPosition.position), crouched[0]);
+        Assert.Same(cover, enemy.blindage);
     }
 
     [Fact]

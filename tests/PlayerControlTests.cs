@@ -129,8 +129,7 @@ public class PlayerControlTests : MissionTest
         Assert.Same(left, soldier.blindage);
         Assert.False(left.IsAvailable);
         Assert.True(here.IsAvailable);
-        Press(GameObjectPool.Instance.Find("war_01_crouch_01"), true);
-        Reach(CombatantStateType.Crouch, 1f);
+        Reach(CombatantStateType.Crouch, 3f);
         Press(GameObjectPool.Instance.Find("war_01_btn51"), true);
         Reach(CombatantStateType.Goto, 1f);
         Assert.Same(here, soldier.blindage);
@@ -338,11 +337,8 @@ public class PlayerControlTests : MissionTest
         Assert.Same(right, soldier.blindage);
         note();
 
-        // The stand-in's nav agent finds no path, so the run never arrives; the HUD's crouch
-        // button drops the player into the new cover, as arriving does.
-        Frames(0.5f);
-        Press(GameObjectPool.Instance.Find("war_01_crouch_01"), true);
-        Reach(CombatantStateType.Crouch, 0.5f);
+        // The run ends crouching in the new cover.
+        Reach(CombatantStateType.Crouch, 3f);
 
         // Weapon change: every gun is left two rounds; 2 s on, the guide's change button takes the
         // next gun in hand.

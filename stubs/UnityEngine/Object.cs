@@ -169,6 +169,7 @@ namespace UnityEngine
         /// components), with lists, arrays and those classes copied and each reference to an object
         /// of the copied hierarchy, also inside them, pointed at its copy, down to the engine's
         /// depth limit of 10. The engine serializes no null string: a null one is copied empty.
+        /// A field of a type the engine does not serialize is not copied.
         /// </summary>
         static void CopySerialized(object from, object to, Dictionary<Object, Object> map, int depth)
         {
@@ -178,11 +179,25 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
-                    if (!engine && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)))) continue;
+                    if (!engine && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) || !Serialized(f.FieldType))) continue;
                     object v = f.GetValue(from);
                     f.SetValue(to, v == null && f.FieldType == typeof(string) ? "" : Copy(v, map, depth));
                 }
             }
+        }
+
+        /// <summary>
+        /// Whether the engine serializes a field of this type: plain values, strings, engine types,
+        /// objects and the game's [Serializable] classes, and arrays and lists of them. Any other
+        /// class (a .NET collection such as a Dictionary, or a class not marked [Serializable]) is
+        /// left as the clone's own field initializer set it.
+        /// </summary>
+        static bool Serialized(Type t)
+        {
+            if (t.IsArray) return Serialized(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serialized(t.GetGenericArguments()[0]);
+            return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.Assembly == typeof(Object).Assembly
+                || (t.IsSerializable && !t.IsInterface && t.Assembly != typeof(object).Assembly);
         }
 
         static object Copy(object v, Dictionary<Object, Object> map, int depth)

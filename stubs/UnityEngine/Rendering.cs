@@ -367,13 +367,27 @@ namespace UnityEngine
         public static int NameToLayer(string layerName) { return Array.IndexOf(builtin, layerName); }
     }
 
-    /// <summary>No navigation mesh is baked: the agent moves nowhere and its path is invalid.</summary>
-    public class NavMeshAgent : Behaviour
+    /// <summary>
+    /// Stand-in for the engine's agent, with no navigation mesh: the path to the destination is the
+    /// straight line, always complete. Each frame while enabled it moves its object toward the point
+    /// at speed units per second of game time and stops on it.
+    /// </summary>
+    public class NavMeshAgent : MonoBehaviour
     {
+        Vector3? destination;
+
         public float speed { get; set; } = 3.5f;
-        public float remainingDistance { get { return 0f; } }
-        public NavMeshPathStatus pathStatus { get { return NavMeshPathStatus.PathInvalid; } }
-        public bool SetDestination(Vector3 target) { return false; }
+        public float remainingDistance { get { return destination.HasValue ? Vector3.Distance(transform.position, destination.Value) : 0f; } }
+        public NavMeshPathStatus pathStatus { get { return NavMeshPathStatus.PathComplete; } }
+        public bool SetDestination(Vector3 target) { destination = target; return true; }
+
+        void Update()
+        {
+            if (!destination.HasValue) return;
+            Vector3 rest = destination.Value - transform.position;
+            float step = speed * Time.deltaTime;
+            transform.position = rest.magnitude <= step ? destination.Value : transform.position + rest / rest.magnitude * step;
+        }
     }
 
     public class AnimationState
