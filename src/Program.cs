@@ -7,6 +7,7 @@
  * the command line (default 5).
  */
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Globalization;
 using System.IO;
@@ -60,7 +61,9 @@ public static class Program
             tutorials.AddComponent<GameObjectPoolRegister>();
             tutorials.AddComponent<MainMenuTutorialManager>();
         });
-        Host.AddScene("ShooterLoadingMission", () => new GameObject("SceneLoading").AddComponent<SceneLoading>());
+        // The mission's loading scene lists the mission dialog, kept from the main menu, in its
+        // pool; UIStartMission's listener switches the dialog on there and it loads the mission.
+        Host.AddScene("ShooterLoadingMission", () => new GameObject("_GameObjectPool").AddComponent<GameObjectPool>().gameObjects = new List<GameObject> { GameObject.Find("MissionDialog") });
         foreach (string mission in PvpEnemiesAdapter.sScenes)
         {
             Host.AddScene(mission, MissionScene);

@@ -7,7 +7,8 @@ using Jalrinor.Cs;
 /// takes effect at once; each frame a requested shake is passed to the camera and the field of
 /// view for the current camera action (strafe, sniper, or idle and aim by the player's state) is
 /// set on it. The ranges, the aim time and the sensitivity are read by the player's controls.
-/// Reset puts every value back to how the scene set it.
+/// Reset puts every value back to how the scene set it, but the drag sensitivity, which is the
+/// player's setting.
 /// </summary>
 public class ShooterGameTricker : SingletonScript<ShooterGameTricker>
 {
@@ -69,7 +70,6 @@ public class ShooterGameTricker : SingletonScript<ShooterGameTricker>
         sniperFov = defaultFloats[2];
         strafeFov = defaultFloats[3];
         aimTime = defaultFloats[4];
-        allRotateScale = defaultFloats[5];
         changeLegTime = defaultFloats[6];
         changeLegRotateTime = defaultFloats[7];
         shakeScale = defaultFloats[8];

@@ -30,6 +30,9 @@ public class MissionFlowTests : DataTest
 
     static readonly string[] Buttons = { "war_01_fire_01", "war_01_pause_01", "pause_01_btn01", "war_01_change_01", "win_01_btn01", "win_01_btn02", "win_01_btn03", "lose_01_btn01", "lose_01_btn02", "pause_01_btn03", "pvpwin_01_btn01", "pvplose_01_btn01", "war_01_item_bg_02" };
 
+    /// <summary>The loads of a mission scene since Play began.</summary>
+    int missionLoads;
+
     static GameManager Manager { get { return SingletonScript<GameManager>.Instance; } }
 
     static ShooterUIManager Ui { get { return SingletonScript<ShooterUIManager>.Instance; } }
@@ -156,6 +159,7 @@ public class MissionFlowTests : DataTest
         {
             Host.AddScene(scene, () =>
             {
+                missionLoads++;
                 foreach (string name in Widgets)
                 {
                     Pooled(name);
@@ -176,10 +180,12 @@ public class MissionFlowTests : DataTest
 
     /// <summary>
     /// Opens the ready screen from the main menu as a mission row or a duel's fire button does,
-    /// taps its start button and runs until the game has started.
+    /// taps its start button and runs until the game has started; the mission dialog has loaded the
+    /// mission's scene once, or scene where that is not the mission's own.
     /// </summary>
-    void Play(PlayingSceneParam param)
+    void Play(PlayingSceneParam param, string scene = null)
     {
+        missionLoads = 0;
         SceneManager.Instance.SetSceneParam("ShooterPlaying", param);
         Ui.Next("STATE_READY", new object[] { param.missionInfo });
         Host.Run(0.5f);
@@ -190,16 +196,37 @@ public class MissionFlowTests : DataTest
         Tap("ready_01_start01");
         // The mission dialog asks for the tap once the scene's LoadPlaying has brought the game.
         ShooterSceneLoadingMission dialog = GameObjectPool.Instance.FindComponent<ShooterSceneLoadingMission>("MissionDialog");
-        for (int n = 0; n < 800 && (Application.loadedLevelName != param.missionInfo.mission_scene || !dialog.tapToStart.enabled); n++)
+        for (int n = 0; n < 800 && (Application.loadedLevelName != (scene ?? param.missionInfo.mission_scene) || !dialog.tapToStart.enabled); n++)
         {
             Host.Frame();
         }
+        Assert.Equal(1, missionLoads);
         dialog.bgLayer.SendMessage("OnClick");
         Host.Frame();
         Assert.Equal(GameEvent.GameEventType.GameStart, Manager.currentEvent);
         // A carrier mission hands the player its carrier after the intro.
         Host.Run(param.missionInfo.type == 2 ? SingletonScript<CarrierIn>.Instance.totalTime + 0.2f : 0);
         Assert.IsType(param.missionInfo.type == 2 ? typeof(InputCarrierController) : typeof(InputSoldierController), Manager.inputController);
+    }
+
+    [Fact]
+    public void OnALowDeviceTheMissionDialogLoadsTheLighterTwinOfAHeavierScene()
+    {
+        FieldInfo rated = typeof(SysInfoManager).GetField("sInited", BindingFlags.NonPublic | BindingFlags.Static);
+        Begin();
+        Host.DeviceModel = "samsung GT-S5360";
+        rated.SetValue(null, false);
+        try
+        {
+            MissionInfo mission = Data.GetMissionInfos()[0];
+            mission.mission_scene = "Terrain_Desert_1-Desert_1";
+            Play(new PlayingSceneParam { missionInfo = mission }, "Terrain_Cargo_2-Cargo_1");
+        }
+        finally
+        {
+            Host.DeviceModel = null;
+            rated.SetValue(null, false);
+        }
     }
 
     static void Tap(string name)
@@ -827,15 +854,17 @@ public class MissionFlowTests : DataTest
     }
 
     [Fact]
-    public void ADragOnTheHudsDragAreaTurnsThePlayersView()
+    public void ADragOnTheHudsDragAreaTurnsThePlayersViewAtTheSavedSensitivity()
     {
         Begin();
+        Context.setting_controll = 0.65f;
         Play(new PlayingSceneParam { missionInfo = Data.GetMissionInfos()[0] });
         IdleAction idle = (IdleAction)SingletonScript<CameraAction>.Instance.currentAction;
         idle.eulerYRange = new Vector2(-90, 90);
+        idle.rotateT = 1;
         float yaw = idle.euler.y;
         GameObjectPool.Instance.Find("player_drag").SendMessage("OnDrag", new Vector2(200, 0));
-        Assert.True(idle.euler.y > yaw);
+        Assert.Equal(200 / (Screen.dpi * 1.5f) * 1.8955f * idle.rotateScale, idle.euler.y - yaw, 4);
     }
 
     /// <summary>

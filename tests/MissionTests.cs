@@ -51,7 +51,9 @@ public class MissionTests : DataTest
         Pooled("ready_01_start01");
         Pooled("loading_01panel").AddComponent<TweenAlpha>();
         GameObject dialog = Pooled("MissionDialog");
+        GameObject.DontDestroyOnLoad(dialog);
         ShooterSceneLoadingMission loading = dialog.AddComponent<ShooterSceneLoadingMission>();
+        loading.enabled = false;
         loading.taskDescriptions = new List<UILabel> { Label(dialog), Label(dialog), Label(dialog) };
         loading.tapToStart = Label(dialog);
         loading.bgLayer = new GameObject("bg");
