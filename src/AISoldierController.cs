@@ -13,6 +13,9 @@ public class AISoldierController : AbsSoldierController
 {
     [HideInInspector] public AbsUITag infoTag;
 
+    // The cover Start picked; its walk takes the nearest cover still free when the walk starts.
+    private AbsBlindage startBlindage;
+
     /// <summary>
     /// Takes its skills and full health from its character, paces its aim and skills by its rage
     /// as the enemy vehicles do, and heads for the nearest free cover.
@@ -37,7 +40,21 @@ public class AISoldierController : AbsSoldierController
 
         characterInfo.currentHp = this.Get<int>("HP");
 
-        ChangeState(CombatantStateType.Goto, SingletonScript<BlindageManager>.Instance.FindNearestAvailableBlindage(gameObject));
+        ChangeState(CombatantStateType.Goto, startBlindage = SingletonScript<BlindageManager>.Instance.FindNearestAvailableBlindage(gameObject));
+    }
+
+    /// <summary>
+    /// The walk Start queued picks its cover again as it starts, among the covers still free then,
+    /// so soldiers spawned in one frame each reserve their own; other walks keep their target.
+    /// </summary>
+    public override IEnumerator GotoC(IBlindage targetBlindage)
+    {
+        if (targetBlindage != null && targetBlindage == startBlindage)
+        {
+            startBlindage = null;
+            targetBlindage = SingletonScript<BlindageManager>.Instance.FindNearestAvailableBlindage(gameObject);
+        }
+        return base.GotoC(targetBlindage);
     }
 
     /// <summary>

@@ -978,6 +978,56 @@ public class MissionFlowTests : DataTest
         }
     }
 
+    [Theory]
+    [InlineData(5)]
+    [InlineData(1)]
+    public void EnemiesSpawnedTogetherEachTakeAFreeCoverOfTheirOwnAndWithoutOneFightWhereTheySpawned(int count)
+    {
+        Begin();
+        MissionPrefabs.Enemy<AISoldierController>("Characters/Soldier_01");
+        MissionPrefabs.Enemy<AISoldierController>("Characters/Sniper_01");
+        SpawnPoints("Terrain_City_2-City_1", "Spawn_01");
+        Host.AddScene("Terrain_City_2-City_1", () =>
+        {
+            for (int i = 0; i < count; i++)
+            {
+                MissionPrefabs.CoverAt(new Vector3(3 * i - 6, 0, 4));
+            }
+        });
+        Play(Duel(0));
+        PlayerWithBody().characterInfo.currentHp = 1000000;
+        // Where each enemy first crouches and first attacks.
+        var crouched = new Dictionary<AbsCombatantController, Vector3>();
+        var attacked = new Dictionary<AbsCombatantController, Vector3>();
+        foreach (AbsCombatantController enemy in EnemyCamp.combatants)
+        {
+            enemy.onItemEvent += (item, state) =>
+            {
+                var seen = state == CombatantStateType.Crouch ? crouched : state == CombatantStateType.Attack ? attacked : null;
+                if (seen != null && !seen.ContainsKey(enemy))
+                {
+                    seen.Add(enemy, enemy.transform.position);
+                }
+            };
+        }
+        for (int n = 0; n < 5000 && attacked.Count < 5; n++)
+        {
+            Host.Frame();
+        }
+        Assert.Equal(5, attacked.Count);
+        List<AbsCombatantController> covered = EnemyCamp.combatants.FindAll(enemy => enemy.blindage != null);
+        Assert.Equal(count, covered.Count);
+        Assert.Equal(count, new HashSet<AbsBlindage>(covered.ConvertAll(enemy => enemy.blindage)).Count);
+        foreach (AbsCombatantController enemy in covered)
+        {
+            Assert.Equal(enemy.blindage.shirkerPosition.position, crouched[enemy]);
+        }
+        foreach (AbsCombatantController enemy in EnemyCamp.combatants.FindAll(enemy => enemy.blindage == null))
+        {
+            Assert.Equal(GameObject.Find("Spawn_01").transform.position, attacked[enemy]);
+        }
+    }
+
     /// <summary>
     /// A duel against the opponent at index, set up as the PvP list's fight button does.
     /// </summary>
