@@ -164,7 +164,7 @@ public class AISoldierBehaviorTree : AbsCombatantBehaviorTree
             if (input.LastEnum == CombatantStateType.Die ||
                 input.CurrentEnum == CombatantStateType.Die ||
                 input.NextEnum == CombatantStateType.Die ||
-                input.NextEnum != CombatantStateType.None ||
+                (input.NextEnum != CombatantStateType.None && !input.NextEnum.Equals(theEnum)) ||
                 (input.itemController.messageTickers != null && input.itemController.messageTickers.FindTicker(this.messageType) != null && !input.itemController.messageTickers.IsVisitable(this.messageType, input.itemController))) { return false; }
 
             // A state that is already queued or running keeps itself selected.
