@@ -172,7 +172,7 @@ public class AIUavController : AICarrierController
             targetBlindage.OnPreArrive(this);
 
             AbsBlindage absBlindage__ = (AbsBlindage)targetBlindage;
-            absBlindage__.onItemEvent -= OnBlindageEvent;
+            absBlindage__.onItemEvent += OnBlindageEvent;
             this.blindage = absBlindage__;
 
             navMeshAgent.enabled = true;
