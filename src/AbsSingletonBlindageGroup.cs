@@ -46,8 +46,12 @@ public class AbsSingletonBlindageGroup<T> : AbsBlindageGroup where T : AbsSingle
     public virtual AbsBlindage RandomAvailableBlindage()
     {
         AbsBlindage blindage = null;
-        // Draws again until it finds an available cover. This never returns if none is available
+        // Draws again until it finds an available cover. Returns null if none is available
         // or the list is empty.
+        if (blindages == null || !blindages.Exists(b => b != null && b.IsAvailable))
+        {
+            return null;
+        }
         while (blindage == null || !blindage.IsAvailable)
         {
             blindage = RandomBlindage();

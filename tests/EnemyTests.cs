@@ -396,5 +396,14 @@ public class EnemyTests : MissionTest
             drawn.Add(boss.RandomSkill());
         }
         Assert.Equal(2, drawn.Count);
+
+        // With every cover of its group taken, the group draws none and the game goes on.
+        foreach (Blindage taken in group.GetComponentsInChildren<Blindage>())
+        {
+            taken.OnPreArrive(soldier);
+        }
+        var draw = System.Threading.Tasks.Task.Run(() => BossBlindageGroup.Instance.RandomAvailableBlindage());
+        Assert.True(draw.Wait(1000));
+        Assert.Null(draw.Result);
     }
 }
