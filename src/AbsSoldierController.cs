@@ -321,7 +321,7 @@ public abstract class AbsSoldierController : AbsCombatantController
                    }
                    else
                    {
-                       animName = "hited_shoot_left";
+                       animName = "hited_shoot_right";
                    }
                }
                else
