@@ -200,6 +200,8 @@ public class AbsUIGallery : MonoBehaviour, IUIPage, IUIScroller
             position.y += pStart.y * (end - o) + pEnd.y * (o - start);
             return position;
         }
+        if (displayOffset.Count == 0)
+            return position;
         // Past either end of the table the nearest end offset is applied as is, with no blending.
         if (start < 0)
         {
@@ -394,8 +396,8 @@ public class AbsUIGallery : MonoBehaviour, IUIPage, IUIScroller
         float dy1 = index * itemGap.y * Height() - c.y;
         // The distance going the other way round the loop; the shorter of the two is used so that
         // wrapping from the last page to the first moves one page, not all of them.
-        float dx2 = EdgeX() - index * itemGap.x * Width() + c.x;
-        float dy2 = EdgeY() - index * itemGap.y * Height() + c.y;
+        float dx2 = dx1 > 0 ? dx1 - EdgeX() : dx1 + EdgeX();
+        float dy2 = dy1 > 0 ? dy1 - EdgeY() : dy1 + EdgeY();
         float dx = Mathf.Abs(dx1) <= Mathf.Abs(dx2) ? dx1 : dx2;
         float dy = Mathf.Abs(dy1) <= Mathf.Abs(dy2) ? dy1 : dy2;
         // Coroutines can only start on an active and enabled object; otherwise no scroll happens,
