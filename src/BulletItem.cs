@@ -43,9 +43,9 @@ public class BulletItem : AbsItem
         {
             currentTime += SingletonScript<GameManager>.Instance.DeltaTimeGame;
             currentPosition = origPosition + velocity * currentTime;
-            // Height drops by gravity times elapsed time: at t = 0.5 the offset is -4.9 on top of
-            // the velocity term.
-            currentPosition.y += gravity * currentTime;
+            // Height drops by half gravity times elapsed time squared: at t = 0.5 the offset is
+            // -1.225 on top of the velocity term.
+            currentPosition.y += 0.5f * gravity * currentTime * currentTime;
             selfTransform.position = currentPosition;
         }
     }
