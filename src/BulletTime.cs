@@ -44,7 +44,7 @@ public class BulletTime : MonoBehaviour
         StartCoroutine(ShootC(bulletStartPosition, bulletStartRotation,
             cameraStartPosition, cameraStartRotation,
             bulletEndPosition,
-            onStart, onHit, onEnd, hitTime, true));
+            onStart, onHit, onEnd, hitTime, showParticle));
     }
 
     /// <summary>
@@ -236,6 +236,8 @@ public class BulletTime : MonoBehaviour
         // After the last phase the blur is turned off and onHit runs; one frame later,
         // Handler.HandleDelay schedules onEnd for hitTime seconds on.
         motionBlur.enabled = false;
+        Destroy(tmpCameraTrans.gameObject);
+        Destroy(tmpCameraTrans1.gameObject);
         if (onHit != null)
             onHit(this);
         yield return null;
