@@ -72,9 +72,18 @@ public class BulletTrajectory : Up2Camera, CollisionWrapper.ICollisionHandler
         {
             // velocity is local: it is rotated by the tracer's rotation and applied per
             // Time.deltaTime.
-            selfTransform.position += selfTransform.rotation * velocity * Time.deltaTime;
-            if (Vector3.Distance(selfTransform.position, target) < 0.1f)
+            var step = selfTransform.rotation * velocity * Time.deltaTime;
+            var t = step.sqrMagnitude > 0f ? Mathf.Clamp01(Vector3.Dot(target - selfTransform.position, step) / step.sqrMagnitude) : 1f;
+            var closest = selfTransform.position + step * t;
+            if (Vector3.Distance(closest, target) < 0.1f)
+            {
+                selfTransform.position = closest;
                 BulletTrajectoryDestroy();
+            }
+            else
+            {
+                selfTransform.position += step;
+            }
         }
     }
 }
