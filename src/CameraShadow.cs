@@ -10,6 +10,8 @@ public class CameraShadow : MonoBehaviour
 
 	public RenderTexture shadowTexture;
 
+	private RenderTexture ownedTexture;
+
 	public Projector projector;
 
 	public Transform targetTransform;
@@ -36,6 +38,7 @@ public class CameraShadow : MonoBehaviour
 			projector = GetComponent<Projector>();
 		}
 		shadowTexture = new RenderTexture(512, 512, 16);
+		ownedTexture = shadowTexture;
 		shadowTexture.Create();
 		shadowTexture.filterMode = FilterMode.Bilinear;
 		shadowTexture.wrapMode = TextureWrapMode.Clamp;
@@ -46,6 +49,15 @@ public class CameraShadow : MonoBehaviour
 		projector.material.SetTexture("_ShadowTex", shadowTexture);
 		projector.material.color = Color.red;
 		selfTransform = base.transform;
+	}
+
+	private void OnDestroy()
+	{
+		if (ownedTexture != null)
+		{
+			ownedTexture.Release();
+			Destroy(ownedTexture);
+		}
 	}
 
 	private void LateUpdate()
