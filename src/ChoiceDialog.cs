@@ -61,11 +61,12 @@ public class ChoiceDialog : MonoBehaviour {
 	}
 
 	private void OnPositive(GameObject go, object obj) {
-		// Clearing after the call stops a double tap from running it twice; the other buttons keep
+		// Clearing before the call stops a double tap from running it twice; the other buttons keep
 		// their callbacks.
 		if(onPositive != null) {
-			onPositive();
+			System.Action callback = onPositive;
 			onPositive = null;
+			callback();
 		}
 	}
 	private void OnNegative(GameObject go, object obj) {
