@@ -45,12 +45,11 @@ public class DailyChallengeManager : Singleton<DailyChallengeManager>
         List<Jalrinor.Excel.DailyChallengeInfo> all = ShooterData.Instance.SelectAll<Jalrinor.Excel.DailyChallengeInfo>();
 
         List<Jalrinor.Excel.DailyChallengeInfo> result = new List<Jalrinor.Excel.DailyChallengeInfo>();
-        // Ids are stored comma separated; an id no longer present in the data makes ToList()[0]
-        // throw.
+        // Ids are stored comma separated; an id no longer present in the data is skipped.
         string[] ids = PlayerPrefs.GetString(KEY_CHALLENGE_IDS).Split(',');
         for (int i = 0; i < ids.Length; i++)
         {
-            result.Add(all.Where(info =>
+            Jalrinor.Excel.DailyChallengeInfo found = all.Where(info =>
             {
                 if (ids[i] == info.id)
                 {
@@ -60,7 +59,11 @@ public class DailyChallengeManager : Singleton<DailyChallengeManager>
                     return true;
                 }
                 return false;
-            }).ToList()[0]);
+            }).FirstOrDefault();
+            if (found != null)
+            {
+                result.Add(found);
+            }
         }
         return result;
     }

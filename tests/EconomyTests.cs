@@ -201,6 +201,8 @@ public class EconomyTests : DataTest
         Assert.Equal(6, today.Select(c => c.group_id).Distinct().Count());
         Assert.Equal(0, DailyChallengeManager.Instance.AvailableCount());
         Context.st_enemy_killed_total = 5;
+        // An id the data no longer holds is passed over.
+        PlayerPrefs.SetString(DailyChallengeManager.KEY_CHALLENGE_IDS, "gone," + PlayerPrefs.GetString(DailyChallengeManager.KEY_CHALLENGE_IDS));
 
         Restart();
         List<DailyChallengeInfo> again = DailyChallengeManager.Instance.GetTodayChallenges();
