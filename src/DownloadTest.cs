@@ -20,6 +20,7 @@ public class DownloadTest : MonoBehaviour
         WWW w = new WWW(path);
         yield return w;
         Dev.Log.D(w.assetBundle.name);
+        w.Dispose();
         Application.LoadLevelAsync("Terrain_City_2-City_1");
         yield return null;
     }
@@ -43,6 +44,11 @@ public class DownloadTest : MonoBehaviour
         Singleton<DownloadManager>.Instance.Download("1", 
             "http://build.example:8000/job/shooter/ws/cloned-projects/shooter/ShooterUnity/Assets/ScenesBundles/Terrain_Cargo_2-Cargo_1.unity3d," +
             "http://build.example:8000/job/shooter/ws/cloned-projects/shooter/ShooterUnity/Assets/ResourcesBundles/City.assetbundle");
+    }
+
+    void OnDestroy()
+    {
+        Singleton<DownloadManager>.Instance.onFinish -= OnFinish;
     }
 
     void Update()

@@ -141,6 +141,7 @@ namespace UnityEngine
         public string error { get; }
         public bool isDone { get { return true; } }
         public AssetBundle assetBundle { get { return null; } }
+        public void Dispose() { }
     }
 
     public class Mesh : Object
