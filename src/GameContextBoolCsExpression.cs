@@ -152,8 +152,8 @@ public class GameContextBoolCsExpression : BoolCsExpression
     }
 
     /// <summary>
-    /// Unregisters all keys even when other triggers remain in the shared list, so remaining
-    /// listeners stop firing too.
+    /// Unregisters the keys only once no triggers remain in the shared list, so remaining
+    /// listeners keep firing.
     /// </summary>
     public virtual void StopListening(Action<object[]> onTrigger)
     {
@@ -162,9 +162,12 @@ public class GameContextBoolCsExpression : BoolCsExpression
             onTriggers.Remove(onTrigger);
         }
         
-        for (int i = 0; i < gameContextKeys.Count; i++)
+        if (onTriggers == null || onTriggers.Count == 0)
         {
-            GameContext.Instance.UnregisterKeyListener(gameContextKeys[i], OnKeyChange);
+            for (int i = 0; i < gameContextKeys.Count; i++)
+            {
+                GameContext.Instance.UnregisterKeyListener(gameContextKeys[i], OnKeyChange);
+            }
         }
     }
 }

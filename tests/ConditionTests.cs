@@ -60,6 +60,10 @@ public class ConditionTests : EngineTest
         System.Action<object[]> onWin = null;
         onWin = messages => { expression.StopListening(onWin); fired.Add(messages); };
         expression.StartListening(onWin);
+        // Another listener that leaves first does not take the condition from this one.
+        System.Action<object[]> other = messages => fired.Add(null);
+        expression.StartListening(other);
+        expression.StopListening(other);
 
         context.og_grenade_killed = 1;
         Assert.Empty(fired);
