@@ -42,5 +42,8 @@ public class GotoTask : AbsCoroutineTask
 
             yield return null;
         }
+
+        source.position = target.position;
+        source.rotation = target.rotation;
     }
 }
