@@ -44,7 +44,7 @@ public class GrenadeItem : AbsSkillItem
 
     void Moving()
     {
-        float t = currentTime / totalTime;
+        float t = totalTime > 0 ? currentTime / totalTime : 1f;
 
         tempPosition.x = Mathf.Lerp(srcPosition.x, dstPosition.x, t);
         tempPosition.z = Mathf.Lerp(srcPosition.z, dstPosition.z, t);
