@@ -83,9 +83,9 @@ public class Handler : SingletonScript<Handler> {
         	try {
         		action(message);
         	} catch (Exception e) {
-        		// Any exception from the action is caught and dropped here, so a failing action
-        		// leaves no log.
-        		e.ToString();
+        		// Any exception from the action is caught and logged here, so a failing action
+        		// does not break the coroutine.
+        		Debug.LogException(e);
         	}
 		}          
     }
