@@ -10,15 +10,23 @@ public class IkAction : MonoBehaviour, ICameraAction, ICameraRotate
 
     public bool lookAt;
 
+    private Coroutine lookAtRoutine;
+
     public IkAction()
     {
 
     }
     public void Enter(ICameraAction lastAction, params object[] messages)
     {
+        if (lookAtRoutine != null)
+        {
+            StopCoroutine(lookAtRoutine);
+            lookAtRoutine = null;
+        }
+
         if (messages != null && messages.Length > 0)
         {
-            StartCoroutine(LookAt((Vector3)messages[0]));
+            lookAtRoutine = StartCoroutine(LookAt((Vector3)messages[0]));
         }
 
         followTarget.enabled = true;
