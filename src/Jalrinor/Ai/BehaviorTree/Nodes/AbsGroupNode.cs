@@ -165,8 +165,9 @@ namespace Jalrinor.Ai.BehaviorTree.Nodes
                 {
                     throw new BehaviorTreeException("the list count: " + value.Count + " is large than MaxChildCount:" + MaxChildCount);
                 }
-                // Assigning a list does not set the Parent of its children.
+                // Assigning a list also sets the Parent of its children.
                 children = value;
+                SetChildren();
             }
         }
 
