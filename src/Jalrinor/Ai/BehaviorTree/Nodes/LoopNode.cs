@@ -37,9 +37,8 @@ namespace Jalrinor.Ai.BehaviorTree.Nodes
         public override IEnumerator Tick(TInput input)
         {
             LoopNode<TInput> node = Node as LoopNode<TInput>;
-            // LOOP_INFINITE (-1) is always below the current count, so an infinite loop does zero
-            // rounds here even though NeedLoop allows it.
-            while (node.CurrentLoopCount < node.LoopCount)
+            // NeedLoop keeps an infinite loop (LOOP_INFINITE) running round after round.
+            while (node.NeedLoop())
             {
                 // Throws if the node was built with no children list.
                 for (int i = 0; i < node.Children.Count; i++)
