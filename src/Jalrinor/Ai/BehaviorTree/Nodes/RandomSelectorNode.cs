@@ -81,6 +81,10 @@ namespace Jalrinor.Ai.BehaviorTree.Nodes
             index = 0;
             // The draw is within 0..sum, so with the map above a draw of 0.25 picks index 1.
             float randomWeight = Random.Range(0, weightSum);
+            if (randomWeight >= weightSum)
+            {
+                randomWeight = 0;
+            }
             //check wich node is responsible for randomWeight and return its index
             return MapWeight(randomWeight, weightMap);
         }
