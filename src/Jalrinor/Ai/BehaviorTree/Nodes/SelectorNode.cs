@@ -36,12 +36,13 @@ namespace Jalrinor.Ai.BehaviorTree.Nodes
         }
 
         /// <summary>
-        /// Runs only the child at LastRunningNode; this ticker never sets it, so it must be set
-        /// elsewhere or nothing runs.
+        /// Runs the child chosen by the evaluator (CurrentSelectNode), kept in LastRunningNode for
+        /// Transition; nothing runs if it is not valid.
         /// </summary>
         public override IEnumerator Tick(TInput input)
         {
             SelectorNode<TInput> node = Node as SelectorNode<TInput>;
+            node.LastRunningNode = node.CurrentSelectNode;
             if (!node.IsValid(node.LastRunningNode))
             {
                 yield break;
