@@ -22,8 +22,8 @@ namespace Jalrinor.Aop
             foreach (FieldInfo field in fieldInfo)
             {
                 String name = field.Name;
-                // A null field value throws.
-                String value = field.GetValue(obj).ToString();
+                // A null field value is sent as an empty string.
+                String value = Convert.ToString(field.GetValue(obj));
                 values.Add(name, value);
             }
             FlurryAgent.Instance.logEvent(Key, values);
