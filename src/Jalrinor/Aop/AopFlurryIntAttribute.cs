@@ -22,22 +22,23 @@ namespace Jalrinor.Aop
             String s = "0";
             Dictionary<string, string> values = new Dictionary<string, string>();
 
-            // No break, so the last bound above the value decides the label, and the last index
-            // always gives "last+" instead of a range.
-            for (int i = 0; i < Range.Length; i++)
+            // The first bound above the value decides the label; a value at or above every
+            // bound gives "last+".
+            for (int i = 0; Range.Length > 0 && i <= Range.Length; i++)
             {
-                if (Range[i] > num)
+                if (i == Range.Length || Range[i] > num)
                 {
                     if(i == 0){
                         s = Range[0] + "-";
-                    }else if(i == Range.Length - 1){
+                    }else if(i == Range.Length){
                         s = Range[Range.Length - 1] + "+";
                     }else{
                         s = Range[i - 1] + "~" + Range[i];
                     }
+                    break;
                 }
             }
-            // Stays "0" when no bound is above the value.
+            // Stays "0" when Range is empty.
             values.Add(Key, s);
             FlurryAgent.Instance.logEvent(Key, values);
         }
