@@ -132,9 +132,9 @@ public class CommandTests : EngineTest
         Commander.Instance.ExecuteCommandQueue("x",
             new Step("a"), new CoroutineCommand(TwoFrames()), new Step("b", false), new Step("never"));
 
-        Assert.Equal(new[] { "a:x@0.00", "co start", "b:x@0.00" }, log);
+        Assert.Equal(new[] { "a:x@0.00", "co start" }, log);
         Host.Frame();
-        Assert.Equal(new[] { "a:x@0.00", "co start", "b:x@0.00", "co end" }, log);
+        Assert.Equal(new[] { "a:x@0.00", "co start", "co end", "b:x@0.02" }, log);
 
         log.Clear();
         Commander.Instance.ExecuteCommandQueue();

@@ -20,9 +20,16 @@ namespace Jalrinor.Commands
 
         public override void Execute(Commander commander, object obj)
         {
-            // Starting the coroutine returns at its first yield, so the next command runs right
-            // away.
-            commander.StartCoroutine(enumerator);
+            // The next command runs once the coroutine has finished.
+            commander.StartCoroutine(RunThenEnd(commander, obj));
+        }
+
+        private IEnumerator RunThenEnd(Commander commander, object obj)
+        {
+            while (enumerator.MoveNext())
+            {
+                yield return enumerator.Current;
+            }
             OnExecuteEnd(commander, obj);
         }
 
