@@ -12,12 +12,12 @@ namespace Jalrinor.Components
         /// <see cref="Get&lt;T&gt;(GameObject)"/>
         public static T Get<T>(this GameObject gameObject) where T : Component
         {
-            // Looks up the component by type, but adds it by its short name.
+            // Looks up the component by type, and adds it by type.
             T component = gameObject.GetComponent(typeof(T)) as T;
             if (component == null)
             {
-                // The short name must resolve in UnityEngine's string lookup, or this stays null.
-                component = gameObject.AddComponent(typeof(T).Name) as T;
+                // Adding by type works for namespaced components too.
+                component = gameObject.AddComponent(typeof(T)) as T;
             }
             return component;
         }
