@@ -111,7 +111,8 @@ namespace Jalrinor.Cs
 					// Recurses one dot at a time, so "a.b.c" sets a, then b, then c.
 					SetProperty(propertyInfo.PropertyType.FullName, child, restName, value);
 					// Written back so that value-type children such as structs keep the change.
-					propertyInfo.SetValue(obj, child, null);
+					if (propertyInfo.CanWrite || propertyInfo.PropertyType.IsValueType)
+						propertyInfo.SetValue(obj, child, null);
 				}
 				else
 				{
