@@ -72,10 +72,12 @@ namespace Jalrinor.Cs.Delegates
 				Delegate[] eventHandlers = GetObjectEventList(t, eventName);
 				if (eventHandlers != null) 
 				{
+					EventHandlerList eventList = (EventHandlerList)t.GetType().GetProperty("Events", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(t, null);
+					object eventKey = typeof(T).GetField(eventName, BindingFlags.Static | BindingFlags.NonPublic).GetValue(t);
 					foreach (Delegate handler in eventHandlers) 
 					{
-						// The public event of the same name removes each handler one at a time.
-						typeof(T).GetEvent(eventName).RemoveEventHandler(t, handler);
+						// The event list removes each handler under the field's key, one at a time.
+						eventList.RemoveHandler(eventKey, handler);
 					}
 				}
 			}	
