@@ -22,14 +22,19 @@ namespace Jalrinor.Cs.Reflections
 
 		#region Get
 		/// <summary>
-		/// The first lookup skips the lock; a miss is checked again inside it so Create runs once
+		/// The first lookup holds the lock only briefly; a miss is checked again inside it so Create runs once
 		/// per key.
 		/// </summary>
 		public virtual TValue Get(TKey key)
 		{
 			TValue value;
 			value = default(TValue);
-			if (!cache.TryGetValue(key, out value)) 
+			bool found;
+			lock(cache)
+			{
+				found = cache.TryGetValue(key, out value);
+			}
+			if (!found) 
 			{
 				lock(cache) 
 				{
