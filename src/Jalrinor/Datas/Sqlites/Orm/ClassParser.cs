@@ -10,10 +10,10 @@ namespace Jalrinor.Datas.Sqlites.Orm
     public class ClassParser
     {
         /// <summary>
-        /// Keyed by MemberInfo hash code, so two members with the same hash would share one cached
-        /// entry. A null result is cached too, so the attribute lookup runs once per member.
+        /// Keyed by MemberInfo, so each member has its own cached entry. A null result is cached
+        /// too, so the attribute lookup runs once per member.
         /// </summary>
-        private static Dictionary<int, Attribute> sMemberAttrDict = new Dictionary<int, Attribute>();
+        private static Dictionary<MemberInfo, Attribute> sMemberAttrDict = new Dictionary<MemberInfo, Attribute>();
         /// <summary>
         /// Keyed by type full name; a null result is cached for classes without a TableAttribute.
         /// </summary>
@@ -29,10 +29,10 @@ namespace Jalrinor.Datas.Sqlites.Orm
             Attribute attribute = null;
             lock (sMemberAttrDict)
             {
-                if (!sMemberAttrDict.TryGetValue(memberInfo.GetHashCode(), out attribute))
+                if (!sMemberAttrDict.TryGetValue(memberInfo, out attribute))
                 {
                     attribute = Attribute.GetCustomAttribute(memberInfo, typeof(ColumnAttribute));
-                    sMemberAttrDict.Add(memberInfo.GetHashCode(), attribute);
+                    sMemberAttrDict.Add(memberInfo, attribute);
                 }
             }
             return attribute as ColumnAttribute;
@@ -551,8 +551,10 @@ namespace Jalrinor.Datas.Sqlites.Orm
         public static string GetTableName(Type type)
         {
             var t = Activator.CreateInstance(type);
-            // GetTableAttribute<object>() reads the attribute from object, so the TableAttribute
-            // of type is not found and the class name is always returned.
+            // The TableAttribute is read from type itself; without a Name the class name is returned.
+            var tableAttribute = Attribute.GetCustomAttribute(type, typeof(TableAttribute)) as TableAttribute;
+            if (tableAttribute != null && !string.IsNullOrEmpty(tableAttribute.Name))
+                return tableAttribute.Name;
             return GetTableName<object>(t);
         }
         public static bool IsAutoIncreament<T>()
@@ -560,20 +562,18 @@ namespace Jalrinor.Datas.Sqlites.Orm
             return IsAutoIncreament(GetPrimaryKeyCondition<T>());
         }
         /// <summary>
-        /// The instance parameter is ignored; a new T is created through
-        /// GetPrimaryKeyCondition&lt;T&gt;().
+        /// The key condition is read through the given instance, so no new T is created.
         /// </summary>
         public static bool IsAutoIncreament<T>(T t)
         {
-            return IsAutoIncreament(GetPrimaryKeyCondition<T>());
+            return IsAutoIncreament(GetPrimaryKeyCondition<T>(t));
         }
         /// <summary>
-        /// The search text is the spelling "autoincreament", so a condition written with SQL's
-        /// "AUTOINCREMENT" returns false.
+        /// Matches SQL's "AUTOINCREMENT" as well as the spelling "autoincreament", case-insensitively.
         /// </summary>
         public static bool IsAutoIncreament(string condition)
         {
-            return !string.IsNullOrEmpty(condition) && condition.ToLower().Contains("autoincreament");
+            return !string.IsNullOrEmpty(condition) && (condition.ToLower().Contains("autoincrement") || condition.ToLower().Contains("autoincreament"));
         }
         public static bool IsAutoIncreament(Type type)
         {
