@@ -162,7 +162,7 @@ namespace Jalrinor.Excel
 
 		public AbsAITrigger NewTrigger(string aiEvent, string aiAction){
 			// Integers become time triggers and anything containing "A_" becomes a warning
-			// trigger. Everything else gives null, which is then stored in the list.
+			// trigger. Everything else gives null, which is then left out of the list.
 			if(StringUtils.IsInteger(aiEvent)){
 				return new TimeAITrigger(aiEvent, aiAction);
 			}
@@ -205,7 +205,11 @@ namespace Jalrinor.Excel
                     this.aiTriggers = new List<AbsAITrigger>();
                     for (int i = 0; i < this.aiEvents.Length; i++)
                     {
-                        this.aiTriggers.Add(NewTrigger(this.aiEvents[i], this.aiActions[i]));
+                        var trigger = NewTrigger(this.aiEvents[i], this.aiActions[i]);
+                        if (trigger != null)
+                        {
+                            this.aiTriggers.Add(trigger);
+                        }
                     }
                 }
             }
