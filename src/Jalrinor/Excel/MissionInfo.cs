@@ -202,11 +202,11 @@ namespace Jalrinor.Excel {
         }
 
         /// <summary>
-        /// Range(0,2) with ints returns only 0 or 1, so case 2 and drop_item3 are never reached
+        /// Range(0,3) with ints returns 0, 1 or 2, so each of the three drop items can be tried
         /// here.
         /// </summary>
         public string Drop () {
-            int seed = UnityEngine.Random.Range(0,2);
+            int seed = UnityEngine.Random.Range(0,3);
             string itemId = null;
             switch (seed) {
                 case 0: 
