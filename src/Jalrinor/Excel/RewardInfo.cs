@@ -52,5 +52,10 @@ namespace Jalrinor.Excel
             return this.ID.Equals(((RewardInfo)obj).ID);
         }
 
+        public override int GetHashCode()
+        {
+            return this.ID == null ? 0 : this.ID.GetHashCode();
+        }
+
     }
 }
