@@ -69,9 +69,10 @@ namespace Jalrinor.UI {
 		public virtual IEnumerator Process (UIToastEvent uiToastEvent) {
 			Show (uiToastEvent);
 			yield return new WaitForSeconds (showTime);
-			// Hides whatever is current when the timer ends, and that may not be the notice this
-			// call showed.
-			Hide (this.uiToastEvent);
+			// Hides the notice this call showed when the timer ends, if it is still current.
+			if (this.uiToastEvent == uiToastEvent) {
+				Hide (uiToastEvent);
+			}
 		}
 
 		public virtual void Show (UIToastEvent uiToastEvent) {
