@@ -23,15 +23,15 @@ namespace Jalrinor.Unity {
 				string path = paths [0];
 				switch (path) {
 				case GAMEOBJECT:
-					return GameObjectPool.Instance.Find (paths[paths.Length - 1]) as T;
+					return GameObjectPool.Instance.Find (Uri.UnescapeDataString (paths[paths.Length - 1])) as T;
 				case COMPONENT:
-					return GameObjectPool.Instance.FindComponent (paths[paths.Length - 1], typeof(T)) as T;
+					return GameObjectPool.Instance.FindComponent (Uri.UnescapeDataString (paths[paths.Length - 1]), typeof(T)) as T;
 				case RESOURCES_GO:
 					// Everything after "ResourcesGo/" is the resource path, e.g.
 					// /ResourcesGo/ui/panel gives ui/panel.
-					return ResManager.Instantiate (uri.AbsolutePath.Substring (uri.AbsolutePath.IndexOf (RESOURCES_GO) + RESOURCES_GO.Length + 1)) as T;
+					return ResManager.Instantiate (Uri.UnescapeDataString (uri.AbsolutePath.Substring (uri.AbsolutePath.IndexOf (RESOURCES_GO) + RESOURCES_GO.Length + 1))) as T;
 				case RESOURCES_CP:
-					return ResManager.InstantiateComponent (uri.AbsolutePath.Substring (uri.AbsolutePath.IndexOf (RESOURCES_CP) + RESOURCES_CP.Length + 1), typeof(T)) as T;
+					return ResManager.InstantiateComponent (Uri.UnescapeDataString (uri.AbsolutePath.Substring (uri.AbsolutePath.IndexOf (RESOURCES_CP) + RESOURCES_CP.Length + 1)), typeof(T)) as T;
 				}
 			}
 			// Returns null for a null URI, a different scheme, an unknown first segment, or a
@@ -51,10 +51,10 @@ namespace Jalrinor.Unity {
 				}
 				string[] strs = query.Split ('&');
 				foreach (string str in strs) {
-					string[] kv = str.Split ('=');
-					// Each pair needs an '='; "a=1&b" throws on b, and in "a=1=2" everything after
-					// the second '=' is dropped.
-					@params.Add (kv[0], kv[1]);
+					string[] kv = str.Split (new char[] { '=' }, 2);
+					// A pair without '=' such as b in "a=1&b" gets a null value; in "a=1=2" the value
+					// is everything after the first '='.
+					@params.Add (kv[0], kv.Length > 1 ? Uri.UnescapeDataString (kv[1]) : null);
 				}
 			}
 			return @params;
