@@ -1,5 +1,5 @@
 /*
- * At start, runs a Person through BinaryFormatter and back by way of an ASCII string, then to JSON
+ * At start, runs a Person through BinaryFormatter and back by way of a Base64 string, then to JSON
  * and back with JsonParser, and reads a JSON array from a Resources text asset with MiniJSON.
  */
 using UnityEngine;
@@ -70,11 +70,11 @@ public class JsonTest : MonoBehaviour
 
         var buf1 = ms.ToArray();
 
-        // The serialized bytes become an ASCII string and then a new stream, and Deserialize reads
+        // The serialized bytes become a Base64 string and then a new stream, and Deserialize reads
         // that stream from position zero.
-        var str = Encoding.ASCII.GetString(ms.ToArray());
+        var str = System.Convert.ToBase64String(ms.ToArray());
 
-        Stream ms2 = new MemoryStream(Encoding.ASCII.GetBytes(str));
+        Stream ms2 = new MemoryStream(System.Convert.FromBase64String(str));
         ms2.Position = 0;
 
         var b = (Person)bf.Deserialize(ms2);
