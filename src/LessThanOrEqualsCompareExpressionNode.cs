@@ -19,8 +19,8 @@ public class LessThanOrEqualsCompareExpressionNode : AbsCompareExpressionNode
         }
         else
         {
-            // Both missing gives false here, although the two sides are equal.
-            return right != null;
+            // A missing left is less than a present right and equal to a missing one.
+            return true;
         }
     }
 }
