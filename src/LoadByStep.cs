@@ -72,9 +72,9 @@ public class LoadByStep : MonoBehaviour {
 					}
 					
 					// Paths up to lowIndex load on every device, so with the default of 10 the
-					// first 11 entries always load. On high-end devices these entries are also
-					// loaded by the block above.
-					if(i <= lowIndex){
+					// first 11 entries always load. On high-end devices these entries are
+					// loaded by the block above instead.
+					if(!SysInfoManager.IsSysLevelHigh && i <= lowIndex){
 						
 						string[] pathSplit = path.Split('/');
 						
