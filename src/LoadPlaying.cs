@@ -60,12 +60,11 @@ public class LoadPlaying : MonoBehaviour {
 			StartCoroutine(Loading2());
 		}else{
 
-			// All four scene fields must be non-null here, because Split is called on each of
-			// them.
-			string[] ss = sceneStatic.Split('/');
-			string[] sd = sceneDynamic.Split('/');
-			string[] sb = sceneBlindage.Split('/');
-			string[] st = sceneTerrain.Split('/');
+			// Scene fields that are null or empty yield no parts, so their loads are skipped.
+			string[] ss = string.IsNullOrEmpty(sceneStatic) ? new string[0] : sceneStatic.Split('/');
+			string[] sd = string.IsNullOrEmpty(sceneDynamic) ? new string[0] : sceneDynamic.Split('/');
+			string[] sb = string.IsNullOrEmpty(sceneBlindage) ? new string[0] : sceneBlindage.Split('/');
+			string[] st = string.IsNullOrEmpty(sceneTerrain) ? new string[0] : sceneTerrain.Split('/');
 			
 			if(ss.Length > 0)
 				Jalrinor.Res.ResManager.InstantiateAsync("r://" + AssetBundleLoader.Instance.GetAssetBundleName(ss[ss.Length-1]) + "." + ss[ss.Length-1], null);
@@ -82,6 +81,8 @@ public class LoadPlaying : MonoBehaviour {
 				Jalrinor.Res.ResManager.InstantiateAsync("r://" + AssetBundleLoader.Instance.GetAssetBundleName(st[st.Length-1]) + "." + st[st.Length-1], Object=>{
 					StartCoroutine(Loading2());
 				});
+			}else{
+				StartCoroutine(Loading2());
 			}
 		}
 	}
