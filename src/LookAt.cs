@@ -19,10 +19,11 @@ public class LookAt : MonoBehaviour {
     {
 		// An axis with scale 0 snaps that coordinate to the object's own position, which removes
 		// pitch on that axis.
-		target.x = selfTransform.position.x + (target.x - selfTransform.position.x) * targetScale.x;
-		target.y = selfTransform.position.y + (target.y - selfTransform.position.y) * targetScale.y;
-		target.z = selfTransform.position.z + (target.z - selfTransform.position.z) * targetScale.z;
-        selfTransform.LookAt(target);
+		Vector3 scaledTarget = target;
+		scaledTarget.x = selfTransform.position.x + (target.x - selfTransform.position.x) * targetScale.x;
+		scaledTarget.y = selfTransform.position.y + (target.y - selfTransform.position.y) * targetScale.y;
+		scaledTarget.z = selfTransform.position.z + (target.z - selfTransform.position.z) * targetScale.z;
+        selfTransform.LookAt(scaledTarget);
 		// The offset is added after LookAt, in local Euler degrees.
 		selfTransform.localEulerAngles += rotateOffset;
     }
