@@ -192,6 +192,7 @@ public class MainMenuTutorialManager : AbsTutorialManager
 				// subscribing, so it is already assigned when this runs.
 				GameObjectPool.Instance.FindComponent<MissionGroupAdapter>("_UI").missionInfoAdapter.OnMissionClick(uiEvent.gameObject, mi);
 				isConsume = true;
+				UIActionHandler.Instance.onHandleAction -= OnHandleAction;
 				
 				// The guide is hidden at once, while EndTutorial, and with it the next step's
 				// OnStart, waits a further 0.5.
