@@ -46,12 +46,12 @@ public class MeshMerger : MonoBehaviour
         }
 
         Vector3[] vertices = new Vector3[vertexCount];
-        Vector3[] normals = new Vector3[normalCount];
+        Vector3[] normals = new Vector3[normalCount > 0 ? vertexCount : 0];
         Transform[] transforms = new Transform[meshFilters.Count];
         Matrix4x4[] bindPoses = new Matrix4x4[meshFilters.Count];
         BoneWeight[] boneCollection = new BoneWeight[vertexCount];
         int[] triangles = new int[triCount];
-        Vector2[] uvLists = new Vector2[total_uv];
+        Vector2[] uvLists = new Vector2[total_uv > 0 ? vertexCount : 0];
 
         int v = 0, u = 0;
         int t = 0;
@@ -61,6 +61,8 @@ public class MeshMerger : MonoBehaviour
         int mNum = 0;
         foreach (MeshFilter mesh in meshFilters)
         {
+            if (mesh == null)
+                continue;
             // Triangles are copied before the vertices so u still holds this mesh's first vertex
             // index; with meshes of 4 and 3 vertices, the second mesh's index 0 becomes 4.
             foreach (int tri in mesh.mesh.triangles)
@@ -86,6 +88,8 @@ public class MeshMerger : MonoBehaviour
 
             foreach (Vector2 unv in mesh.mesh.uv)
                 uvLists[uv++] = unv;
+            v = u;
+            uv = u;
 
             mNum++;
             MeshRenderer render = mesh.gameObject.GetComponent(typeof(MeshRenderer)) as MeshRenderer;
