@@ -49,8 +49,8 @@ public class MovingTask : AbsCoroutineTask
         float t = 0f;
         Vector3 tempPosition = Vector3.zero;
         Transform targetTransform = target.transform;
-        // The loop stops once time is used up or the target is destroyed; the last frame stops
-        // just short of the destination.
+        // The loop stops once time is used up or the target is destroyed; the object is then
+        // placed exactly at the destination.
         while(totalTime > currentTime && targetTransform != null){
             t = currentTime/totalTime;
             tempPosition.x = Mathf.Lerp(srcPosition.x, dstPosition.x, t);
@@ -78,6 +78,9 @@ public class MovingTask : AbsCoroutineTask
             // The latest position is published so other tasks can read progress.
             Set(TaskKey.POSITION, tempPosition);
             yield return null;
+        }
+        if(targetTransform != null){
+            targetTransform.position = dstPosition;
         }
     }
 }
