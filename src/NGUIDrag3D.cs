@@ -18,7 +18,7 @@ public class NGUIDrag3D : MonoBehaviour
         if(target != null && enabled){
             // Drag delta is scaled per axis; horizontal drag turns around y, vertical around x.
             delta.Scale(dragScale);
-            Vector2 euler = target.localEulerAngles;
+            Vector3 euler = target.localEulerAngles;
             euler.y -= delta.x;
             euler.x -= delta.y;
             target.localEulerAngles = euler;
