@@ -35,4 +35,10 @@ public class NightVision : MonoBehaviour
         mat.SetFloat("noiseFactor", noiseFactor);
         mat.SetColor("_NightVisionColor", nightVisionColor);
     }
+
+    void OnDestroy()
+    {
+        if (mat != null)
+            Destroy(mat);
+    }
 }
