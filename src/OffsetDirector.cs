@@ -40,11 +40,11 @@ public class OffsetDirector : MonoBehaviour
         v.z = Mathf.Min(Mathf.Max(v.z, positionZRange.x), positionZRange.y);
         selfTransform.position = Vector3.Lerp(selfTransform.position, targetTransform.position + v, tPosition);
 
-        Vector3 r = Quaternion.FromToRotation(targetTransform.rotation.eulerAngles, selfTransform.rotation.eulerAngles).eulerAngles;
-        r.x = Mathf.Min(Mathf.Max(r.x, rotationXRange.x), rotationXRange.y);
-        r.y = Mathf.Min(Mathf.Max(r.y, rotationYRange.x), rotationYRange.y);
-        r.z = Mathf.Min(Mathf.Max(r.z, rotationZRange.x), rotationZRange.y);
+        Vector3 r = (Quaternion.Inverse(targetTransform.rotation) * selfTransform.rotation).eulerAngles;
+        r.x = Mathf.Min(Mathf.Max(Mathf.DeltaAngle(0f, r.x), rotationXRange.x), rotationXRange.y);
+        r.y = Mathf.Min(Mathf.Max(Mathf.DeltaAngle(0f, r.y), rotationYRange.x), rotationYRange.y);
+        r.z = Mathf.Min(Mathf.Max(Mathf.DeltaAngle(0f, r.z), rotationZRange.x), rotationZRange.y);
 
-        selfTransform.rotation = targetTransform.rotation * Quaternion.Euler(r);
+        selfTransform.rotation = Quaternion.Lerp(selfTransform.rotation, targetTransform.rotation * Quaternion.Euler(r), tRotation);
     }
 }

@@ -95,6 +95,15 @@ namespace UnityEngine
             return Clamp(value, 0f, 1f);
         }
 
+        /// <summary>Shortest signed difference from current to target in degrees, in (-180, 180].</summary>
+        public static float DeltaAngle(float current, float target)
+        {
+            float delta = (target - current) % 360f;
+            if (delta > 180f) delta -= 360f;
+            else if (delta <= -180f) delta += 360f;
+            return delta;
+        }
+
         /// <summary>Linear interpolation with t clamped to [0,1].</summary>
         public static float Lerp(float a, float b, float t)
         {
