@@ -34,6 +34,7 @@ public class OilDrumController : AbsItem
             })
             .Case<AbsItem, AbsShooterHit>(MessageType.Damaged, delegate(AbsItem item, AbsShooterHit hit)
             {
+                if (currentHp <= 0) return;
                 currentHp--;
                 if (currentHp <= 0) Explode(hit);
             });
@@ -50,7 +51,7 @@ public class OilDrumController : AbsItem
         // The position is copied here, so the tasks keep the blast point after the drum has been
         // released to the pool.
         Vector3 position = this.transform.position;
-        Singleton<TaskManager>.Instance.Submit(new EffectTask(EffectsManager.EffectType.WFXM_ExplosiveSmokeGroundSmall, position, 4f, false),
+        Singleton<TaskManager>.Instance.Submit(new EffectTask(explodeEffectType, position, 4f, false),
          new SoundEffectTask("fx_explode2", position, false),
             new HitsInSphereTask(position, 8f, false, "Bip001 HeadBip001 Neck"),
             new ExplodeTask(this, position, 8f, false),
@@ -61,6 +62,11 @@ public class OilDrumController : AbsItem
         SingletonScript<GameManager>.Instance.inputController.Handle(this, MessageType.Explode, messages);
         recycleItem.Release();
     }
+	
+	void OnEnable()
+	{
+		currentHp = 3;
+	}
 	
 	void Start()
 	{
