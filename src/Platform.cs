@@ -183,8 +183,11 @@ public class Platform
     {
         try
         {
-            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            return jc.GetStatic<AndroidJavaObject>("currentActivity").Call<bool>("isNetworkOk");
+            using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+            {
+                return activity.Call<bool>("isNetworkOk");
+            }
         }
         catch (System.Exception e)
         {
