@@ -278,6 +278,9 @@ public class PlayingTutorialManager : AbsTutorialManager
     {
         private AbsCombatantController combatant;
         private float rage;
+        private AbsCombatantController firstCombatant;
+        private float firstRage;
+        private bool done;
 
         public override void OnEnd()
         {
@@ -296,6 +299,9 @@ public class PlayingTutorialManager : AbsTutorialManager
                     // already up when the grenades move again.
                     SingletonScript<ShooterGameTricker>.Instance.timeScale = 1.0f;
                     combatant.characterInfo.rage = rage;
+                    if (firstCombatant != null)
+                        firstCombatant.characterInfo.rage = firstRage;
+                    done = true;
 
                     handled = true;
                     SingletonScript<UIGuider>.Instance.HideAll();
@@ -336,8 +342,8 @@ public class PlayingTutorialManager : AbsTutorialManager
                 combatant.RandomAimPosition();
 
                 // The original rage is saved so OnHandleAction can restore it. The second forced
-                // throw 0.3 s later overwrites both combatant and rage, so only the second enemy
-                // gets its rage restored.
+                // throw 0.3 s later keeps the first enemy and its rage in firstCombatant and
+                // firstRage, so both enemies get their rage restored.
                 rage = combatant.characterInfo.rage;
 
                 combatant.characterInfo.rage = 2.9f;
@@ -360,6 +366,8 @@ public class PlayingTutorialManager : AbsTutorialManager
                 // flight.
                 SingletonScript<Handler>.Instance.HandleDelay(delegate(Handler.Message _)
                 {
+                    firstCombatant = combatant;
+                    firstRage = rage;
                     combatant = SingletonScript<GameCommander>.Instance.RandomEnemy(Camp.Camp0);
 
                     rage = combatant.characterInfo.rage;
@@ -387,7 +395,8 @@ public class PlayingTutorialManager : AbsTutorialManager
                 // the shield button is pressed. OnHandleAction sets timeScale back to 1.
                 SingletonScript<Handler>.Instance.HandleDelay(delegate(Handler.Message _)
                 {
-                    SingletonScript<ShooterGameTricker>.Instance.timeScale = 0.0f;
+                    if (!done)
+                        SingletonScript<ShooterGameTricker>.Instance.timeScale = 0.0f;
 
                 }, 0.5f); 
 
@@ -930,6 +939,8 @@ public class PlayingTutorialManager : AbsTutorialManager
 
     private class NormalMove : PlayingTutorial
     {
+        private bool done;
+
         public override void OnEnd()
         {
             UIActionHandler.Instance.onHandleAction -= OnHandleAction;
@@ -948,6 +959,7 @@ public class PlayingTutorialManager : AbsTutorialManager
                         SingletonScript<ShooterGameTricker>.Instance.timeScale = 1.0f;
                         
                         Singleton<TaskManager>.Instance.Submit(new PlayerGoRightTask());
+                        done = true;
                         handled = true;
                         
                         EndTutorial();
@@ -1014,7 +1026,8 @@ public class PlayingTutorialManager : AbsTutorialManager
             // is pressed, which sets timeScale back to 1.
             SingletonScript<Handler>.Instance.HandleDelay(delegate(Handler.Message _)
             {
-                SingletonScript<ShooterGameTricker>.Instance.timeScale = 0.0f;
+                if (!done)
+                    SingletonScript<ShooterGameTricker>.Instance.timeScale = 0.0f;
             }, 0.3f); 
             
 
@@ -1024,8 +1037,8 @@ public class PlayingTutorialManager : AbsTutorialManager
     private class NormalReload : PlayingTutorial
     {
         /// <summary>
-        /// rage and power are meant to be restored in OnEnd, but OnEnd restores them onto
-        /// Enemies[0], while the values were read from and changed on Enemies[1].
+        /// rage and power are restored in OnEnd onto Enemies[1], the enemy the values were
+        /// read from and changed on.
         /// </summary>
         private float rage;
         private int power;
@@ -1033,7 +1046,7 @@ public class PlayingTutorialManager : AbsTutorialManager
         public override void OnEnd()
         {
             UIActionHandler.Instance.onHandleAction -= OnHandleAction;
-            AbsCombatantController enemy = SingletonScript<GameCommander>.Instance.Enemies(Camp.Camp0)[0];
+            AbsCombatantController enemy = SingletonScript<GameCommander>.Instance.Enemies(Camp.Camp0)[1];
             enemy.characterInfo.rage = rage;
             enemy.characterInfo.power = power;
         }
@@ -1108,11 +1121,8 @@ public class PlayingTutorialManager : AbsTutorialManager
 
                             enemy.RandomAimPosition();
 
-                            // The second throw reads the enemy's rage and power after the first
-                            // throw already changed them, so the saved values are the forced 2.9
-                            // and 250, not the originals.
-                            rage = enemy.characterInfo.rage;
-                            power = enemy.characterInfo.power;
+                            // rage and power still hold the originals saved by the first throw,
+                            // so OnEnd does not restore the forced 2.9 and 250.
                             enemy.characterInfo.rage = 2.9f;
                             enemy.characterInfo.power = 250;
 

@@ -244,8 +244,10 @@ public class PlayerControlTests : MissionTest
         return foe;
     }
 
-    [Fact]
-    public void MissionOnesTutorialTakesThePlayerThroughItsStepsInOrder()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void MissionOnesTutorialTakesThePlayerThroughItsStepsInOrder(bool moveTappedBeforeTheFreeze)
     {
         Context.tutorials_all = true;
         Context.tutorials_playing = false;
@@ -318,6 +320,8 @@ public class PlayerControlTests : MissionTest
         Until(() => soldier.weapon.weaponInfo.currentCart == 3, 1f);
         Frames(3f);
         Assert.Contains(CombatantStateType.UseSkill, throws);
+        Assert.Equal(0.01f, thrower.characterInfo.rage);
+        Assert.Equal(1, thrower.characterInfo.power);
         note();
 
         // Skill: the guide's skill slot fires the player's first skill, the rocket.
@@ -327,11 +331,16 @@ public class PlayerControlTests : MissionTest
         note();
 
         // Move: the thrower throws again and the game stands still until the guide's move button
-        // (or its box) runs the player to the next cover.
-        Frames(0.4f);
-        Assert.Contains(CombatantStateType.UseSkill, throws);
-        Assert.Equal(0f, Time.timeScale);
+        // (or its box) runs the player to the next cover; a tap before the freeze comes keeps the
+        // game going.
+        Frames(moveTappedBeforeTheFreeze ? 0.1f : 0.4f);
+        if (!moveTappedBeforeTheFreeze)
+        {
+            Assert.Contains(CombatantStateType.UseSkill, throws);
+            Assert.Equal(0f, Time.timeScale);
+        }
         GameObject.Find("war_01_btn51box_guide").SendMessage("OnClick");
+        Frames(moveTappedBeforeTheFreeze ? 0.4f : 0f);
         Assert.Equal(1f, Time.timeScale);
         Reach(CombatantStateType.Goto, 1f);
         Assert.Same(right, soldier.blindage);
