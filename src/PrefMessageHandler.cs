@@ -194,7 +194,7 @@ public class PrefMessageHandler : IMessageHandler
                 // switch type
                 if (propertyInfo.PropertyType == typeof(string))
                 {
-                    PlayerPrefs.SetString(GetKey(callMessage, propertyInfo), callMessage.Args[0].ToString());
+                    PlayerPrefs.SetString(GetKey(callMessage, propertyInfo), Convert.ToString(callMessage.Args[0]));
                 }
                 else if (propertyInfo.PropertyType == typeof(int))
                 {
