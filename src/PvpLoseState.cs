@@ -118,8 +118,8 @@ public class PvpLoseState : AbsShooterPanelCoroutineUIState
 
 		// The tweens are reset before being enabled so the panel animation plays from the start
 		// every time this state is entered.
-		var ts = GameObjectPool.Instance.FindComponent<TweenAnchor>("lose_01panel");
-		var ta = GameObjectPool.Instance.FindComponent<TweenAlpha>("lose_01panel");
+		var ts = GameObjectPool.Instance.FindComponent<TweenAnchor>("pvplose_01panel");
+		var ta = GameObjectPool.Instance.FindComponent<TweenAlpha>("pvplose_01panel");
 
 		ts.ResetToBeginning();
 		ts.enabled = true;
