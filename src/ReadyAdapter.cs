@@ -130,9 +130,11 @@ public class ReadyAdapter : MonoBehaviour {
 			NGUIRes.SetIcon(enemyWeapon1, weaponInfo1.icon_id);
 			NGUIRes.SetIcon(enemyWeapon2, weaponInfo2.icon_id);
 
+			enemyRewardIcon1.enabled = enemyRewardIcon2.enabled = enemyRewardIcon3.enabled = false;
+			enemyRewardLabel1.text = enemyRewardLabel2.text = enemyRewardLabel3.text = "";
 			try{
 			// Expects three rewards; an exception partway through is swallowed, so earlier slots
-			// stay filled and later ones keep their old values.
+			// stay filled and later ones stay empty.
 			if(sceneParam.enemyInfo.Rewards != null)
 			{
 				NGUIRes.SetIcon(enemyRewardIcon1, sceneParam.enemyInfo.Rewards.GetReward(0).ItemIcon);
