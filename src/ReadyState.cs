@@ -131,8 +131,9 @@ public class ReadyState :AbsShooterMainCoroutineUIState
 			            Localization.Get("Readybtn2"), 
 			            string.Empty, 
 			            ()=>{
-												// Unlike the weapon1 branch, this confirm handler
-												// changes state without calling Last first.
+												// Like the weapon1 branch, this confirm handler
+												// calls Last before changing state.
+												ShooterUIManager.Instance.Last();
 												ChangeState("STATE_WEAPON", weapon2);
 			            	 },
 			            ()=>{
