@@ -16,6 +16,8 @@ public class Rotater : MonoBehaviour
 
     public bool start;
 
+    private Vector3 currentEulerAngles;
+
     /// <summary>
     /// Steps the velocity by acceleration times deltaTime and clamps it at the target, measured as
     /// an offset from the start value. For example, start 0, target 100 and acc 500 at 0.1s per
@@ -37,6 +39,7 @@ public class Rotater : MonoBehaviour
     {
         if (target == null)
             target = transform;
+        currentEulerAngles = target.localEulerAngles;
     }
 
     void Update()
@@ -55,11 +58,13 @@ public class Rotater : MonoBehaviour
             currentRotateVelocity.y = CalcAcc(currentRotateVelocity.y, rotateVelocity.y, initVelocity.y, -rotateDeceleration.y);
             currentRotateVelocity.z = CalcAcc(currentRotateVelocity.z, rotateVelocity.z, initVelocity.z, -rotateDeceleration.z);
         }
-        // Writing local Euler angles back each frame lets Unity wrap them into 0 to 360.
-        var targetRotation = target.localEulerAngles;
+        // Angles are kept in a field, because reading local Euler angles back from Unity returns a
+        // normalised form.
+        var targetRotation = currentEulerAngles;
         targetRotation.x += currentRotateVelocity.x * Time.deltaTime;
         targetRotation.y += currentRotateVelocity.y * Time.deltaTime;
         targetRotation.z += currentRotateVelocity.z * Time.deltaTime;
+        currentEulerAngles = targetRotation;
         target.localEulerAngles = targetRotation;
     }
 }
