@@ -27,8 +27,8 @@ public class ShooterUnityManager : AbsUnityManager<ShooterUnityManager>
 					}
 					var arr = q.Split('&');
 					for (int i = 0; i < arr.Length; i ++) {
-						var parameters = arr[i].Split('=');
-						SetValue(command, commandType, parameters[0], parameters[1]);
+						var parameters = arr[i].Split(new char[] { '=' }, 2);
+						SetValue(command, commandType, parameters[0], Uri.UnescapeDataString(parameters[1]));
 					}
 				}
 				return command as T;
