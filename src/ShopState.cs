@@ -103,9 +103,9 @@ public class ShopState : AbsShooterPanelCoroutineUIState
 
                 btn.GetComponent<UISprite>().spriteName = "dianji_2_1";
             }
-            // UnityEngine.Color takes 0..1 floats, so 200 and 255 are clamped and this renders as
-            // cyan (0,1,1).
-            lb.color = new UnityEngine.Color(0, 200, 255);
+            // UnityEngine.Color takes 0..1 floats, so the byte values 200 and 255 are divided by
+            // 255.
+            lb.color = new UnityEngine.Color(0f, 200f / 255f, 255f / 255f);
             btn.transform.FindChild("light").gameObject.SetActive(false);
         }
     }
