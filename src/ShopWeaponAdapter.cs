@@ -32,17 +32,21 @@ public class ShopWeaponAdapter : AbsUITableListAdapter<WeaponInfo>
         if (specialTime != null && specialItem != null)
         {
             var delt = specialItem.time - now;
-            // Days are dropped, so a delta of 1 day 2 h 3 min shows as 02:03:00; a past deadline
-            // gives negative parts.
-            specialTime.text = new System.TimeSpan(delt.Hours, delt.Minutes, delt.Seconds).ToString();
+            // Days are kept, so a delta of 1 day 2 h 3 min shows as 1.02:03:00; a past deadline
+            // shows as zero.
+            if (delt < System.TimeSpan.Zero)
+            {
+                delt = System.TimeSpan.Zero;
+            }
+            specialTime.text = new System.TimeSpan(delt.Days, delt.Hours, delt.Minutes, delt.Seconds).ToString();
         }
     }
 
     void OnTimer(BgTimer.BgTimerItem item)
     {
-        // Only the exact session "WEAPON_SPECIAL" triggers a rebuild; row timers are looked up as
+        // Any session starting with "WEAPON_SPECIAL" triggers a rebuild; row timers are looked up as
         // "WEAPON_SPECIAL" plus the weapon ID.
-        if (item.session == "WEAPON_SPECIAL")
+        if (item.session.StartsWith("WEAPON_SPECIAL"))
         {
             Reset();
         }
@@ -128,11 +132,11 @@ public class ShopWeaponAdapter : AbsUITableListAdapter<WeaponInfo>
                         Singleton<GameContext>.Instance.player_weapon2 = weaponInfo.ID;
                     }
 
-                    // The remaining time comes from the item held by SpecialSaleAdapter, not from
-                    // this row's timer.
-                    var specialTimeSpan = GameObjectPool.Instance.FindComponent<SpecialSaleAdapter>("SpecialSaleAdapter").item.time - DateTime.UtcNow;
+                    // The remaining time comes from this row's timer.
+                    var saleItem = SingletonScript<BgTimer>.Instance.GetItem("WEAPON_SPECIAL" + weaponInfo.ID);
+                    var specialTimeSpan = saleItem.time - DateTime.UtcNow;
                     SingletonScript<WeaponAssembler>.Instance.RemoveSpecialSale(
-                        GameObjectPool.Instance.FindComponent<SpecialSaleAdapter>("SpecialSaleAdapter").item);
+                        saleItem);
                     Reset();
                     Singleton<FlurryLogger>.Instance.LimitedOffer_Purchase(
                         weaponInfo.special_price,
@@ -186,8 +190,8 @@ public class ShopWeaponAdapter : AbsUITableListAdapter<WeaponInfo>
 
                             SingletonScript<ShooterUIManager>.Instance.Last();
                         }, null);
-                        // Runs right after the unlock request, before its callback, so the row may
-                        // still show its old state until the next Reset.
+                        // UnlockWeaponInfo answers before it returns, so this runs after its callback
+                        // and shows the row's new state.
                         Reset();
                     }, () =>
                     {
@@ -236,9 +240,9 @@ public class ShopWeaponAdapter : AbsUITableListAdapter<WeaponInfo>
                 Dev.Log.E(e);
             }
         }
-        // Removes the extra views while GetViewCount shrinks, so this relies on RemoveView
-        // handling each index it is given.
-        for (var i = this.GetItemCount(); i < this.GetViewCount(); i++)
+        // Removes the extra views from the last one down, so the shrinking view count does not
+        // shift the indexes still to be removed.
+        for (var i = this.GetViewCount() - 1; i >= this.GetItemCount(); i--)
         {
             RemoveView(i);
         }
