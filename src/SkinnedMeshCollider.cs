@@ -131,9 +131,13 @@ public class SkinnedMeshCollider : MonoBehaviour
 										// det) put the point inside the triangle.
 										if (v + u <= det)
 										{
-											// rayDistance is not checked for sign, so hits behind
-											// the ray origin are also recorded.
+											// A negative rayDistance means the hit lies behind
+											// the ray origin, so it is skipped.
 											float rayDistance = Vector3.Dot(edge2, qvec);
+											if (rayDistance < 0f)
+											{
+												continue;
+											}
 											float invDet = 1f / det;
 											rayDistance *= invDet;
 											u *= invDet;
