@@ -1,6 +1,6 @@
 /*
  * Merges every skinned mesh under this object into one SkinnedMeshRenderer on it, once in Start.
- * Each child's bones, shifted weights and world-space mesh are gathered, and the child is
+ * Each child's bones, shifted weights and mesh in this object's space are gathered, and the child is
  * destroyed. The meshes are then combined and their main textures packed into one atlas. Each
  * vertex's UV is remapped into its source's atlas rectangle before the bones, weights and
  * bindposes are set.
@@ -60,6 +60,10 @@ public class SkinnedMeshCombiner : MonoBehaviour
             {
                 textures.Add(smr.renderer.material.mainTexture as Texture2D);
             }
+            else
+            {
+                textures.Add(Texture2D.whiteTexture);
+            }
 
 
             CombineInstance ci = new CombineInstance();
@@ -68,7 +72,7 @@ public class SkinnedMeshCombiner : MonoBehaviour
             vertex_count[i] = ci.mesh.vertexCount;
 
             //转换坐标位置 transform.localToWorldMatrix
-            ci.transform = smr.transform.localToWorldMatrix;
+            ci.transform = transform.worldToLocalMatrix * smr.transform.localToWorldMatrix;
             combineInstance.Add(ci);
 
             // Unity defers Destroy to the end of the frame, so the sharedMesh references stored
@@ -81,7 +85,7 @@ public class SkinnedMeshCombiner : MonoBehaviour
 
         for (int i = 0; i < combineBones.Count; ++i)
         {
-            bindposes.Add(combineBones[i].worldToLocalMatrix * transform.worldToLocalMatrix);
+            bindposes.Add(combineBones[i].worldToLocalMatrix * transform.localToWorldMatrix);
         }
 
         SkinnedMeshRenderer mr = gameObject.AddComponent<SkinnedMeshRenderer>();

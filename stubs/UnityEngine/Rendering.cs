@@ -24,6 +24,8 @@ namespace UnityEngine
     {
         readonly int width, height;
 
+        public static Texture2D whiteTexture { get; } = new Texture2D(4, 4);
+
         public Texture2D(int width, int height)
         {
             this.width = width;
