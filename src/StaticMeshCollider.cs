@@ -144,6 +144,8 @@ public class StaticMeshCollider : MonoBehaviour
 
                 // check the distance to the object
                 float distance = Vector3.Dot(edge_2, plane_b);
+                if (distance < 0f)
+                    continue;
 
                 // scale the variables we need to get them into barycentric coordinates
                 float f = 1f / epsilon;
