@@ -15,7 +15,7 @@ public class TweenBlurEffect : UITweener {
 	protected override void OnUpdate(float factor, bool isFinished) {
 		// The blur is disabled on the final frame, but the last values are still written after
 		// that.
-		if(isFinished) {
+		if(isFinished && blurEffect != null) {
 			blurEffect.enabled = false;
 		}
 		// The cast truncates, so going from 0 to 3 iterations at factor 0.5 gives 1, not 2.
