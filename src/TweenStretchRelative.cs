@@ -31,7 +31,10 @@ public class TweenStretchRelative : UITweener
     void Start()
     {
         stretch = GetComponent<UIStretch>();
-        origRelativeSize = stretch.relativeSize;
+        if (stretch != null)
+        {
+            origRelativeSize = stretch.relativeSize;
+        }
     }
 
     public Vector2 offset
