@@ -105,7 +105,7 @@ public class UIBallon : SingletonScript<UIBallon>
         go.transform.position = position;
         UIHelper.Begin(tweenPositon,
             go.transform.localPosition + initOffset,
-            go.transform.localPosition + moveOffset, time);
+            go.transform.localPosition + initOffset + moveOffset, time);
 
         // Hides after time seconds whatever the tween state.
         yield return new WaitForSeconds(time);
