@@ -12,11 +12,14 @@ public class UIBgController : MonoBehaviour
     }
 
     /// <summary>
-    /// Restores full opacity left at zero by the fade, then restarts the scrolling anchor tween.
+    /// Restores full opacity left at zero by the fade, then restarts the progress tween and the
+    /// scrolling anchor tween.
     /// </summary>
     void BgTweenProgress()
     {
         bgTweenProgress.GetComponent<UIWidget>().alpha = 1f;
+        bgTweenProgress.ResetToBeginning();
+        bgTweenProgress.enabled = true;
         bgTweenAnchor.ResetToBeginning();
         bgTweenAnchor.enabled = true;
     }
