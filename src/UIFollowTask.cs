@@ -37,6 +37,10 @@ public class UIFollowTask : AbsCoroutineTask
             yield return null;
         }
 
+        if (anchor == null)
+        {
+            yield break;
+        }
         // Hides the sprite and fade but leaves the anchor enabled.
         anchor.GetComponent<UISprite>().enabled = false;
         anchor.GetComponent<TweenAlpha>().enabled = false;
