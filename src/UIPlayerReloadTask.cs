@@ -43,9 +43,6 @@ public class UIPlayerReloadTask : AbsShooterCoroutineTask
 			{
 				SingletonScript<ShooterSoundManager>.Instance.PlayEffect("fx_reload1", false);
 			}
-			// Always plays on top of the type-specific sound, so two effects sound for weapon
-			// types other than 2.
-			SingletonScript<ShooterSoundManager>.Instance.PlayEffect("fx_reload1", false);
 			UISprite ring = GameObjectPool.Instance.FindComponent<UISprite>("war_01_ring_02");
 			ring.enabled = true;
 			GameObjectPool.Instance.FindComponent<UISprite>("war_01_bg04").enabled = true;
