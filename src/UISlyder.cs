@@ -22,6 +22,8 @@ public class UISlyder : MonoBehaviour
 	/// </summary>
 	public float targetAngles = 4320f;
 
+	private bool isSpinning;
+
 	public class SlyderItem
 	{
 		public int displayWeight;
@@ -77,8 +79,17 @@ public class UISlyder : MonoBehaviour
 		this.Rotate(this.theTransform, this.targetVelocity, this.acc, this.dec, this.targetAngles - num2 * 360f / (float)num, true, onFinish);
 	}
 
+	private void OnDisable()
+	{
+		this.isSpinning = false;
+	}
+
 	private void OnClick(GameObject go)
 	{
+		if (this.isSpinning)
+		{
+			return;
+		}
 		this.Random();
 	}
 
@@ -117,15 +128,17 @@ public class UISlyder : MonoBehaviour
 
 	private IEnumerator RotateC(UnityEngine.Transform trans, float targetVelocity, float acc, float dec, float targetAngles, bool isClockwise, Action onFinish)
 	{
+		this.isSpinning = true;
 		targetAngles += trans.localEulerAngles.z;
 		// These phase times use the fields, not the arguments passed in.
-		float accTime = this.targetVelocity / this.acc;
-		float decTime = this.targetVelocity / this.dec;
+		float peakVelocity = Mathf.Min(this.targetVelocity, Mathf.Sqrt(2f * targetAngles * this.acc * this.dec / (this.acc + this.dec)));
+		float accTime = peakVelocity / this.acc;
+		float decTime = peakVelocity / this.dec;
 		float accAngles = 0.5f * this.acc * Mathf.Pow(accTime, 2f);
 		float decAngles = 0.5f * this.dec * Mathf.Pow(decTime, 2f);
-		// With the defaults, acceleration takes 2 s and 400°, deceleration 40 s and 8000°, so
-		// cruising time goes negative unless the target is above 8400°.
-		float constTime = (targetAngles - accAngles - decAngles) / this.targetVelocity;
+		// With the defaults, acceleration takes 2 s and 400°, deceleration 40 s and 8000°; below
+		// 8400° the peak speed is lowered so cruising time does not go negative.
+		float constTime = (targetAngles - accAngles - decAngles) / peakVelocity;
 		float currentVelocity = 0f;
 		float currentTime = 0f;
 		float totalTime = accTime + constTime + decTime;
@@ -136,13 +149,13 @@ public class UISlyder : MonoBehaviour
 			float deltaTime = Time.deltaTime;
 			if (currentTime <= accTime)
 			{
-				currentVelocity = this.CalcAcc(currentVelocity, 0f, this.targetVelocity, this.acc, deltaTime);
+				currentVelocity = this.CalcAcc(currentVelocity, 0f, peakVelocity, this.acc, deltaTime);
 			}
 			else if (currentTime >= accAndConstTime)
 			{
 				// With an initial speed of 0, the clamp stops the speed at 0 rather than letting
 				// it go negative.
-				currentVelocity = this.CalcAcc(currentVelocity, 0f, this.targetVelocity, -this.dec, deltaTime);
+				currentVelocity = this.CalcAcc(currentVelocity, 0f, peakVelocity, -this.dec, deltaTime);
 			}
 			float angles = currentVelocity * deltaTime;
 			// Summed but never read.
@@ -160,6 +173,7 @@ public class UISlyder : MonoBehaviour
 			currentTime += deltaTime;
 			yield return null;
 		}
+		this.isSpinning = false;
 		if (onFinish != null)
 		{
 			onFinish();

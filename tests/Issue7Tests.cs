@@ -191,6 +191,8 @@ public class Issue7Tests : DataTest
         }
         Assert.Equal("STATE_REWARD", screens.currentStateName);
         Assert.Equal("+" + (prizes.Sum(id => Data.GetItemInfo(id).count) - before), dialog.contentLabel.text);
+        // It stands on the middle of one of its eight slots, 45° each.
+        Assert.InRange(wheel.transform.localEulerAngles.z % 45f, 12.5f, 32.5f);
     }
 
     [Fact]

@@ -16,6 +16,11 @@ namespace UnityEngine
             return (float)Math.Sin(f);
         }
 
+        public static float Sqrt(float f)
+        {
+            return (float)Math.Sqrt(f);
+        }
+
         public static float Pow(float f, float p)
         {
             return (float)Math.Pow(f, p);
