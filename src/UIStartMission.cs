@@ -42,6 +42,11 @@ public class UIStartMission : AbsShooterCoroutineTask
 	/// </summary>
 	private static float lastTime;
 
+	/// <summary>
+	/// Whether the last start that was not dropped paid and goes on to load the mission.
+	/// </summary>
+	private static bool isLoading;
+
 	public UIStartMission(MissionInfo missionInfo)
 	{
 		if (UIStartMission.lastTime <= 0f)
@@ -62,10 +67,15 @@ public class UIStartMission : AbsShooterCoroutineTask
 
 	public override IEnumerator OnProccess()
 	{
-		// Starts within 0.5 s of the last one are dropped; the constructor still turned off back
-		// and clicks.
+		// Starts within 0.5 s of the last one are dropped; unless that start is loading the
+		// mission, the back and click input that the constructor turned off is restored.
 		if (UnityEngine.Time.realtimeSinceStartup - UIStartMission.lastTime <= 0.5f)
 		{
+			if (!UIStartMission.isLoading)
+			{
+				SingletonScript<ShooterUIManager>.Instance.canBack = true;
+				GameObjectPool.Instance.FindComponent<MainUIHandler>("_UI").canClick = true;
+			}
 			yield break;
 		}
 		UIStartMission.lastTime = UnityEngine.Time.realtimeSinceStartup;
@@ -84,12 +94,14 @@ public class UIStartMission : AbsShooterCoroutineTask
 			SingletonScript<ShooterUIManager>.Instance.canBack = true;
 			MainUIHandler mainUIHandler = GameObjectPool.Instance.FindComponent<MainUIHandler>("_UI");
 			mainUIHandler.canClick = true;
+			UIStartMission.isLoading = false;
 			yield return null;
 		}
 		else
 		{
 			// Free energy covers only one start.
 			GameContext.Instance.tmp_energy_free = false;
+			UIStartMission.isLoading = true;
 			SingletonScript<UIBallon>.Instance.Show_Change(GameObjectPool.Instance.Find("ready_01_start01").transform.position, "UI/All0.power_02", "-" + this.missionInfo.energy_cost, new Vector3(0f, 100f, 0f), new Vector3(0f, 0f, 0f), 0.75f);
 			black.alpha = 0.01f;
 			black.gameObject.SetActiveRecursively(true);

@@ -95,10 +95,22 @@ public class MissionTests : DataTest
         Assert.Equal("STATE_HARD", ui.currentStateName);
         Back(ui);
 
-        // Strong enough: energy is charged and the mission scene loads through the loading scene.
-        mission.machine_gun_power = machineGun.power;
+        // Short of energy the energy screen opens instead, and a second start at once leaves the
+        // menu usable.
         ItemInfo energy = Data.GetEnergyInfo();
         int before = energy.count;
+        energy.count = 0;
+        TaskManager.Instance.Submit(new UIStartMission(mission));
+        TaskManager.Instance.Submit(new UIStartMission(mission));
+        Host.Run(0.6f);
+        Assert.Equal("STATE_ENERGY", ui.currentStateName);
+        Assert.True(ui.canBack);
+        Assert.True(GameObjectPool.Instance.FindComponent<MainUIHandler>("_UI").canClick);
+        Back(ui);
+        energy.count = before;
+
+        // Strong enough: energy is charged and the mission scene loads through the loading scene.
+        mission.machine_gun_power = machineGun.power;
         var loaded = new List<string>();
         TaskManager.Instance.Submit(new UIStartMissionCheck(param));
         for (int i = 0; i < 500 && Application.loadedLevelName != mission.mission_scene; i++)
