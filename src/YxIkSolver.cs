@@ -48,16 +48,16 @@ public class YxIkSolver : MonoBehaviour {
 	}
 
 	private Vector3 CalcEuler (Vector3 euler) {
-		// Only 180 is subtracted, so 270 becomes 90 and not -90; limits are compared in that
+		// 360 is subtracted, so 270 becomes -90; limits are compared in that
 		// folded range.
 		if (euler.x >= 180f) {
-			euler.x -= 180f;
+			euler.x -= 360f;
 		}
 		if (euler.y >= 180f) {
-			euler.y -= 180f;
+			euler.y -= 360f;
 		}
 		if (euler.z >= 180f) {
-			euler.z -= 180f;
+			euler.z -= 360f;
 		}
 		// Each limit is (min, max); with min above max the result is always max.
 		euler.x = Mathf.Max (euler.x, xLimit.x);
