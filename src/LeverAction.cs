@@ -8,14 +8,18 @@ public class LeverAction : MonoBehaviour,ICameraAction,ICameraRotate {
 	public LeverLookAt leverLookAt;
 
 	public bool lookAt = false;
+
+	private Coroutine lookAtRoutine;
 	
 	/// <summary>
 	/// messages[0] must be a Vector3 target when present; any other type throws on the cast.
 	/// </summary>
 	public void Enter(ICameraAction lastAction, params object[] messages){
 		//messages[0] = target
+		if(lookAtRoutine != null)
+			StopCoroutine(lookAtRoutine);
 		if(messages != null && messages.Length > 0)
-			StartCoroutine(LookAt((Vector3)messages[0]));
+			lookAtRoutine = StartCoroutine(LookAt((Vector3)messages[0]));
 		
 		if(leverLookAt.enabled == false)
 			leverLookAt.enabled = true;
