@@ -11,6 +11,6 @@ public class GreaterThanOrEqualsCompareExpressionNode : AbsCompareExpressionNode
             return left.Result().CompareTo(right.Result()) >= 0;
         }
 
-        return left != null;
+        return left != null || right == null;
     }
 }
