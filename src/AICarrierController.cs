@@ -400,7 +400,7 @@ public class AICarrierController : AbsCarrierController, IAIInfo
             blindage.OnLeave(this);
         }
 
-        ((AbsBlindage)targetBlindage).onItemEvent -= OnBlindageEvent;
+        ((AbsBlindage)targetBlindage).onItemEvent += OnBlindageEvent;
         AbsBlindage absBlindage = (AbsBlindage)targetBlindage;
 
         blindage = absBlindage;
@@ -481,7 +481,7 @@ public class AICarrierController : AbsCarrierController, IAIInfo
             targetBlindage.OnPreArrive(this);
 
             AbsBlindage absBlindage = (AbsBlindage)targetBlindage;
-            absBlindage.onItemEvent -= OnBlindageEvent;
+            absBlindage.onItemEvent += OnBlindageEvent;
             blindage = absBlindage;
             navMeshAgent.enabled = true;
             navMeshAgent.SetDestination(absBlindage.shirkerPosition.position);
