@@ -632,7 +632,7 @@ public abstract class AbsCombatantController : AbsItemController<CombatantStateT
             }
             targetBlindage.OnPreArrive(this);
             AbsBlindage gotoBlindage = (AbsBlindage)targetBlindage;
-            gotoBlindage.onItemEvent -= OnBlindageEvent;
+            gotoBlindage.onItemEvent += OnBlindageEvent;
             AbsBlindage b = (AbsBlindage)targetBlindage;
             this.blindage = b;
             this.navMeshAgent.enabled = true;
