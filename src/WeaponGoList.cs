@@ -126,11 +126,15 @@ public class WeaponGoList : AbsGameObjectList<WeaponInfo>
         if (specialItem != null)
         {
             TimeSpan t1 = specialItem.time - now;
+            if (t1 < TimeSpan.Zero)
+            {
+                t1 = TimeSpan.Zero;
+            }
             specialTime.text = new TimeSpan(t1.Hours, t1.Minutes, t1.Seconds).ToString();
         }
     }
 
-    private static Color powerNormalColor = new Color(246, 220, 151);
+    private static Color powerNormalColor = new Color(246f / 255f, 220f / 255f, 151f / 255f);
     private static Color normalColor = Color.white;
     private static Color nextColor = Color.green;
     #endregion
@@ -902,7 +906,7 @@ public class WeaponGoList : AbsGameObjectList<WeaponInfo>
     {
         // When a special-sale timer ends, the list is rebuilt so expired offers go back to the
         // normal state.
-        if (item.session == "WEAPON_SPECIAL")
+        if (item.session.StartsWith("WEAPON_SPECIAL"))
         {
             Reset(weaponInfo);
         }
@@ -927,11 +931,11 @@ public class WeaponGoList : AbsGameObjectList<WeaponInfo>
                     {
                         GameContext.Instance.player_weapon2 = weaponInfo.ID;
                     }
-                    SpecialSaleAdapter adapter = GameObjectPool.Instance.FindComponent<SpecialSaleAdapter>("SpecialSaleAdapter");
+                    BgTimer.BgTimerItem saleItem = BgTimer.Instance.GetItem("WEAPON_SPECIAL" + weaponInfo.ID);
                     // Remaining time is measured before the sale is removed, so the log records
                     // how much offer time was left.
-                    TimeSpan t1 = adapter.item.time - DateTime.UtcNow;
-                    WeaponAssembler.Instance.RemoveSpecialSale(adapter.item);
+                    TimeSpan t1 = saleItem.time - DateTime.UtcNow;
+                    WeaponAssembler.Instance.RemoveSpecialSale(saleItem);
                     UpdateInfo();
                     FlurryLogger.Instance.LimitedOffer_Purchase(curWeapon.special_price, t1.Hours, curWeapon.ID);
                 }, null);
