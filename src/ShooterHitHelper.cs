@@ -43,7 +43,7 @@ public static class ShooterHitHelper
                 hitInfo.point = toWorld.MultiplyPoint3x4(localHit.point);
                 hitInfo.normal = toWorld.MultiplyPoint3x4(localHit.normal) - toWorld.MultiplyPoint3x4(Vector3.zero);
                 hitInfo.distance = Vector3.Distance(hitInfo.point, ray.origin);
-                if (IsAhead(ray, hitInfo.point, hitInfo.distance, maxDistance))
+                if (hitInfo.distance <= maxDistance)
                 {
                     hits.Add(new ShooterStaticMeshHit(hitInfo));
                 }
@@ -62,7 +62,7 @@ public static class ShooterHitHelper
             collider.RayCast(ray, ref skinnedHitInfos);
             foreach (SkinnedMeshCollider.HitInfo hitInfo in skinnedHitInfos)
             {
-                if (IsAhead(ray, hitInfo.point, hitInfo.distance, maxDistance))
+                if (hitInfo.distance <= maxDistance)
                 {
                     hits.Add(new ShooterSkinnedMeshHit(hitInfo, collider.gameObject.tag));
                 }
@@ -108,13 +108,5 @@ public static class ShooterHitHelper
         {
             gameObjects.Add(collider.gameObject);
         }
-    }
-
-    /// <summary>
-    /// The mesh colliders also report hits behind the origin of the ray; those are left out.
-    /// </summary>
-    private static bool IsAhead(Ray ray, Vector3 point, float distance, float maxDistance)
-    {
-        return distance <= maxDistance && Vector3.Dot(point - ray.origin, ray.direction) >= 0f;
     }
 }
