@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The mission flow of issue 9, run from the program's own scenes on a fresh save folder.
+/// The mission flow, run from the program's own scenes on a fresh save folder.
 /// </summary>
 public class MissionTests : DataTest
 {

@@ -12,7 +12,7 @@ using Xunit;
 using yX.Net;
 
 /// <summary>
-/// The PvP screens of issue 7 in the main menu scene the program reaches, with the named widgets
+/// The PvP screens in the main menu scene the program reaches, with the named widgets
 /// and adapters the lobby and the prize dialog look up made by the test.
 /// </summary>
 public class PvpTests : DataTest

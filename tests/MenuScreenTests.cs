@@ -7,10 +7,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The screens and adapters of issue 7, driven in the main menu scene with the few named widgets
+/// The main menu's screens and adapters, driven in the main menu scene with the few named widgets
 /// each path looks up made by the test.
 /// </summary>
-public class Issue7Tests : DataTest
+public class MenuScreenTests : DataTest
 {
     static GameObject Widget(string name)
     {
