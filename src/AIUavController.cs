@@ -35,15 +35,15 @@ public class AIUavController : AICarrierController
         // 视线目标
         tmpTrans.LookAt(GetAimPosition());
 
-        Quaternion target__ = tmpTrans.rotation;
+        Quaternion aimRotation = tmpTrans.rotation;
         // Rotation eases in until within 5 degrees, then the LookAt after the loop snaps it
         // exactly onto the aim point.
-        while(Quaternion.Angle(uavAnimation.transform.parent.rotation, target__) > 5f)
+        while(Quaternion.Angle(uavAnimation.transform.parent.rotation, aimRotation) > 5f)
         {
             // Lerp by deltaTime over changeLegRotateTime gives a fraction of the remaining angle
             // per frame, so the turn slows as it nears the target; a changeLegRotateTime of zero
             // would give an infinite factor.
-            uavAnimation.transform.parent.rotation = Quaternion.Lerp(uavAnimation.transform.parent.rotation, target__,
+            uavAnimation.transform.parent.rotation = Quaternion.Lerp(uavAnimation.transform.parent.rotation, aimRotation,
                 Time.deltaTime / SingletonScript<ShooterGameTricker>.Instance.changeLegRotateTime);
             yield return null;
         }
@@ -52,13 +52,13 @@ public class AIUavController : AICarrierController
 
         // The base attack is stepped by hand so the attack animation can start before its first
         // step and the reset can run after its last.
-        IEnumerator coroutine__ = base.AttackC();
+        IEnumerator baseAttack = base.AttackC();
 
         uavAnimation.CrossFade("u_attack_01", 0.1f);
 
-        while (coroutine__.MoveNext())
+        while (baseAttack.MoveNext())
         {
-            yield return coroutine__.Current;
+            yield return baseAttack.Current;
         }
 
         // Undo the attack's offset and turn so the body sits level on the carrier again.
@@ -72,10 +72,10 @@ public class AIUavController : AICarrierController
         uavAnimation.transform.parent.localPosition = origPosition;
         uavAnimation.transform.parent.localEulerAngles = Vector3.zero;
 
-        IEnumerator coroutine__ = base.AttackCTran();
-        while (coroutine__.MoveNext())
+        IEnumerator baseAttackTran = base.AttackCTran();
+        while (baseAttackTran.MoveNext())
         {
-            yield return coroutine__.Current;
+            yield return baseAttackTran.Current;
         }
     }
 
@@ -122,8 +122,8 @@ public class AIUavController : AICarrierController
             .Instance.Effect(selfTransform.position, selfTransform.rotation,
             EffectsManager.EffectType.WFXM_ExplosiveSmokeGroundSmall, 4F);
         
-        object[] args__ = new object[] { this };
-        SingletonScript<GameManager>.Instance.inputController.Handle(this, MessageType.Explode, args__);
+        object[] explodeArgs = new object[] { this };
+        SingletonScript<GameManager>.Instance.inputController.Handle(this, MessageType.Explode, explodeArgs);
 
         Singleton<TaskManager>.Instance.Submit(new SoundEffectTask("fx_explode2", gameObject.transform.position, false));
 
@@ -131,10 +131,10 @@ public class AIUavController : AICarrierController
 
         // Meshes are hidden at once while the object stays alive, so the explosion effect, message
         // and sound play out during the wait below.
-        MeshRenderer[] meshRenderers__ = GetComponentsInChildren<MeshRenderer>();
-        for(int i__ = 0; i__ < meshRenderers__.Length; ++i__)
+        MeshRenderer[] meshRenderers = GetComponentsInChildren<MeshRenderer>();
+        for(int i = 0; i < meshRenderers.Length; ++i)
         {
-            meshRenderers__[i__].enabled = false;
+            meshRenderers[i].enabled = false;
         }
 
         yield return new WaitForSeconds(0.5F);
@@ -171,12 +171,12 @@ public class AIUavController : AICarrierController
             // Reserve the cover now so nobody else picks it during the flight.
             targetBlindage.OnPreArrive(this);
 
-            AbsBlindage absBlindage__ = (AbsBlindage)targetBlindage;
-            absBlindage__.onItemEvent += OnBlindageEvent;
-            this.blindage = absBlindage__;
+            AbsBlindage targetAbsBlindage = (AbsBlindage)targetBlindage;
+            targetAbsBlindage.onItemEvent += OnBlindageEvent;
+            this.blindage = targetAbsBlindage;
 
             navMeshAgent.enabled = true;
-            navMeshAgent.SetDestination(absBlindage__.shirkerPosition.position);
+            navMeshAgent.SetDestination(targetAbsBlindage.shirkerPosition.position);
 
             uavAnimation.CrossFade("u_fly_01", 0.1f);
 
@@ -189,7 +189,7 @@ public class AIUavController : AICarrierController
             // while the distance is infinite or the path is still incomplete.
             while (this.running &&
                 IsGoto(CurrentEnum) &&
-                absBlindage__ != null &&
+                targetAbsBlindage != null &&
                 this.selfTransform != null &&
                 (navMeshAgent.remainingDistance > 3F) &&
                 (navMeshAgent.remainingDistance == float.PositiveInfinity ||
@@ -202,17 +202,17 @@ public class AIUavController : AICarrierController
             }
             
             // 转向目标地点正确方位
-            Quaternion target__ = this.TargetRotation(absBlindage__);
+            Quaternion coverRotation = this.TargetRotation(targetAbsBlindage);
 
             // After stopping, turn to the cover's required facing, with the same 5 degree cutoff
             // and easing as in the attack.
             while (this.running &&
                 IsGoto(CurrentEnum) &&
                 this.selfTransform != null &&
-                absBlindage__ != null &&
-                Quaternion.Angle(this.selfTransform.rotation, target__) > 5f)
+                targetAbsBlindage != null &&
+                Quaternion.Angle(this.selfTransform.rotation, coverRotation) > 5f)
             {
-                this.selfTransform.rotation = Quaternion.Lerp(this.selfTransform.rotation, target__,
+                this.selfTransform.rotation = Quaternion.Lerp(this.selfTransform.rotation, coverRotation,
                     Time.deltaTime / SingletonScript<ShooterGameTricker>.Instance.changeLegRotateTime);
                 yield return null;
             }
@@ -224,12 +224,12 @@ public class AIUavController : AICarrierController
 
             {
                 // OnPreArrive may return null, so it is checked before stepping.
-                IEnumerator coroutine__ = OnPreArrive(targetBlindage);
-                if (coroutine__ != null)
+                IEnumerator preArrive = OnPreArrive(targetBlindage);
+                if (preArrive != null)
                 {
-                    while(coroutine__.MoveNext())
+                    while(preArrive.MoveNext())
                     {
-                        yield return coroutine__.Current;
+                        yield return preArrive.Current;
                     }
                 }
             }
