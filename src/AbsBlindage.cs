@@ -70,10 +70,10 @@ public abstract class AbsBlindage : AbsItemController<BlindageStateType>, IBlind
         SingletonScript<BlindageManager>.Instance.Register(this);
 
         // Child parts get a link back so hits on them can be routed to this cover.
-        BaseBlindagePart[] parts__ = GetComponentsInChildren<BaseBlindagePart>();
-        for(int i__ = 0; i__ < parts__.Length; ++i__)
+        BaseBlindagePart[] blindageParts = GetComponentsInChildren<BaseBlindagePart>();
+        for(int i = 0; i < blindageParts.Length; ++i)
         {
-            parts__[i__].blindage = this;
+            blindageParts[i].blindage = this;
         }
     }
 
@@ -124,20 +124,20 @@ public abstract class AbsBlindage : AbsItemController<BlindageStateType>, IBlind
 
     public override IEnumerator OnTick(BlindageStateType stateType, ItemInput<BlindageStateType> input)
     {
-        IEnumerator coroutine__ = null;
+        IEnumerator stateRoutine = null;
         switch (stateType)
         {
             case BlindageStateType.Init:
-                coroutine__ = Init();
+                stateRoutine = Init();
                 break;
             case BlindageStateType.Die:
-                coroutine__ = Die();
+                stateRoutine = Die();
                 break;
             default:
                 break;
         }
 
-        if(coroutine__ == null)
+        if(stateRoutine == null)
         {
             yield return null;
         }
@@ -149,9 +149,9 @@ public abstract class AbsBlindage : AbsItemController<BlindageStateType>, IBlind
                 onItemEvent(this, stateType);
             }
 
-            while (coroutine__.MoveNext())
+            while (stateRoutine.MoveNext())
             {
-                yield return coroutine__.Current;
+                yield return stateRoutine.Current;
             }
         }
     }
