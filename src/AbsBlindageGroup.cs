@@ -42,10 +42,10 @@ public class AbsBlindageGroup : AbsItem
                 if (blindages[i].IsAvailable)
                 {
                     // Every listed cover needs a shirkerPosition, or this throws.
-                    float distance__ = Vector3.Distance(go.transform.position, blindages[i].shirkerPosition.position);
-                    if (distance__ < nearestDistance)
+                    float distance = Vector3.Distance(go.transform.position, blindages[i].shirkerPosition.position);
+                    if (distance < nearestDistance)
                     {
-                        nearestDistance = distance__;
+                        nearestDistance = distance;
                         nearestBlindage = blindages[i];
                     }
                 }
@@ -68,10 +68,10 @@ public class AbsBlindageGroup : AbsItem
             for (int i = 0; i < blindages.Count; ++i)
             {
                 {
-                    float distance__ = Vector3.Distance(go.transform.position, blindages[i].shirkerPosition.position);
-                    if (distance__ < nearestDistance)
+                    float distance = Vector3.Distance(go.transform.position, blindages[i].shirkerPosition.position);
+                    if (distance < nearestDistance)
                     {
-                        nearestDistance = distance__;
+                        nearestDistance = distance;
                         nearestBlindage = blindages[i];
                     }
                 }
