@@ -38,9 +38,9 @@ public abstract class AbsCarrierController : AbsCombatantController
         // handling in the base class.
         switchMessage
 
-            .Case<AbsItem, AbsShooterHit>(MessageType.Hitted, (item__, hit__) =>
+            .Case<AbsItem, AbsShooterHit>(MessageType.Hitted, (shooter, hit) =>
             {
-                SingletonScript<EffectsManager>.Instance.Effect(hit__.point, hit__.gameObject.transform.rotation, EffectsManager.EffectType.WFXM_BImpactMetalHoleLit, 0.3F);
+                SingletonScript<EffectsManager>.Instance.Effect(hit.point, hit.gameObject.transform.rotation, EffectsManager.EffectType.WFXM_BImpactMetalHoleLit, 0.3F);
             })
             
             ;
