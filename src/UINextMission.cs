@@ -25,26 +25,26 @@ public class UINextMission : AbsShooterNormalTask
 				MainSceneParam sceneParam = ShooterSceneParam.GetSceneParam<MainSceneParam>("ShooterMain");
 				sceneParam.uiStateName = "STATE_READY";
 				ShooterSceneParam.SetSceneParam("ShooterMain", sceneParam);
-				PlayingSceneParam sceneParam2 = ShooterSceneParam.GetSceneParam<PlayingSceneParam>("ShooterPlaying");
-				Jalrinor.Excel.MissionInfo missionInfo = sceneParam2.missionInfo;
+				PlayingSceneParam playingSceneParam = ShooterSceneParam.GetSceneParam<PlayingSceneParam>("ShooterPlaying");
+				Jalrinor.Excel.MissionInfo missionInfo = playingSceneParam.missionInfo;
 				// Keep the previous mission: its group is compared below with the next one's.
-				sceneParam2.missionInfo = ShooterData.Instance.GetNextMissionInfo(sceneParam2.missionInfo.ID);
+				playingSceneParam.missionInfo = ShooterData.Instance.GetNextMissionInfo(playingSceneParam.missionInfo.ID);
 				// A next mission exists and tutorials are not in the state where all are on but
 				// both the mission and upgrade tutorials are off.
-				if (sceneParam2.missionInfo != null && (!GameContext.Instance.tutorials_all || (GameContext.Instance.tutorials_all && (GameContext.Instance.tutorials_mission || GameContext.Instance.tutorials_upgrade))))
+				if (playingSceneParam.missionInfo != null && (!GameContext.Instance.tutorials_all || (GameContext.Instance.tutorials_all && (GameContext.Instance.tutorials_mission || GameContext.Instance.tutorials_upgrade))))
 				{
 					// Go on only if the next mission's group needs no download or has already been
 					// downloaded.
-					if ((ShooterData.Instance.IsNeedDownload(sceneParam2.missionInfo.mission_group) && ShooterData.Instance.IsDownloaded(sceneParam2.missionInfo.mission_group)) || !ShooterData.Instance.IsNeedDownload(sceneParam2.missionInfo.mission_group))
+					if ((ShooterData.Instance.IsNeedDownload(playingSceneParam.missionInfo.mission_group) && ShooterData.Instance.IsDownloaded(playingSceneParam.missionInfo.mission_group)) || !ShooterData.Instance.IsNeedDownload(playingSceneParam.missionInfo.mission_group))
 					{
 						// Staying in the same group, or having enough stars for the next group,
 						// unlocks the mission; otherwise the level screen opens on it.
-						if (missionInfo.mission_group == sceneParam2.missionInfo.mission_group || sceneParam2.missionInfo.star_limit <= ShooterData.Instance.GetMissionStarCount())
+						if (missionInfo.mission_group == playingSceneParam.missionInfo.mission_group || playingSceneParam.missionInfo.star_limit <= ShooterData.Instance.GetMissionStarCount())
 						{
-							if (sceneParam2.missionInfo.is_locked)
+							if (playingSceneParam.missionInfo.is_locked)
 							{
-								sceneParam2.missionInfo.is_locked = false;
-								ShooterData.Instance.Update<Jalrinor.Excel.MissionInfo>(sceneParam2.missionInfo);
+								playingSceneParam.missionInfo.is_locked = false;
+								ShooterData.Instance.Update<Jalrinor.Excel.MissionInfo>(playingSceneParam.missionInfo);
 							}
 						}
 						else
@@ -52,7 +52,7 @@ public class UINextMission : AbsShooterNormalTask
 							sceneParam.uiStateName = "STATE_LEVEL";
 							sceneParam.messages = new object[]
 							{
-								sceneParam2.missionInfo
+								playingSceneParam.missionInfo
 							};
 							ShooterSceneParam.SetSceneParam("ShooterMain", sceneParam);
 						}
@@ -62,7 +62,7 @@ public class UINextMission : AbsShooterNormalTask
 						sceneParam.uiStateName = "STATE_LEVEL";
 						sceneParam.messages = new object[]
 						{
-							sceneParam2.missionInfo
+							playingSceneParam.missionInfo
 						};
 						ShooterSceneParam.SetSceneParam("ShooterMain", sceneParam);
 					}
@@ -73,10 +73,10 @@ public class UINextMission : AbsShooterNormalTask
 					ShooterSceneParam.SetSceneParam("ShooterMain", sceneParam);
 				}
 				// Written even when the next mission is null, so the playing scene sees the null.
-				ShooterSceneParam.SetSceneParam("ShooterPlaying", sceneParam2);
-				if (sceneParam2.missionInfo != null)
+				ShooterSceneParam.SetSceneParam("ShooterPlaying", playingSceneParam);
+				if (playingSceneParam.missionInfo != null)
 				{
-					GameContext.Instance.tmp_current_mission = sceneParam2.missionInfo.ID;
+					GameContext.Instance.tmp_current_mission = playingSceneParam.missionInfo.ID;
 				}
 				SceneManager.Instance.LoadLevelAsync("ShooterLoading", "ShooterMain", SingletonScript<Handler>.Instance);
 			}, 0.3f);
