@@ -46,10 +46,10 @@ public class UIPlayerAttackedTask : AbsShooterNormalTask
 			{
 				name = "bloodarrow_01";
 			}
-			TweenAlpha tweenAlpha2 = goPool.FindComponent<TweenAlpha>(name);
-			tweenAlpha2.ResetToBeginning();
-			tweenAlpha2.duration = 0.5f;
-			tweenAlpha2.enabled = true;
+			TweenAlpha arrowTweenAlpha = goPool.FindComponent<TweenAlpha>(name);
+			arrowTweenAlpha.ResetToBeginning();
+			arrowTweenAlpha.duration = 0.5f;
+			arrowTweenAlpha.enabled = true;
 		}
 	}
 }
