@@ -381,12 +381,12 @@ public class PlayingTutorialManager : AbsTutorialManager
 
                     combatant.GetComponent<AbsCombatantBehaviorTree>().input.tags = new object[] { MessageType.UseGrenade };
 
-                    object[] param2 = new object[] 
+                    object[] secondThrowParam = new object[] 
                     { 
                         combatant.FindSkill<GrenadeSkill>(),
                     };
 
-                    combatant.InterruptState(CombatantStateType.UseSkill, param2);
+                    combatant.InterruptState(CombatantStateType.UseSkill, secondThrowParam);
 
 
                 }, 0.3f); 
@@ -709,10 +709,10 @@ public class PlayingTutorialManager : AbsTutorialManager
                     Singleton<TaskManager>.Instance.Submit(new PlayerCrouchTask());
                     handled = true;
 
-                    String[] names2 = new String[]{
+                    String[] noPanelNames = new String[]{
                    string.Empty
                 };
-                    HidePanelExcept(names2);
+                    HidePanelExcept(noPanelNames);
                     SingletonScript<UIGuider>.Instance.HideAll();
                     EndTutorial();
                     break;
@@ -730,10 +730,10 @@ public class PlayingTutorialManager : AbsTutorialManager
 
             SingletonScript<Handler>.Instance.HandleDelay(delegate(Handler.Message _)
             {
-                String[] names21 = new String[]{
+                String[] crouchPanelNames = new String[]{
                 "war_01_crouch_01",
             };
-                HidePanelExcept(names21);
+                HidePanelExcept(crouchPanelNames);
 
                 SingletonScript<UIGuider>.Instance.ShowContent(Localization.Get("tutorial_text8"));
                 UIActionHandler.Instance.onHandleAction += OnHandleAction;
@@ -1163,7 +1163,7 @@ public class PlayingTutorialManager : AbsTutorialManager
             SingletonScript<Handler>.Instance.HandleDelay(delegate(Handler.Message _)
             {
                 
-                String[] names2 = new String[]{
+                String[] reloadPanelNames = new String[]{
                 "war_01_reload_01",
                 "war_01_ammonub101",
                 "war_01_ammonub102",
@@ -1173,17 +1173,17 @@ public class PlayingTutorialManager : AbsTutorialManager
                 "war_01_health_03",
                 "war_01_healthnub01"
             };
-            HidePanelExcept(names2);
+            HidePanelExcept(reloadPanelNames);
             
             SingletonScript<UIGuider>.Instance.ShowContent(Localization.Get("tutorial_text9"));
             UIActionHandler.Instance.onHandleAction += OnHandleAction;
             SingletonScript<UIGuider>.Instance.Show("war_01_reload_01", "war_01_reload_01_guide");
             SingletonScript<UIGuider>.Instance.ShowArrow("war_01_reload_01", UIGuider.ArrowDirection.TopRight);
 
-                    String[] names21 = new String[]{
+                    String[] noPanelNames = new String[]{
                    string.Empty
                 };
-                    HidePanelExcept(names21);
+                    HidePanelExcept(noPanelNames);
                     }, 0.5f);
 
             
@@ -1275,10 +1275,10 @@ public class PlayingTutorialManager : AbsTutorialManager
 
 
                     SingletonScript<UIGuider>.Instance.HideAll();
-                    String[] names2 = new String[]{
+                    String[] noPanelNames = new String[]{
                    string.Empty
                 };
-                    HidePanelExcept(names2);
+                    HidePanelExcept(noPanelNames);
 
                     SingletonScript<Handler>.Instance.HandleDelay(delegate(Handler.Message _) {
                         EndTutorial();
@@ -1334,10 +1334,10 @@ public class PlayingTutorialManager : AbsTutorialManager
                     Singleton<TaskManager>.Instance.Submit(new PlayerCrouchTask());
                     handled = true;
 
-                    String[] names2 = new String[]{
+                    String[] noPanelNames = new String[]{
                    string.Empty
                 };
-                    HidePanelExcept(names2);
+                    HidePanelExcept(noPanelNames);
                     SingletonScript<UIGuider>.Instance.HideAll();
                     EndTutorial();
                     break;
@@ -1354,10 +1354,10 @@ public class PlayingTutorialManager : AbsTutorialManager
             HidePanelExcept(names);
 
             SingletonScript<Handler>.Instance.HandleDelay(delegate(Handler.Message _) {
-                String[] names2 = new String[]{
+                String[] crouchPanelNames = new String[]{
                 "war_01_crouch_01",
             };
-                HidePanelExcept(names2);
+                HidePanelExcept(crouchPanelNames);
 
                 SingletonScript<UIGuider>.Instance.ShowContent(Localization.Get("tutorial_text16"));
                 UIActionHandler.Instance.onHandleAction += OnHandleAction;
@@ -1530,10 +1530,10 @@ public class PlayingTutorialManager : AbsTutorialManager
                         handled = true;
 
 
-                        String[] names2 = new String[]{
+                        String[] noPanelNames = new String[]{
                    string.Empty
                 };
-                        HidePanelExcept(names2);
+                        HidePanelExcept(noPanelNames);
                         SingletonScript<UIGuider>.Instance.HideAll();
                         // The 0.4 s delay lets the aim task start before the next step takes over
                         // the HUD.
@@ -1757,10 +1757,10 @@ public class PlayingTutorialManager : AbsTutorialManager
                             Singleton<TaskManager>.Instance.Submit(new PlayerTutorialAimTask(target, true));
 
                             SingletonScript<UIGuider>.Instance.HideArrow();
-                            String[] names2 = new String[]{
+                            String[] noPanelNames = new String[]{
                    string.Empty
                 };
-                            HidePanelExcept(names2);
+                            HidePanelExcept(noPanelNames);
 
                             handled = true;
                             done = true;
@@ -1841,10 +1841,10 @@ public class PlayingTutorialManager : AbsTutorialManager
                             Singleton<TaskManager>.Instance.Submit(new PlayerTutorialAimTask(target, true));
 
                             SingletonScript<UIGuider>.Instance.HideArrow();
-                            String[] names2 = new String[]{
+                            String[] noPanelNames = new String[]{
                    string.Empty
                 };
-                            HidePanelExcept(names2);
+                            HidePanelExcept(noPanelNames);
 
                             handled = true;
                             done = true;
@@ -2002,10 +2002,10 @@ public class PlayingTutorialManager : AbsTutorialManager
                 };
             HidePanelExcept(names);
 
-            String[] names2 = new String[]{
+            String[] crouchPanelNames = new String[]{
                 "war_01_crouch_01",
             };
-            HidePanelExcept(names2);
+            HidePanelExcept(crouchPanelNames);
 
 
             SingletonScript<UIGuider>.Instance.ShowContent(Localization.Get("tutorial_text16"));
