@@ -45,10 +45,10 @@ namespace Jalrinor.Core
         {
             try
             {
-                Dictionary<string, Func<T>> dictionary = this.GetGetDict<T>();
-                if (dictionary.ContainsKey(key))
+                Dictionary<string, Func<T>> getters = this.GetGetDict<T>();
+                if (getters.ContainsKey(key))
                 {
-                    return dictionary[key]();
+                    return getters[key]();
                 }
                 return this.GetDict<T>()[key];
             }
@@ -64,38 +64,38 @@ namespace Jalrinor.Core
         /// </summary>
         public Dictionary<string, T> GetDict<T>()
         {
-            Type typeFromHandle = typeof(T);
-            if (this.dicts.ContainsKey(typeFromHandle))
+            Type valueType = typeof(T);
+            if (this.dicts.ContainsKey(valueType))
             {
-                return (Dictionary<string, T>)this.dicts[typeFromHandle];
+                return (Dictionary<string, T>)this.dicts[valueType];
             }
-            Dictionary<string, T> dictionary = new Dictionary<string, T>();
-            this.dicts[typeFromHandle] = dictionary;
-            return dictionary;
+            Dictionary<string, T> values = new Dictionary<string, T>();
+            this.dicts[valueType] = values;
+            return values;
         }
 
         public Dictionary<string, Func<T>> GetGetDict<T>()
         {
-            Type typeFromHandle = typeof(T);
-            if (this.getDicts.ContainsKey(typeFromHandle))
+            Type valueType = typeof(T);
+            if (this.getDicts.ContainsKey(valueType))
             {
-                return (Dictionary<string, Func<T>> )this.getDicts[typeFromHandle];
+                return (Dictionary<string, Func<T>> )this.getDicts[valueType];
             }
-            Dictionary<string, Func<T>> dictionary = new Dictionary<string, Func<T>>();
-            this.getDicts[typeFromHandle] = dictionary;
-            return dictionary;
+            Dictionary<string, Func<T>> getters = new Dictionary<string, Func<T>>();
+            this.getDicts[valueType] = getters;
+            return getters;
         }
 
         public Dictionary<string, Action<T>> GetSetDict<T>()
         {
-            Type typeFromHandle = typeof(T);
-            if (this.setDicts.ContainsKey(typeFromHandle))
+            Type valueType = typeof(T);
+            if (this.setDicts.ContainsKey(valueType))
             {
-                return (Dictionary<string, Action<T>>)this.setDicts[typeFromHandle];
+                return (Dictionary<string, Action<T>>)this.setDicts[valueType];
             }
-            Dictionary<string, Action<T>> dictionary = new Dictionary<string, Action<T>>();
-            this.setDicts[typeFromHandle] = dictionary;
-            return dictionary;
+            Dictionary<string, Action<T>> setters = new Dictionary<string, Action<T>>();
+            this.setDicts[valueType] = setters;
+            return setters;
         }
 
         public void Register<T>(string key, Func<T> getMethod)
@@ -108,10 +108,10 @@ namespace Jalrinor.Core
         /// </summary>
         public void Register<T>(string key, Func<T> getMethod, Action<T> setMethod)
         {
-            Dictionary<string, Func<T>> dictionary = this.GetGetDict<T>();
-            Dictionary<string, Action<T>> dictionary2 = this.GetSetDict<T>();
-            dictionary[key] = getMethod;
-            dictionary2[key] = setMethod;
+            Dictionary<string, Func<T>> getters = this.GetGetDict<T>();
+            Dictionary<string, Action<T>> setters = this.GetSetDict<T>();
+            getters[key] = getMethod;
+            setters[key] = setMethod;
         }
 
         /// <summary>
@@ -120,10 +120,10 @@ namespace Jalrinor.Core
         /// </summary>
         public void Set<T>(string key, T value)
         {
-            Dictionary<string, Action<T>> dictionary = this.GetSetDict<T>();
-            if (dictionary.ContainsKey(key))
+            Dictionary<string, Action<T>> setters = this.GetSetDict<T>();
+            if (setters.ContainsKey(key))
             {
-                dictionary[key](value);
+                setters[key](value);
             }
             else
             {
