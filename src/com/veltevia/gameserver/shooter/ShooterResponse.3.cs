@@ -757,30 +757,30 @@ namespace com.veltevia.gameserver.shooter {
         private RewardInfos() {
         }
         private int CalcSerializedSize() {
-          int num = memoizedSerializedSize;
-          if (num != -1) {
-            return num;
+          int size = memoizedSerializedSize;
+          if (size != -1) {
+            return size;
           }
-          num = 0;
+          size = 0;
           if (hasStartTime) {
-            num += Google.ProtocolBuffers.CodedOutputStream.ComputeInt64Size(1, StartTime);
+            size += Google.ProtocolBuffers.CodedOutputStream.ComputeInt64Size(1, StartTime);
           }
           if (hasEndTime) {
-            num += Google.ProtocolBuffers.CodedOutputStream.ComputeInt64Size(2, EndTime);
+            size += Google.ProtocolBuffers.CodedOutputStream.ComputeInt64Size(2, EndTime);
           }
           if (hasCurrentTime) {
-            num += Google.ProtocolBuffers.CodedOutputStream.ComputeInt64Size(3, CurrentTime);
+            size += Google.ProtocolBuffers.CodedOutputStream.ComputeInt64Size(3, CurrentTime);
           }
           // Each element of the repeated field is sized on its own with tag 4, and an empty list
           // adds nothing. With no fields set, the size is 0.
           using (global::System.Collections.Generic.IEnumerator<global::com.veltevia.gameserver.shooter.ShooterResponse.Types.RewardInfo> enumerator = RewardInfoList.GetEnumerator()) {
             while (enumerator.MoveNext()) {
               global::com.veltevia.gameserver.shooter.ShooterResponse.Types.RewardInfo current = enumerator.Current;
-              num += Google.ProtocolBuffers.CodedOutputStream.ComputeMessageSize(4, current);
+              size += Google.ProtocolBuffers.CodedOutputStream.ComputeMessageSize(4, current);
             }
           }
-          memoizedSerializedSize = num;
-          return num;
+          memoizedSerializedSize = size;
+          return size;
         }
         public static RewardInfos.Builder CreateBuilder() {
           return new RewardInfos.Builder();
