@@ -63,38 +63,38 @@ namespace com.veltevia.gameserver.shooter {
       /// copy that is never shared before it is frozen.
       /// </summary>
       private int CalcSerializedSize() {
-        int num = memoizedSerializedSize;
-        if (num != -1) return num;
+        int cachedSize = memoizedSerializedSize;
+        if (cachedSize != -1) return cachedSize;
         
         // Only fields marked present count, matching what the write step emits. Example: item_id
         // "ab" adds 1 byte tag, 1 byte length and 2 bytes data, for 4 bytes.
-        int num2 = 0;
+        int size = 0;
         if (hasItemId) {
-          num2 += pb::CodedOutputStream.ComputeStringSize(1, ItemId);
+          size += pb::CodedOutputStream.ComputeStringSize(1, ItemId);
         }
         if (hasItemTitle) {
-          num2 += pb::CodedOutputStream.ComputeStringSize(2, ItemTitle);
+          size += pb::CodedOutputStream.ComputeStringSize(2, ItemTitle);
         }
         if (hasItemIcon) {
-          num2 += pb::CodedOutputStream.ComputeStringSize(3, ItemIcon);
+          size += pb::CodedOutputStream.ComputeStringSize(3, ItemIcon);
         }
         if (hasItemCount) {
           // A negative int32 is written as a 10-byte varint, so its size here is 11 bytes with the
           // tag.
-          num2 += pb::CodedOutputStream.ComputeInt32Size(4, ItemCount);
+          size += pb::CodedOutputStream.ComputeInt32Size(4, ItemCount);
         }
         if (hasPriceType) {
-          num2 += pb::CodedOutputStream.ComputeStringSize(5, PriceType);
+          size += pb::CodedOutputStream.ComputeStringSize(5, PriceType);
         }
         if (hasPriceCount) {
-          num2 += pb::CodedOutputStream.ComputeInt32Size(6, PriceCount);
+          size += pb::CodedOutputStream.ComputeInt32Size(6, PriceCount);
         }
         if (hasIsConsumables) {
           // A bool always takes 2 bytes: 1 for the tag and 1 for the value.
-          num2 += pb::CodedOutputStream.ComputeBoolSize(7, IsConsumables);
+          size += pb::CodedOutputStream.ComputeBoolSize(7, IsConsumables);
         }
-        memoizedSerializedSize = num2;
-        return num2;
+        memoizedSerializedSize = size;
+        return size;
       }
       public static Builder CreateBuilder() { return new Builder(); }
       public static Builder CreateBuilder(ShooterResponse.Types.ShopItem prototype) {
