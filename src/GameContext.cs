@@ -873,38 +873,38 @@ public class GameContext : Singleton<GameContext>
         {
             if (ContainsKey<int>(key))
             {
-                Type[] types = new Type[] { typeof(string) };
-                Type[] typeArray2 = new Type[] { typeof(int) };
+                Type[] parameterTypes = new Type[] { typeof(string) };
+                Type[] typeArguments = new Type[] { typeof(int) };
                 // GetMethod with a single string parameter picks the one-argument GetKv overload,
                 // not the overload that takes a default.
-                methodInfo = GetType().GetMethod("GetKv", types).MakeGenericMethod(typeArray2);
+                methodInfo = GetType().GetMethod("GetKv", parameterTypes).MakeGenericMethod(typeArguments);
                 methodInfoDict[key] = methodInfo;
                 return methodInfo;
             }
 
             if (ContainsKey<float>(key))
             {
-                Type[] typeArray3 = new Type[] { typeof(string) };
-                Type[] typeArray4 = new Type[] { typeof(float) };
-                methodInfo = GetType().GetMethod("GetKv", typeArray3).MakeGenericMethod(typeArray4);
+                Type[] parameterTypes = new Type[] { typeof(string) };
+                Type[] typeArguments = new Type[] { typeof(float) };
+                methodInfo = GetType().GetMethod("GetKv", parameterTypes).MakeGenericMethod(typeArguments);
                 methodInfoDict[key] = methodInfo;
                 return methodInfo;
             }
 
             if (ContainsKey<bool>(key))
             {
-                Type[] typeArray5 = new Type[] { typeof(string) };
-                Type[] typeArray6 = new Type[] { typeof(bool) };
-                methodInfo = GetType().GetMethod("GetKv", typeArray5).MakeGenericMethod(typeArray6);
+                Type[] parameterTypes = new Type[] { typeof(string) };
+                Type[] typeArguments = new Type[] { typeof(bool) };
+                methodInfo = GetType().GetMethod("GetKv", parameterTypes).MakeGenericMethod(typeArguments);
                 methodInfoDict[key] = methodInfo;
                 return methodInfo;
             }
 
             if (ContainsKey<string>(key))
             {
-                Type[] typeArray7 = new Type[] { typeof(string) };
-                Type[] typeArray8 = new Type[] { typeof(string) };
-                methodInfo = GetType().GetMethod("GetKv", typeArray7).MakeGenericMethod(typeArray8);
+                Type[] parameterTypes = new Type[] { typeof(string) };
+                Type[] typeArguments = new Type[] { typeof(string) };
+                methodInfo = GetType().GetMethod("GetKv", parameterTypes).MakeGenericMethod(typeArguments);
                 methodInfoDict[key] = methodInfo;
                 return methodInfo;
             }
@@ -914,37 +914,37 @@ public class GameContext : Singleton<GameContext>
             int iTest = -1234;
             if (GetKvPref<int>(key, iTest) != iTest)
             {
-                Type[] typeArray9 = new Type[] { typeof(string) };
-                Type[] typeArray10 = new Type[] { typeof(int) };
-                methodInfo = GetType().GetMethod("GetKvPref", typeArray9).MakeGenericMethod(typeArray10);
+                Type[] parameterTypes = new Type[] { typeof(string) };
+                Type[] typeArguments = new Type[] { typeof(int) };
+                methodInfo = GetType().GetMethod("GetKvPref", parameterTypes).MakeGenericMethod(typeArguments);
                 methodInfoDict[key] = methodInfo;
                 return methodInfo;
             }
 
-            float num4 = -1234.568f;
-            if (GetKvPref<float>(key, num4) - num4 > 0.1f)
+            float fTest = -1234.568f;
+            if (GetKvPref<float>(key, fTest) - fTest > 0.1f)
             {
-                Type[] typeArray11 = new Type[] { typeof(string) };
-                Type[] typeArray12 = new Type[] { typeof(float) };
-                methodInfo = GetType().GetMethod("GetKvPref", typeArray11).MakeGenericMethod(typeArray12);
+                Type[] parameterTypes = new Type[] { typeof(string) };
+                Type[] typeArguments = new Type[] { typeof(float) };
+                methodInfo = GetType().GetMethod("GetKvPref", parameterTypes).MakeGenericMethod(typeArguments);
                 methodInfoDict[key] = methodInfo;
                 return methodInfo;
             }
-            string str = "justTestKey";
-            if (GetKvPref<string>(key, str) != str)
+            string sTest = "justTestKey";
+            if (GetKvPref<string>(key, sTest) != sTest)
             {
-                Type[] typeArray13 = new Type[] { typeof(string) };
-                Type[] typeArray14 = new Type[] { typeof(string) };
-                methodInfo = GetType().GetMethod("GetKvPref", typeArray13).MakeGenericMethod(typeArray14);
+                Type[] parameterTypes = new Type[] { typeof(string) };
+                Type[] typeArguments = new Type[] { typeof(string) };
+                methodInfo = GetType().GetMethod("GetKvPref", parameterTypes).MakeGenericMethod(typeArguments);
                 methodInfoDict[key] = methodInfo;
                 return methodInfo;
             }
 
             // Nothing matched, so the key is treated as a bool preference and that choice is
             // cached.
-            Type[] typeArray15 = new Type[] { typeof(string) };
-            Type[] typeArray16 = new Type[] { typeof(bool) };
-            methodInfo = GetType().GetMethod("GetKvPref", typeArray15).MakeGenericMethod(typeArray16);
+            Type[] fallbackParameterTypes = new Type[] { typeof(string) };
+            Type[] fallbackTypeArguments = new Type[] { typeof(bool) };
+            methodInfo = GetType().GetMethod("GetKvPref", fallbackParameterTypes).MakeGenericMethod(fallbackTypeArguments);
             methodInfoDict[key] = methodInfo;
         }
 
@@ -957,64 +957,64 @@ public class GameContext : Singleton<GameContext>
     /// </summary>
     public string GetMethodName(string key)
     {
-        string str = string.Empty;
-        if (!methodNameDict.TryGetValue(key, out str))
+        string methodName = string.Empty;
+        if (!methodNameDict.TryGetValue(key, out methodName))
         {
             if (ContainsKey<int>(key))
             {
-                str = "GetKv<int>";
-                methodNameDict[key] = str;
-                return str;
+                methodName = "GetKv<int>";
+                methodNameDict[key] = methodName;
+                return methodName;
             }
 
             if (ContainsKey<float>(key))
             {
-                str = "GetKv<float>";
-                methodNameDict[key] = str;
-                return str;
+                methodName = "GetKv<float>";
+                methodNameDict[key] = methodName;
+                return methodName;
             }
 
             if (ContainsKey<bool>(key))
             {
-                str = "GetKv<bool>";
-                methodNameDict[key] = str;
-                return str;
+                methodName = "GetKv<bool>";
+                methodNameDict[key] = methodName;
+                return methodName;
             }
 
             if (ContainsKey<string>(key))
             {
-                str = "GetKv<string>";
-                methodNameDict[key] = str;
-                return str;
+                methodName = "GetKv<string>";
+                methodNameDict[key] = methodName;
+                return methodName;
             }
 
             int iTest = -1234;
             if (GetKvPref<int>(key, iTest) != iTest)
             {
-                str = "GetKvPref<int>";
-                methodNameDict[key] = str;
-                return str;
+                methodName = "GetKvPref<int>";
+                methodNameDict[key] = methodName;
+                return methodName;
             }
 
-            float num3 = -1234.568f;
-            if (GetKvPref<float>(key, num3) - num3 > 0.1f)
+            float fTest = -1234.568f;
+            if (GetKvPref<float>(key, fTest) - fTest > 0.1f)
             {
-                str = "GetKvPref<float>";
-                methodNameDict[key] = str;
-                return str;
+                methodName = "GetKvPref<float>";
+                methodNameDict[key] = methodName;
+                return methodName;
             }
-            string str2 = "justTestKey";
-            if (GetKvPref<string>(key, str2) != str2)
+            string sTest = "justTestKey";
+            if (GetKvPref<string>(key, sTest) != sTest)
             {
-                str = "GetKvPref<string>";
-                methodNameDict[key] = str;
-                return str;
+                methodName = "GetKvPref<string>";
+                methodNameDict[key] = methodName;
+                return methodName;
             }
 
-            str = "GetKvPref<bool>";
-            methodNameDict[key] = str;
+            methodName = "GetKvPref<bool>";
+            methodNameDict[key] = methodName;
         }
-        return str;
+        return methodName;
     }
 
     /// <summary>
@@ -1097,8 +1097,8 @@ public class GameContext : Singleton<GameContext>
             // A stored float counts only when it exceeds the probe default by more than 0.1. A
             // missing key returns the default itself, so the difference is 0 and the probe moves
             // on.
-            float num3 = -1234.568f;
-            if (GetKvPref<float>(key, num3) - num3 > 0.1f)
+            float fTest = -1234.568f;
+            if (GetKvPref<float>(key, fTest) - fTest > 0.1f)
             {
                 func = GetFloatKvPref;
                 methodDict[key] = func;
@@ -1106,8 +1106,8 @@ public class GameContext : Singleton<GameContext>
             }
             // A string preference counts as found when the read differs from this default. A
             // stored empty string differs from it, so it is detected.
-            string str = "justTestKey";
-            if (GetKvPref<string>(key, str) != str)
+            string sTest = "justTestKey";
+            if (GetKvPref<string>(key, sTest) != sTest)
             {
                 func = GetStringKvPref;
                 methodDict[key] = func;
@@ -1288,8 +1288,8 @@ public class GameContext : Singleton<GameContext>
     public void SetKv<T>(string key, Func<T, T> editFunc, params object[] messages)
     {
         T input = GetKv<T>(key);
-        T local = editFunc(input);
-        SetKv<T>(key, local, messages);
+        T edited = editFunc(input);
+        SetKv<T>(key, edited, messages);
     }
 
     /// <summary>
@@ -1299,8 +1299,8 @@ public class GameContext : Singleton<GameContext>
     public void SetKvPref<T>(string key, Func<T, T> editFunc)
     {
         T input = GetKvPref<T>(key);
-        T local = editFunc(input);
-        SetKvPref<T>(key, local);
+        T edited = editFunc(input);
+        SetKvPref<T>(key, edited);
     }
 
     /// <summary>
