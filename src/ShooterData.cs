@@ -152,10 +152,10 @@ public class ShooterData : SqliteOrmModel
             }
             // The failure event carries a throwaway ItemInfo whose ID and price name the missing
             // currency, because the weapon is not an ItemInfo.
-            ItemInfo info = new ItemInfo();
-            info.ID = weaponInfo.special_price_tye;
-            info.price = weaponInfo.special_price_tye;
-            EventManager.Instance.Post<ItemInfoEvent>(new ItemInfoEvent(info, ItemInfoEvent.Type.NotEnough));
+            ItemInfo missingCurrency = new ItemInfo();
+            missingCurrency.ID = weaponInfo.special_price_tye;
+            missingCurrency.price = weaponInfo.special_price_tye;
+            EventManager.Instance.Post<ItemInfoEvent>(new ItemInfoEvent(missingCurrency, ItemInfoEvent.Type.NotEnough));
         }
     }
 
@@ -163,19 +163,19 @@ public class ShooterData : SqliteOrmModel
     {
         List<Levelup> list = this.SelectAll<Levelup>();
         int player_exp = Singleton<GameContext>.Instance.player_exp;
-        int num2 = 0;
+        int cumulativeExp = 0;
         for (int i = 0; i < list.Count; i++)
         {
             Levelup levelup = list[i];
-            this.currentExpStep = num2;
+            this.currentExpStep = cumulativeExp;
             // Levelup rows are cumulative. Row i covers exp from the sum of earlier rows up to
             // that sum plus its own exp, inclusive at the top. Rows of 100,200 put 100 exp at
             // level 1 and 101 at level 2.
-            num2 += levelup.exp;
-            this.nextExpStep = num2;
+            cumulativeExp += levelup.exp;
+            this.nextExpStep = cumulativeExp;
             // When exp exceeds the sum of all rows, no level is set, and the steps are left at the
             // last row's bounds.
-            if (player_exp <= num2)
+            if (player_exp <= cumulativeExp)
             {
                 Singleton<GameContext>.Instance.player_level = i + 1;
                 Singleton<GameContext>.Instance.player_hp = levelup.hp;
@@ -190,16 +190,16 @@ public class ShooterData : SqliteOrmModel
     public int CalcPlayerInfo(int exp, out Levelup levelUp)
     {
         List<Levelup> list = this.SelectAll<Levelup>();
-        int num = 0;
+        int cumulativeExp = 0;
         for (int i = 0; i < list.Count; i++)
         {
             Levelup levelup = list[i];
-            this.currentExpStep = num;
-            num += levelup.exp;
-            this.nextExpStep = num;
+            this.currentExpStep = cumulativeExp;
+            cumulativeExp += levelup.exp;
+            this.nextExpStep = cumulativeExp;
             // Unlike the overload above, this adds one energy, capped at the new limit, and
             // returns the 1-based level. It returns -1 when exp is beyond the table.
-            if (exp <= num)
+            if (exp <= cumulativeExp)
             {
                 levelUp = levelup;
                 ItemInfo energyInfo = Instance.GetEnergyInfo();
@@ -243,10 +243,10 @@ public class ShooterData : SqliteOrmModel
             // item_count times. Otherwise it is a direct grant without the cap.
             if (item.item_id.Contains("RewardKey"))
             {
-                List<RewardInfo> obj2 = this.Reward(item.item_id, item.item_count, true);
+                List<RewardInfo> rewards = this.Reward(item.item_id, item.item_count, true);
                 if (onRewardKey != null)
                 {
-                    onRewardKey(obj2);
+                    onRewardKey(rewards);
                 }
             }
             else
@@ -267,45 +267,45 @@ public class ShooterData : SqliteOrmModel
 
     public int CollectionsAvailableCount()
     {
-        int num = 0;
+        int availableCount = 0;
         List<CollectionInfo> list = this.SelectAll<CollectionInfo>();
         for (int i = 0; i < list.Count; i++)
         {
             CollectionInfo info = list[i];
             if (info.IsAvailable())
             {
-                num++;
+                availableCount++;
             }
         }
-        return num;
+        return availableCount;
     }
 
     public List<AchievementInfo> GetAvailableAchievementInfos()
     {
         List<AchievementInfo> list = this.SelectAll<AchievementInfo>().OrderBy<AchievementInfo, string>(left => left.id).ToList<AchievementInfo>();
-        List<AchievementInfo> list2 = new List<AchievementInfo>();
-        List<string> list3 = new List<string>();
+        List<AchievementInfo> shownInfos = new List<AchievementInfo>();
+        List<string> shownGroupIds = new List<string>();
         for (int i = 0; i < list.Count; i++)
         {
             AchievementInfo info = list[i];
             // A row counts as the last of its group when the next id-sorted row has a different
             // group_id, and the final row always counts. Each group shows either its first
             // available row or, failing that, its last row, whichever comes first.
-            bool flag = (i < (list.Count - 1)) ? (info.group_id != list[i + 1].group_id) : true;
-            if (info.IsAwailable() || flag)
+            bool isLastOfGroup = (i < (list.Count - 1)) ? (info.group_id != list[i + 1].group_id) : true;
+            if (info.IsAwailable() || isLastOfGroup)
             {
                 // Only one row per group is listed, and it is the earliest that passed the test
                 // above.
-                if (!list3.Contains(info.group_id))
+                if (!shownGroupIds.Contains(info.group_id))
                 {
-                    list2.Add(info);
+                    shownInfos.Add(info);
                     info.currentStar = this.GetCurrentStar(info);
                     info.maxStar = this.GetMaxStar(info);
-                    list3.Add(info.group_id);
+                    shownGroupIds.Add(info.group_id);
                 }
             }
         }
-        return list2;
+        return shownInfos;
     }
 
     public CharacterInfo GetCharacterInfo(string characterId)
@@ -327,11 +327,11 @@ public class ShooterData : SqliteOrmModel
     public List<ItemInfo> GetChestItemInfo()
     {
         char[] separator = new char[] { ',' };
-        string[] strArray = "Chest_01,Chest_02,Chest_03,Chest_04".Split(separator);
+        string[] chestIds = "Chest_01,Chest_02,Chest_03,Chest_04".Split(separator);
         List<ItemInfo> list = new List<ItemInfo>();
-        for (int i = 0; i < strArray.Length; i++)
+        for (int i = 0; i < chestIds.Length; i++)
         {
-            list.Add(this.GetItemInfo(strArray[i]));
+            list.Add(this.GetItemInfo(chestIds[i]));
         }
         return list;
     }
@@ -361,19 +361,19 @@ public class ShooterData : SqliteOrmModel
     public int GetCurrentStar(AchievementInfo achievementInfo)
     {
         List<AchievementInfo> list = this.SelectAll<AchievementInfo>().OrderBy<AchievementInfo, string>(left => left.id).ToList<AchievementInfo>();
-        int num = 1;
-        List<AchievementInfo> list2 = list.Where<AchievementInfo>(info => info.group_id.Equals(achievementInfo.group_id)).ToList<AchievementInfo>();
-        for (int i = 0; i < list2.Count; i++)
+        int star = 1;
+        List<AchievementInfo> groupInfos = list.Where<AchievementInfo>(info => info.group_id.Equals(achievementInfo.group_id)).ToList<AchievementInfo>();
+        for (int i = 0; i < groupInfos.Count; i++)
         {
             // This is the 1-based position within the group by id order. An id not in the group
             // gives the group size plus 1.
-            if (list2[i].id.Equals(achievementInfo.id))
+            if (groupInfos[i].id.Equals(achievementInfo.id))
             {
-                return num;
+                return star;
             }
-            num++;
+            star++;
         }
-        return num;
+        return star;
     }
 
     public TDataItem GetDataItem<TDataItem>(string dataId) 
@@ -400,17 +400,17 @@ public class ShooterData : SqliteOrmModel
         {
             if (!string.IsNullOrEmpty(dataId))
             {
-                char[] chArray = new char[] { '_' };
+                char[] separator = new char[] { '_' };
                 // The table type is the text before the first underscore in dataId, looked up in
                 // the Jalrinor.Excel namespace.
-                Type type = Type.GetType("Jalrinor.Excel." + dataId.Split(chArray)[0]);
+                Type type = Type.GetType("Jalrinor.Excel." + dataId.Split(separator)[0]);
                 var list = this.SelectAll(type) as System.Collections.IList;
                 for (int i = 0; i < list.Count; i++)
                 {
-                    object obj2 = list[i];
-                    if (dataId.Equals(((IDataItem<string>)obj2).DataId))
+                    object row = list[i];
+                    if (dataId.Equals(((IDataItem<string>)row).DataId))
                     {
-                        return obj2 as IDataItem<string>;
+                        return row as IDataItem<string>;
                     }
                 }
             }
@@ -429,22 +429,22 @@ public class ShooterData : SqliteOrmModel
 
     public int GetDoneAchivementInfosCount()
     {
-        int num = 0;
+        int doneCount = 0;
         List<AchievementInfo> list = this.SelectAll<AchievementInfo>();
         for (int i = 0; i < list.Count; i++)
         {
             AchievementInfo info = list[i];
             if (info.IsDone() && (!info.isRewarded))
             {
-                num++;
+                doneCount++;
             }
         }
-        return num;
+        return doneCount;
     }
 
     public string GetEmotionStr(string icon)
     {
-        string str = string.Empty;
+        string emotion = string.Empty;
         if (MONEY_ICON.Equals(icon))
         {
             return Localization.Get("money_d");
@@ -457,7 +457,7 @@ public class ShooterData : SqliteOrmModel
         {
             return Localization.Get("energy_d");
         }
-        return str;
+        return emotion;
     }
 
     public ItemInfo GetEnergyInfo()
@@ -522,18 +522,18 @@ public class ShooterData : SqliteOrmModel
 
     public MissionInfo GetLastMissionInfo(string id)
     {
-        MissionInfo info = null;
+        MissionInfo previousMission = null;
         List<MissionInfo> missionInfos = this.GetMissionInfos();
         for (int i = 0; i < missionInfos.Count; i++)
         {
-            MissionInfo info2 = missionInfos[i];
-            if (info2.ID.Equals(id))
+            MissionInfo mission = missionInfos[i];
+            if (mission.ID.Equals(id))
             {
                 // This returns the mission before the matching one. The first mission, or no
                 // match, gives null.
-                return info;
+                return previousMission;
             }
-            info = info2;
+            previousMission = mission;
         }
         return null;
     }
@@ -613,45 +613,45 @@ public class ShooterData : SqliteOrmModel
 
     public int GetMissionGroupCount()
     {
-        int num = 0;
+        int maxGroup = 0;
         List<MissionInfo> missionInfos = this.GetMissionInfos();
         for (int i = 0; i < missionInfos.Count; i++)
         {
             MissionInfo info = missionInfos[i];
-            if (info.mission_group > num)
+            if (info.mission_group > maxGroup)
             {
-                num = info.mission_group;
+                maxGroup = info.mission_group;
             }
         }
-        return num;
+        return maxGroup;
     }
 
     public List<MissionInfo> GetMissionInfos()
     {
         List<MissionInfo> list = this.SelectAll<MissionInfo>();
         int missionStarCount = this.GetMissionStarCount();
-        MissionInfo info = null;
-        int num2 = 1;
+        MissionInfo previousMission = null;
+        int missionMax = 1;
         for (int i = 0; i < list.Count; i++)
         {
-            MissionInfo info2 = list[i];
-            // The first row dereferences info while it is still null. info2 unlocks only when the
-            // star total reaches its star_limit and it starts a new mission group compared with
-            // the previous row.
-            if (((missionStarCount >= info2.star_limit) && info2.is_locked) && (info2.mission_group != info.mission_group))
+            MissionInfo mission = list[i];
+            // The first row dereferences previousMission while it is still null. mission unlocks
+            // only when the star total reaches its star_limit and it starts a new mission group
+            // compared with the previous row.
+            if (((missionStarCount >= mission.star_limit) && mission.is_locked) && (mission.mission_group != previousMission.mission_group))
             {
-                info2.is_locked = false;
-                this.Update<MissionInfo>(info2);
+                mission.is_locked = false;
+                this.Update<MissionInfo>(mission);
             }
-            info = info2;
-            if (!info2.is_locked)
+            previousMission = mission;
+            if (!mission.is_locked)
             {
                 // st_mission_max ends as the 1-based position of the last unlocked mission, or 1
                 // if none are unlocked.
-                num2 = i + 1;
+                missionMax = i + 1;
             }
         }
-        Singleton<GameContext>.Instance.st_mission_max = num2;
+        Singleton<GameContext>.Instance.st_mission_max = missionMax;
         return list;
     }
 
@@ -662,13 +662,13 @@ public class ShooterData : SqliteOrmModel
 
     public int GetMissionStarCount()
     {
-        int num = 0;
+        int starCount = 0;
         List<MissionInfo> list = this.SelectAll<MissionInfo>();
         for (int i = 0; i < list.Count; i++)
         {
-            num += list[i].GetFinishedTaskCount();
+            starCount += list[i].GetFinishedTaskCount();
         }
-        return num;
+        return starCount;
     }
 
     public List<TaskInfo> GetMissionTaskInfos(MissionInfo missionInfo)
@@ -727,22 +727,22 @@ public class ShooterData : SqliteOrmModel
     public WeaponInfo GetNotOwnedWeapon()
     {
         List<WeaponInfo> weaponInfos = this.GetWeaponInfos();
-        WeaponInfo info = this.Weapon1();
-        WeaponInfo info2 = this.Weapon2();
+        WeaponInfo weapon1 = this.Weapon1();
+        WeaponInfo weapon2 = this.Weapon2();
         for (int i = 0; i < weaponInfos.Count; i++)
         {
-            WeaponInfo info3 = weaponInfos[i];
-            if (!info3.isOwned)
+            WeaponInfo weapon = weaponInfos[i];
+            if (!weapon.isOwned)
             {
                 // Returns the first unowned weapon stronger than an equipped one of the same type.
                 // Both equipped weapons must resolve, or this throws.
-                if ((info3.type == info.type) && (info3.power > info.power))
+                if ((weapon.type == weapon1.type) && (weapon.power > weapon1.power))
                 {
-                    return info3;
+                    return weapon;
                 }
-                if ((info3.type == info2.type) && (info3.power > info2.power))
+                if ((weapon.type == weapon2.type) && (weapon.power > weapon2.power))
                 {
-                    return info3;
+                    return weapon;
                 }
             }
         }
@@ -751,28 +751,28 @@ public class ShooterData : SqliteOrmModel
 
     public int GetOwnedWeaponCount()
     {
-        int num = 0;
+        int ownedCount = 0;
         List<WeaponInfo> list = this.SelectAll<WeaponInfo>();
         for (int i = 0; i < list.Count; i++)
         {
             WeaponInfo info = list[i];
             if (info.isOwned)
             {
-                num++;
+                ownedCount++;
             }
         }
-        return num;
+        return ownedCount;
     }
 
     public List<MissionInfo> GetPartFragMission(string id)
     {
         List<MissionInfo> missionInfos = this.GetMissionInfos();
-        List<MissionInfo> list2 = new List<MissionInfo>();
+        List<MissionInfo> droppingMissions = new List<MissionInfo>();
         for (int i = missionInfos.Count - 1; i >= 0; i--)
         {
-            if (list2.Count >= 3)
+            if (droppingMissions.Count >= 3)
             {
-                return list2;
+                return droppingMissions;
             }
             MissionInfo info = missionInfos[i];
             if (info.IsAvailable())
@@ -780,11 +780,11 @@ public class ShooterData : SqliteOrmModel
                 // The three most recent available missions that drop the item, newest first.
                 if ((info.drop_item1.Equals(id) || info.drop_item2.Equals(id)) || info.drop_item3.Equals(id))
                 {
-                    list2.Add(info);
+                    droppingMissions.Add(info);
                 }
             }
         }
-        return list2;
+        return droppingMissions;
     }
 
     public ItemInfo GetRandomSkill()
@@ -804,11 +804,11 @@ public class ShooterData : SqliteOrmModel
     public List<ItemInfo> GetShopItemInfo()
     {
         char[] separator = new char[] { ',' };
-        string[] strArray = "Package_01,Package_02,Package_03".Split(separator);
+        string[] packageIds = "Package_01,Package_02,Package_03".Split(separator);
         List<ItemInfo> list = new List<ItemInfo>();
-        for (int i = 0; i < strArray.Length; i++)
+        for (int i = 0; i < packageIds.Length; i++)
         {
-            list.Add(this.GetItemInfo(strArray[i]));
+            list.Add(this.GetItemInfo(packageIds[i]));
         }
         return list;
     }
@@ -844,27 +844,27 @@ public class ShooterData : SqliteOrmModel
 
     public WeaponInfo GetTriedWeaponInfo(MissionInfo currentMission)
     {
-        WeaponInfo info = null;
+        WeaponInfo triedWeapon = null;
         List<MissionInfo> missionInfos = this.GetMissionInfos();
         for (int i = 0; i < missionInfos.Count; i++)
         {
-            MissionInfo info2 = missionInfos[i];
-            if (info2.ID.Equals(currentMission.ID))
+            MissionInfo mission = missionInfos[i];
+            if (mission.ID.Equals(currentMission.ID))
             {
                 // Returns the first unowned support weapon offered before the current mission that
                 // is not on sale and not already sold. Otherwise it returns null.
-                return info;
+                return triedWeapon;
             }
-            if (!string.IsNullOrEmpty(info2.support))
+            if (!string.IsNullOrEmpty(mission.support))
             {
-                WeaponInfo info3 = this.GetWeaponInfo(info2.support);
-                if (((info3 != null) && !info3.isSpecialSale) && (!info3.isSpecialSaled && !info3.isOwned))
+                WeaponInfo supportWeapon = this.GetWeaponInfo(mission.support);
+                if (((supportWeapon != null) && !supportWeapon.isSpecialSale) && (!supportWeapon.isSpecialSaled && !supportWeapon.isOwned))
                 {
-                    return info3;
+                    return supportWeapon;
                 }
             }
         }
-        return info;
+        return triedWeapon;
     }
 
     public WeaponInfo GetWeaponInfo(string id)
@@ -917,12 +917,12 @@ public class ShooterData : SqliteOrmModel
     private bool InMissionGroup(MissionGroup missionGroup, int missionGroupIndex)
     {
         char[] separator = new char[] { ',' };
-        string[] strArray = missionGroup.mission_group.Split(separator);
-        for (int i = 0; i < strArray.Length; i++)
+        string[] groupIndices = missionGroup.mission_group.Split(separator);
+        for (int i = 0; i < groupIndices.Length; i++)
         {
             // int.Parse throws on a non-numeric entry, and that propagates to IsDownloaded and
             // IsNeedDownload.
-            if (int.Parse(strArray[i]) == missionGroupIndex)
+            if (int.Parse(groupIndices[i]) == missionGroupIndex)
             {
                 return true;
             }
@@ -973,16 +973,16 @@ public class ShooterData : SqliteOrmModel
     {
         List<Levelup> list = this.SelectAll<Levelup>();
         int player_exp = Singleton<GameContext>.Instance.player_exp;
-        int num2 = 0;
+        int cumulativeExp = 0;
         for (int i = 0; i < list.Count; i++)
         {
             Levelup levelup = list[i];
-            this.currentExpStep = num2;
-            num2 += levelup.exp;
-            this.nextExpStep = num2;
+            this.currentExpStep = cumulativeExp;
+            cumulativeExp += levelup.exp;
+            this.nextExpStep = cumulativeExp;
             // This uses a strict < test, unlike CalcPlayerInfo, so exp exactly on a boundary moves
             // to the next level.
-            if (player_exp < num2)
+            if (player_exp < cumulativeExp)
             {
                 // hp and energy come from the next row, clamped to the last row, while the level
                 // stays i+1. Exp is raised to the top of the current step.
@@ -991,7 +991,7 @@ public class ShooterData : SqliteOrmModel
                 Singleton<GameContext>.Instance.player_hp = levelup.hp;
                 // This overwrites player exp with the step total, so exp beyond that boundary is
                 // discarded.
-                Singleton<GameContext>.Instance.player_exp = num2;
+                Singleton<GameContext>.Instance.player_exp = cumulativeExp;
                 ItemInfo energyInfo = Instance.GetEnergyInfo();
                 energyInfo.count_limit = levelup.energy;
                 this.UpdateItemInfo(TYPE_INNER, energyInfo, 0);
@@ -1018,15 +1018,15 @@ public class ShooterData : SqliteOrmModel
         {
             missionInfos[i].Init();
         }
-        List<AchievementInfo> list2 = this.SelectAll<AchievementInfo>();
-        for (int j = 0; j < list2.Count; j++)
+        List<AchievementInfo> achievementInfos = this.SelectAll<AchievementInfo>();
+        for (int j = 0; j < achievementInfos.Count; j++)
         {
-            list2[j].Init();
+            achievementInfos[j].Init();
         }
-        List<WeaponInfo> list3 = this.SelectAll<WeaponInfo>();
-        for (int k = 0; k < list3.Count; k++)
+        List<WeaponInfo> weaponInfos = this.SelectAll<WeaponInfo>();
+        for (int k = 0; k < weaponInfos.Count; k++)
         {
-            list3[k].Init();
+            weaponInfos[k].Init();
         }
         // Missions are read before the player's level is calculated, so that st_mission_max and
         // unlocks are settled first.
@@ -1077,20 +1077,20 @@ public class ShooterData : SqliteOrmModel
             }
             // Random.Range(int,int) excludes the upper bound, so the roll is in [0, totalWeight).
             // With totalWeight 0 it returns 0, and the first positive weight then matches.
-            int num2 = UnityEngine.Random.Range(0, this.totalWeight);
-            int num3 = 0;
+            int roll = UnityEngine.Random.Range(0, this.totalWeight);
+            int cumulativeWeight = 0;
             for (int j = 0; j < skillInfos.Count; j++)
             {
-                int num5 = skillInfos[j].weight;
+                int weight = skillInfos[j].weight;
                 // Entries with zero or negative weight are skipped and can never be chosen, though
                 // they still add to totalWeight.
-                if (num5 > 0)
+                if (weight > 0)
                 {
-                    num3 += num5;
+                    cumulativeWeight += weight;
                     // This uses >= against a roll starting at 0, so the first weighted entry also
                     // wins a roll equal to its own weight. Weights 3,2 with rolls 0..4 give the
                     // first entry 4 of 5 rolls.
-                    if (num3 >= num2)
+                    if (cumulativeWeight >= roll)
                     {
                         return skillInfos[j];
                     }
@@ -1118,7 +1118,7 @@ public class ShooterData : SqliteOrmModel
         // list already shrunk by earlier rounds.
         for (int j = 0; j < rewardCount; j++)
         {
-            int num4 = totalWeight;
+            int remainingWeight = totalWeight;
             // The sample mode is read only from the first entry of the table and applies to the
             // whole key. A positive value draws that many entries with replacement. A negative
             // value draws its magnitude without replacement. Zero draws nothing.
@@ -1127,19 +1127,19 @@ public class ShooterData : SqliteOrmModel
             {
                 for (int k = 0; k < sample; k++)
                 {
-                    int num7 = UnityEngine.Random.Range(0, num4);
+                    int roll = UnityEngine.Random.Range(0, remainingWeight);
                     for (int m = 0; m < rewardInfos.Count; m++)
                     {
                         RewardInfo item = rewardInfos[m];
                         // The roll is reduced by each skipped weight and compared with >=, so a
                         // roll exactly on a boundary goes to the earlier entry. Weights 5,5 with
                         // roll 5 pick the first entry.
-                        if (item.weight >= num7)
+                        if (item.weight >= roll)
                         {
                             list.Add(item);
                             break;
                         }
-                        num7 -= item.weight;
+                        roll -= item.weight;
                     }
                 }
                 continue;
@@ -1149,30 +1149,30 @@ public class ShooterData : SqliteOrmModel
                 // This counts down from 0 to sample+1, so sample -2 draws two distinct entries.
                 for (int n = 0; n > sample; n--)
                 {
-                    int num10 = UnityEngine.Random.Range(0, num4);
+                    int roll = UnityEngine.Random.Range(0, remainingWeight);
                     // Without-replacement draws scan from the end of the list, so on a boundary
                     // tie the later entry wins.
-                    for (int num11 = rewardInfos.Count - 1; num11 >= 0; num11--)
+                    for (int index = rewardInfos.Count - 1; index >= 0; index--)
                     {
-                        RewardInfo info2 = rewardInfos[num11];
-                        if (info2.weight >= num10)
+                        RewardInfo item = rewardInfos[index];
+                        if (item.weight >= roll)
                         {
-                            list.Add(info2);
+                            list.Add(item);
                             // This removes the entry from the caller's list. A list passed in
-                            // directly is mutated. num4 shrinks by the same weight, so later rolls
-                            // stay within the remaining total.
-                            rewardInfos.Remove(info2);
-                            num4 -= info2.weight;
+                            // directly is mutated. remainingWeight shrinks by the same weight, so later
+                            // rolls stay within the remaining total.
+                            rewardInfos.Remove(item);
+                            remainingWeight -= item.weight;
                             break;
                         }
-                        num10 -= info2.weight;
+                        roll -= item.weight;
                     }
                 }
             }
         }
-        for (int num12 = 0; num12 < list.Count; num12++)
+        for (int index = 0; index < list.Count; index++)
         {
-            RewardInfo item = list[num12];
+            RewardInfo item = list[index];
             // The upper bound is exclusive for ints, so max itself is never granted unless min
             // equals max.
             item.rewardCount = UnityEngine.Random.Range(item.min, item.max);
@@ -1263,9 +1263,9 @@ public class ShooterData : SqliteOrmModel
         {
             // Here the throwaway ItemInfo sets only price, not ID, unlike the special-sale
             // failure.
-            ItemInfo info2 = new ItemInfo();
-            info2.price = weaponInfo.limit_price_type;
-            EventManager.Instance.Post<ItemInfoEvent>(new ItemInfoEvent(info2, ItemInfoEvent.Type.NotEnough));
+            ItemInfo missingCurrency = new ItemInfo();
+            missingCurrency.price = weaponInfo.limit_price_type;
+            EventManager.Instance.Post<ItemInfoEvent>(new ItemInfoEvent(missingCurrency, ItemInfoEvent.Type.NotEnough));
             if (onFailed != null)
             {
                 onFailed(itemInfo);
@@ -1279,14 +1279,14 @@ public class ShooterData : SqliteOrmModel
         this.UpdateItemInfo(updateType, itemInfo, count, notify, limit);
     }
 
-    public void Updatemedal(string id, int num)
+    public void Updatemedal(string id, int amount)
     {
         if ("medal_num".Equals(id))
         {
             // Medals are kept in PlayerPrefs, not the database, and only for id "medal_num".
-            int num2 = PlayerPrefs.GetInt("Self_medal", 0);
-            num2 += num;
-            PlayerPrefs.SetInt("Self_medal", num2);
+            int medals = PlayerPrefs.GetInt("Self_medal", 0);
+            medals += amount;
+            PlayerPrefs.SetInt("Self_medal", medals);
         }
     }
 
@@ -1314,8 +1314,8 @@ public class ShooterData : SqliteOrmModel
             {
                 if (count > 0)
                 {
-                    string str = updateType;
-                    if (((str != null) && (str == "Buy")))
+                    string incomeType = updateType;
+                    if (((incomeType != null) && (incomeType == "Buy")))
                     {
                         return;
                     }
@@ -1342,10 +1342,10 @@ public class ShooterData : SqliteOrmModel
             {
                 if (count > 0)
                 {
-                    string str2 = updateType;
+                    string incomeType = updateType;
                     // Purchase grants are not reported as income, and reward grants use "Buy" too,
                     // so neither shows up here.
-                    if (((str2 != null) && (str2 == "Buy")))
+                    if (((incomeType != null) && (incomeType == "Buy")))
                     {
                         return;
                     }
