@@ -77,35 +77,35 @@ public class CameraPath : MonoBehaviour
 
 	public void Evaluate(float unitPositon, ref Vector3 position, ref Quaternion rotation)
 	{
-		// The second easing argument depends on the path length: for a path 10 long, num is 0.1
+		// The second easing argument depends on the path length: for a path 10 long, inverseLength is 0.1
 		// and the argument is 0.8.
-		float num = 1f / PathLength;
-		float unitPositon2 = MathUtils.EaseBetween(unitPositon, 1f - num * 2f);
-		position.x = mCurves[0].Evaluate(unitPositon2);
-		position.y = mCurves[1].Evaluate(unitPositon2);
-		position.z = mCurves[2].Evaluate(unitPositon2);
-		Vector3 zero = Vector3.zero;
-		zero.x = mCurves[3].Evaluate(unitPositon2);
-		zero.y = mCurves[4].Evaluate(unitPositon2);
+		float inverseLength = 1f / PathLength;
+		float easedPosition = MathUtils.EaseBetween(unitPositon, 1f - inverseLength * 2f);
+		position.x = mCurves[0].Evaluate(easedPosition);
+		position.y = mCurves[1].Evaluate(easedPosition);
+		position.z = mCurves[2].Evaluate(easedPosition);
+		Vector3 eulers = Vector3.zero;
+		eulers.x = mCurves[3].Evaluate(easedPosition);
+		eulers.y = mCurves[4].Evaluate(easedPosition);
 		// Only pitch and yaw come from the path, so roll is always zero.
-		rotation = Quaternion.Euler(zero);
+		rotation = Quaternion.Euler(eulers);
 	}
 
 	public void Evaluate(float unitPositon, ref Vector3 position, ref Quaternion rotation, ref LookNode.LookConstraints lookConstraints)
 	{
-		float num = 1f / PathLength;
-		float unitPositon2 = MathUtils.EaseBetween(unitPositon, 1f - num * 2f);
-		position.x = mCurves[0].Evaluate(unitPositon2);
-		position.y = mCurves[1].Evaluate(unitPositon2);
-		position.z = mCurves[2].Evaluate(unitPositon2);
-		Vector3 zero = Vector3.zero;
-		zero.x = mCurves[3].Evaluate(unitPositon2);
-		zero.y = mCurves[4].Evaluate(unitPositon2);
-		rotation = Quaternion.Euler(zero);
-		lookConstraints.LeftAngle = mCurves[5].Evaluate(unitPositon2);
-		lookConstraints.RightAngle = mCurves[6].Evaluate(unitPositon2);
-		lookConstraints.UpAngle = mCurves[7].Evaluate(unitPositon2);
-		lookConstraints.DownAngle = mCurves[8].Evaluate(unitPositon2);
+		float inverseLength = 1f / PathLength;
+		float easedPosition = MathUtils.EaseBetween(unitPositon, 1f - inverseLength * 2f);
+		position.x = mCurves[0].Evaluate(easedPosition);
+		position.y = mCurves[1].Evaluate(easedPosition);
+		position.z = mCurves[2].Evaluate(easedPosition);
+		Vector3 eulers = Vector3.zero;
+		eulers.x = mCurves[3].Evaluate(easedPosition);
+		eulers.y = mCurves[4].Evaluate(easedPosition);
+		rotation = Quaternion.Euler(eulers);
+		lookConstraints.LeftAngle = mCurves[5].Evaluate(easedPosition);
+		lookConstraints.RightAngle = mCurves[6].Evaluate(easedPosition);
+		lookConstraints.UpAngle = mCurves[7].Evaluate(easedPosition);
+		lookConstraints.DownAngle = mCurves[8].Evaluate(easedPosition);
 	}
 
 	public void InitSpline()
@@ -122,68 +122,68 @@ public class CameraPath : MonoBehaviour
 		}
 		// Times are cumulative distances that are then normalised: nodes 3 and 4 units apart get
 		// times 0, 3/7 and 1, and PathLength is 7. The first node keeps the default time of zero.
-		float num = 0f;
+		float totalLength = 0f;
 		for (int j = 1; j < mSplineNode.Length; j++)
 		{
-			Vector3 vector = mSplineNode[j].position - mSplineNode[j - 1].position;
-			float magnitude = vector.magnitude;
-			num += magnitude;
-			mSplineNode[j].time = num;
+			Vector3 segment = mSplineNode[j].position - mSplineNode[j - 1].position;
+			float magnitude = segment.magnitude;
+			totalLength += magnitude;
+			mSplineNode[j].time = totalLength;
 		}
 		for (int k = 1; k < mSplineNode.Length; k++)
 		{
-			Node node2 = mSplineNode[k];
-			node2.time /= num;
+			Node splineNode = mSplineNode[k];
+			splineNode.time /= totalLength;
 		}
-		PathLength = num;
+		PathLength = totalLength;
 		mCurves = null;
 		mCurves = new AnimationCurve[9];
-		float[] array = new float[mSplineNode.Length];
-		for (int l = 0; l < mSplineNode.Length; l++)
+		float[] values = new float[mSplineNode.Length];
+		for (int i = 0; i < mSplineNode.Length; i++)
 		{
-			array[l] = mSplineNode[l].position.x;
+			values[i] = mSplineNode[i].position.x;
 		}
-		SetCurveKeys(array, CurveType.X);
-		for (int m = 0; m < mSplineNode.Length; m++)
+		SetCurveKeys(values, CurveType.X);
+		for (int i = 0; i < mSplineNode.Length; i++)
 		{
-			array[m] = mSplineNode[m].position.y;
+			values[i] = mSplineNode[i].position.y;
 		}
-		SetCurveKeys(array, CurveType.Y);
-		for (int n = 0; n < mSplineNode.Length; n++)
+		SetCurveKeys(values, CurveType.Y);
+		for (int i = 0; i < mSplineNode.Length; i++)
 		{
-			array[n] = mSplineNode[n].position.z;
+			values[i] = mSplineNode[i].position.z;
 		}
-		SetCurveKeys(array, CurveType.Z);
-		for (int num2 = 0; num2 < mSplineNode.Length; num2++)
+		SetCurveKeys(values, CurveType.Z);
+		for (int i = 0; i < mSplineNode.Length; i++)
 		{
-			array[num2] = mSplineNode[num2].eulers.x;
+			values[i] = mSplineNode[i].eulers.x;
 		}
-		SetCurveKeys(array, CurveType.EulerX);
-		for (int num3 = 0; num3 < mSplineNode.Length; num3++)
+		SetCurveKeys(values, CurveType.EulerX);
+		for (int i = 0; i < mSplineNode.Length; i++)
 		{
-			array[num3] = mSplineNode[num3].eulers.y;
+			values[i] = mSplineNode[i].eulers.y;
 		}
-		SetCurveKeys(array, CurveType.EulerY);
-		for (int num4 = 0; num4 < mSplineNode.Length; num4++)
+		SetCurveKeys(values, CurveType.EulerY);
+		for (int i = 0; i < mSplineNode.Length; i++)
 		{
-			array[num4] = mSplineNode[num4].lookConstraints.LeftAngle;
+			values[i] = mSplineNode[i].lookConstraints.LeftAngle;
 		}
-		SetCurveKeys(array, CurveType.LookLeft);
-		for (int num5 = 0; num5 < mSplineNode.Length; num5++)
+		SetCurveKeys(values, CurveType.LookLeft);
+		for (int i = 0; i < mSplineNode.Length; i++)
 		{
-			array[num5] = mSplineNode[num5].lookConstraints.RightAngle;
+			values[i] = mSplineNode[i].lookConstraints.RightAngle;
 		}
-		SetCurveKeys(array, CurveType.LookRight);
-		for (int num6 = 0; num6 < mSplineNode.Length; num6++)
+		SetCurveKeys(values, CurveType.LookRight);
+		for (int i = 0; i < mSplineNode.Length; i++)
 		{
-			array[num6] = mSplineNode[num6].lookConstraints.UpAngle;
+			values[i] = mSplineNode[i].lookConstraints.UpAngle;
 		}
-		SetCurveKeys(array, CurveType.LookUp);
-		for (int num7 = 0; num7 < mSplineNode.Length; num7++)
+		SetCurveKeys(values, CurveType.LookUp);
+		for (int i = 0; i < mSplineNode.Length; i++)
 		{
-			array[num7] = mSplineNode[num7].lookConstraints.DownAngle;
+			values[i] = mSplineNode[i].lookConstraints.DownAngle;
 		}
-		SetCurveKeys(array, CurveType.LookDown);
+		SetCurveKeys(values, CurveType.LookDown);
 	}
 
 	private void OnDrawGizmos()
@@ -196,19 +196,19 @@ public class CameraPath : MonoBehaviour
 		DrawGizmo(Color.magenta, 1f);
 	}
 
-	private void SetCurveKeys(float[] array, CurveType whichCurve)
+	private void SetCurveKeys(float[] values, CurveType whichCurve)
 	{
 		AnimationCurve animationCurve = new AnimationCurve();
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < values.Length; i++)
 		{
 			// Every curve is keyed on the same node times, so all nine stay in step.
-			animationCurve.AddKey(mSplineNode[i].time, array[i]);
+			animationCurve.AddKey(mSplineNode[i].time, values[i]);
 		}
 		// Tangents are smoothed only after all keys exist, because each smoothed tangent uses the
 		// neighbouring keys.
-		for (int num = 0; num < array.Length; num++)
+		for (int keyIndex = 0; keyIndex < values.Length; keyIndex++)
 		{
-			animationCurve.SmoothTangents(num, 0f);
+			animationCurve.SmoothTangents(keyIndex, 0f);
 		}
 		mCurves[(int)whichCurve] = animationCurve;
 	}
