@@ -43,40 +43,40 @@ public class UISlyder : MonoBehaviour
 	/// </summary>
 	private float CalcAcc(float currentVelocity, float initVelocity, float targetVelocity, float acceleration, float deltaTime)
 	{
-		float num = currentVelocity + acceleration * deltaTime;
-		float num2 = num - initVelocity;
-		float num3 = targetVelocity - initVelocity;
-		if (Mathf.Abs(num2) > Mathf.Abs(num3))
+		float newVelocity = currentVelocity + acceleration * deltaTime;
+		float velocityChange = newVelocity - initVelocity;
+		float targetChange = targetVelocity - initVelocity;
+		if (Mathf.Abs(velocityChange) > Mathf.Abs(targetChange))
 		{
 			return targetVelocity;
 		}
-		return initVelocity + num2;
+		return initVelocity + velocityChange;
 	}
 
 	public void Goto(int index, Action onFinish)
 	{
-		int num = 0;
+		int totalDisplayWeight = 0;
 		for (int i = 0; i < this.slyderItems.Count; i++)
 		{
 			UISlyder.SlyderItem slyderItem = this.slyderItems[i];
-			num += slyderItem.displayWeight;
+			totalDisplayWeight += slyderItem.displayWeight;
 		}
-		float num2 = 0f;
+		float displayOffset = 0f;
 		for (int j = 0; j < this.slyderItems.Count; j++)
 		{
-			UISlyder.SlyderItem slyderItem2 = this.slyderItems[j];
-			num2 += (float)slyderItem2.displayWeight;
+			UISlyder.SlyderItem slyderItem = this.slyderItems[j];
+			displayOffset += (float)slyderItem.displayWeight;
 			if (j == index)
 			{
 				// Backs up half a slot so the wheel stops at the slot's centre; integer division
 				// halves odd weights down.
-				num2 -= (float)(slyderItem2.displayWeight / 2);
+				displayOffset -= (float)(slyderItem.displayWeight / 2);
 				break;
 			}
 		}
 		// With eight weight-2 slots (total 16), index 0 gives 1 × 360 / 16 = 22.5°, so the spin is
 		// 4320 − 22.5.
-		this.Rotate(this.theTransform, this.targetVelocity, this.acc, this.dec, this.targetAngles - num2 * 360f / (float)num, true, onFinish);
+		this.Rotate(this.theTransform, this.targetVelocity, this.acc, this.dec, this.targetAngles - displayOffset * 360f / (float)totalDisplayWeight, true, onFinish);
 	}
 
 	private void OnDisable()
@@ -95,30 +95,30 @@ public class UISlyder : MonoBehaviour
 
 	public void Random()
 	{
-		int num = 0;
-		int num2 = 0;
+		int totalDisplayWeight = 0;
+		int totalRandomWeight = 0;
 		for (int i = 0; i < this.slyderItems.Count; i++)
 		{
 			UISlyder.SlyderItem slyderItem = this.slyderItems[i];
-			num += slyderItem.displayWeight;
-			num2 += slyderItem.randomWeight;
+			totalDisplayWeight += slyderItem.displayWeight;
+			totalRandomWeight += slyderItem.randomWeight;
 		}
 		// Chooses the slot by random weight, but places it on the wheel by display weight.
-		int num3 = UnityEngine.Random.Range(0, num2);
-		int num4 = 0;
-		int num5 = 0;
+		int pickedWeight = UnityEngine.Random.Range(0, totalRandomWeight);
+		int displayOffset = 0;
+		int randomWeightSum = 0;
 		for (int j = 0; j < this.slyderItems.Count; j++)
 		{
-			UISlyder.SlyderItem slyderItem2 = this.slyderItems[j];
-			num4 += slyderItem2.displayWeight;
-			num5 += slyderItem2.randomWeight;
-			if (num5 > num3)
+			UISlyder.SlyderItem slyderItem = this.slyderItems[j];
+			displayOffset += slyderItem.displayWeight;
+			randomWeightSum += slyderItem.randomWeight;
+			if (randomWeightSum > pickedWeight)
 			{
-				num4 -= slyderItem2.displayWeight / 2;
+				displayOffset -= slyderItem.displayWeight / 2;
 				break;
 			}
 		}
-		this.Rotate(this.theTransform, this.targetVelocity, this.acc, this.dec, this.targetAngles - (float)num4 * 360f / (float)num, true, null);
+		this.Rotate(this.theTransform, this.targetVelocity, this.acc, this.dec, this.targetAngles - (float)displayOffset * 360f / (float)totalDisplayWeight, true, null);
 	}
 
 	public void Rotate(UnityEngine.Transform trans, float targetVelocity, float acc, float dec, float targetAngles, bool isClockwise, Action onFinish)
