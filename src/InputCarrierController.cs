@@ -170,9 +170,9 @@ public class InputCarrierController : AbsCarrierController, IInputController, IM
 		GameObjectPool.Instance.FindComponent<BoxCollider>("war_01_crouch_01").enabled = false;
 		GameObjectPool.Instance.FindComponent<UISprite>("war_01_shield_01").enabled = true;
 		GameObjectPool.Instance.FindComponent<BoxCollider>("war_01_shield_01").enabled = true;
-		FuncData<float> funcDatum = new FuncData<float>();
+		FuncData<float> shieldProgress = new FuncData<float>();
 		UISprite icon = GameObjectPool.Instance.FindComponent<UISprite>("war_01_shield_01");
-		funcDatum.func = () =>
+		shieldProgress.func = () =>
 		{
 			float percent = this.messageTickers.CountDownPercent(MessageType.Shield);
 			// The icon is shown fully opaque only once the cooldown has completed; until then it
@@ -185,7 +185,7 @@ public class InputCarrierController : AbsCarrierController, IInputController, IM
 			icon.alpha = 0.5f;
 			return percent;
 		};
-		GameObjectPool.Instance.FindComponent<FuncProgress>("war_01_shield_01").theData = funcDatum;
+		GameObjectPool.Instance.FindComponent<FuncProgress>("war_01_shield_01").theData = shieldProgress;
 		this.dpi = Screen.dpi;
 	}
 
@@ -203,10 +203,10 @@ public class InputCarrierController : AbsCarrierController, IInputController, IM
 
 	public override void Damage(IWeapon weapon)
 	{
-		AbsShooterHit arg = null;
-		if (InputSoldierController.GetAimHit(out arg))
+		AbsShooterHit hit = null;
+		if (InputSoldierController.GetAimHit(out hit))
 		{
-			SingletonScript<GameManager>.Instance.Attack(arg.gameObject, base.gameObject, arg);
+			SingletonScript<GameManager>.Instance.Attack(hit.gameObject, base.gameObject, hit);
 		}
 		GameContext context = Singleton<GameContext>.Instance;
 		// This counts every shot fired, whether or not it hits.
@@ -303,8 +303,8 @@ public class InputCarrierController : AbsCarrierController, IInputController, IM
 	{
 		if (Time.timeScale > 0f && this.CanDrag)
 		{
-			float single = 0f;
-			float single1 = 0f;
+			float yawDelta = 0f;
+			float pitchDelta = 0f;
 			// Deltas smaller than one pixel in magnitude are ignored on each axis, so tiny jitter
 			// does not rotate the view.
 			if (delta.x >= 1f)
@@ -313,35 +313,35 @@ public class InputCarrierController : AbsCarrierController, IInputController, IM
 				// so the same physical finger distance turns the camera by the same amount on any
 				// device. When Unity reports dpi as 0 (unknown), a fixed divisor of 200 is used.
 				// At 320 dpi, a 48 px drag gives 48 / 480 = 0.1.
-				single = delta.x / ((this.dpi <= 0f ? 200f : this.dpi * 1.5f));
+				yawDelta = delta.x / ((this.dpi <= 0f ? 200f : this.dpi * 1.5f));
 			}
 			if (delta.y >= 1f)
 			{
 				// Vertical drag is negated so that dragging up tilts the view in the opposite
 				// pitch direction; the two results feed the x (pitch) and y (yaw) components of
 				// the rotation.
-				single1 = delta.y * -1f / ((this.dpi <= 0f ? 200f : this.dpi * 1.5f));
+				pitchDelta = delta.y * -1f / ((this.dpi <= 0f ? 200f : this.dpi * 1.5f));
 			}
 			if (delta.x <= -1f)
 			{
-				single = delta.x / ((this.dpi <= 0f ? 200f : this.dpi * 1.5f));
+				yawDelta = delta.x / ((this.dpi <= 0f ? 200f : this.dpi * 1.5f));
 			}
 			if (delta.y <= -1f)
 			{
-				single1 = delta.y * -1f / ((this.dpi <= 0f ? 200f : this.dpi * 1.5f));
+				pitchDelta = delta.y * -1f / ((this.dpi <= 0f ? 200f : this.dpi * 1.5f));
 			}
-			this.Rotate(new Vector3(single1, single, 0f), 1f);
+			this.Rotate(new Vector3(pitchDelta, yawDelta, 0f), 1f);
 		}
 	}
 
 	public override IEnumerator OnTick(CombatantStateType stateType, ItemInput<CombatantStateType> input)
 	{
 		Singleton<GameContext>.Instance.playerState = stateType;
-		IEnumerator variable = base.OnTick(stateType, input);
-		while (variable.MoveNext())
+		IEnumerator baseTick = base.OnTick(stateType, input);
+		while (baseTick.MoveNext())
 		{
-			object obj = variable.Current;
-			yield return obj;
+			object step = baseTick.Current;
+			yield return step;
 		}
 	}
 
@@ -353,10 +353,10 @@ public class InputCarrierController : AbsCarrierController, IInputController, IM
 		}
 		else
 		{
-			IEnumerator variable = this.AttackCTran();
-			while (variable.MoveNext())
+			IEnumerator transition = this.AttackCTran();
+			while (transition.MoveNext())
 			{
-				yield return variable.Current;
+				yield return transition.Current;
 			}
 		}
 	}
@@ -371,15 +371,15 @@ public class InputCarrierController : AbsCarrierController, IInputController, IM
 		}
 		else
 		{
-			int num = Convert.ToInt32(value);
-			int num1 = Convert.ToInt32(oldValue);
-			int num2 = num1 - num;
+			int newHp = Convert.ToInt32(value);
+			int oldHp = Convert.ToInt32(oldValue);
+			int hpLoss = oldHp - newHp;
 			// Shield damage scaling: only the HP loss is reduced, by the fraction
 			// player_shield_def, truncated toward zero. With old 100, new 60 and def 0.75, loss 40
 			// becomes 10 and 90 is stored. A heal (new above old) gives a negative loss, which is
 			// scaled down the same way.
-			num2 = (int)((1f - Singleton<GameContext>.Instance.player_shield_def) * (float)num2);
-			value = (T)Convert.ChangeType(num1 - num2, typeof(T));
+			hpLoss = (int)((1f - Singleton<GameContext>.Instance.player_shield_def) * (float)hpLoss);
+			value = (T)Convert.ChangeType(oldHp - hpLoss, typeof(T));
 			base.OnValueDictChange<T>(key, ref value, oldValue, valueOperator);
 		}
 	}
@@ -393,15 +393,15 @@ public class InputCarrierController : AbsCarrierController, IInputController, IM
 
 	public override IEnumerator ReloadC(IWeapon weapon)
 	{
-		float num;
+		float reloadTime;
 		WeaponInfo cart = this.weapon.GetWeaponInfo();
 		// Reloading is skipped when the magazine is already full; the wait and refill happen only
 		// when it is partly empty.
 		if (cart.currentCart < cart.cart)
 		{
-			num = cart.rld;
-			Singleton<TaskManager>.Instance.Submit(new UIPlayerReloadTask(true, num));
-			yield return new WaitForSeconds(num);
+			reloadTime = cart.rld;
+			Singleton<TaskManager>.Instance.Submit(new UIPlayerReloadTask(true, reloadTime));
+			yield return new WaitForSeconds(reloadTime);
 			Singleton<TaskManager>.Instance.Submit(new UIPlayerReloadTask(false, 0f));
 			cart.currentCart = cart.cart;
 			GameObjectPool.Instance.FindComponent<UISprite>("war_01_ring_02").enabled = false;
@@ -479,37 +479,37 @@ public class InputCarrierController : AbsCarrierController, IInputController, IM
 		}
 		else
 		{
-			AbsItem component = this.aimHit.gameObject.GetComponent<AbsItem>();
+			AbsItem aimedItem = this.aimHit.gameObject.GetComponent<AbsItem>();
 			// The else branch below handles a direct item hit with no extra hit. Here, an extra
 			// hit is aimed through its own AbsItem, but the tracked item remains the primary hit
 			// component.
-			if (component == null || this.aimHit.extraHit != null)
+			if (aimedItem == null || this.aimHit.extraHit != null)
 			{
-				if (component == null || this.aimHit.extraHit == null)
+				if (aimedItem == null || this.aimHit.extraHit == null)
 				{
 					Singleton<TaskManager>.Instance.Submit(new PlayerAimedTask(false));
 				}
 				else
 				{
-					AbsItem component1 = this.aimHit.extraHit.gameObject.GetComponent<AbsItem>();
-					Singleton<TaskManager>.Instance.Submit(new PlayerAimedTask(SingletonScript<GameManager>.Instance.Handle<bool>(this, component1, MessageType.AimedExtra, new object[0])));
+					AbsItem extraItem = this.aimHit.extraHit.gameObject.GetComponent<AbsItem>();
+					Singleton<TaskManager>.Instance.Submit(new PlayerAimedTask(SingletonScript<GameManager>.Instance.Handle<bool>(this, extraItem, MessageType.AimedExtra, new object[0])));
 					// When the aim moves to a different item, the previous one is told it is no
 					// longer aimed. On the first change this previous item is null.
-					if (this.oldAimItem != component)
+					if (this.oldAimItem != aimedItem)
 					{
 						SingletonScript<GameManager>.Instance.Handle<bool>(this, this.oldAimItem, MessageType.UnAimed, new object[0]);
 					}
-					this.oldAimItem = component;
+					this.oldAimItem = aimedItem;
 				}
 			}
 			else
 			{
-				Singleton<TaskManager>.Instance.Submit(new PlayerAimedTask(SingletonScript<GameManager>.Instance.Handle<bool>(this, component, MessageType.Aimed, new object[0])));
-				if (this.oldAimItem != component)
+				Singleton<TaskManager>.Instance.Submit(new PlayerAimedTask(SingletonScript<GameManager>.Instance.Handle<bool>(this, aimedItem, MessageType.Aimed, new object[0])));
+				if (this.oldAimItem != aimedItem)
 				{
 					SingletonScript<GameManager>.Instance.Handle<bool>(this, this.oldAimItem, MessageType.UnAimed, new object[0]);
 				}
-				this.oldAimItem = component;
+				this.oldAimItem = aimedItem;
 			}
 		}
 		this.playerTag.Update();
