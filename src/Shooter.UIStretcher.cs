@@ -66,13 +66,13 @@ public class UIStretcher : MonoBehaviour
 	{
 		float x = 0f;
 		float y = 0f;
-		float num = (float)Screen.width * 1f / (float)this.origScreenWidth;
-		float num2 = (float)Screen.height * 1f / (float)this.origScreenHeight;
+		float widthRatio = (float)Screen.width * 1f / (float)this.origScreenWidth;
+		float heightRatio = (float)Screen.height * 1f / (float)this.origScreenHeight;
 		if (this.scaleType == UIStretcher.ScaleType.Min)
 		{
 			// Min is rewritten to whichever axis has the smaller ratio. After the first call it
 			// stays fixed as Width or Height, even if the screen size changes later.
-			if (num < num2)
+			if (widthRatio < heightRatio)
 			{
 				this.scaleType = UIStretcher.ScaleType.Width;
 			}
@@ -86,12 +86,12 @@ public class UIStretcher : MonoBehaviour
 		case UIStretcher.ScaleType.Width:
 			x = (float)this.width * 1f / (float)this.origScreenWidth;
 			// The fixed axis is sized against the reference screen, and the other axis uses the
-			// same ratio. For example, on a 1600x1200 screen with an 800x480 reference, num is 2,
+			// same ratio. For example, on a 1600x1200 screen with an 800x480 reference, widthRatio is 2,
 			// so a height of 240 gives 240*2/1200, which is 0.4.
-			y = (float)this.height * num / (float)Screen.height;
+			y = (float)this.height * widthRatio / (float)Screen.height;
 			break;
 		case UIStretcher.ScaleType.Height:
-			x = (float)this.width * num2 / (float)Screen.width;
+			x = (float)this.width * heightRatio / (float)Screen.width;
 			y = (float)this.height * 1f / (float)this.origScreenHeight;
 			break;
 		default:
