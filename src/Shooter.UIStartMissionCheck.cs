@@ -14,56 +14,56 @@ public class UIStartMissionCheck : AbsShooterNormalTask
 
     public override void OnProccess()
     {
-        Jalrinor.Excel.WeaponInfo weaponByID = ShooterData.Instance.GetWeaponInfo(param.missionInfo.support);
-        Jalrinor.Excel.WeaponInfo weaponInfo = ShooterData.Instance.Weapon1();
-        Jalrinor.Excel.WeaponInfo weaponInfo2 = ShooterData.Instance.Weapon2();
+        Jalrinor.Excel.WeaponInfo supportWeapon = ShooterData.Instance.GetWeaponInfo(param.missionInfo.support);
+        Jalrinor.Excel.WeaponInfo weapon1 = ShooterData.Instance.Weapon1();
+        Jalrinor.Excel.WeaponInfo weapon2 = ShooterData.Instance.Weapon2();
         if (string.IsNullOrEmpty(param.missionInfo.support))
         {
             Jalrinor.Excel.WeaponInfo machineGun;
             Jalrinor.Excel.WeaponInfo sniper;
             // The weapon of type 1 is treated as the machine gun and the other as the sniper, so
             // the comparisons below never depend on which slot each weapon is in.
-            if (weaponInfo.type == 1)
+            if (weapon1.type == 1)
             {
-                machineGun = weaponInfo;
-                sniper = weaponInfo2;
+                machineGun = weapon1;
+                sniper = weapon2;
             }
             else
             {
-                machineGun = weaponInfo2;
-                sniper = weaponInfo;
+                machineGun = weapon2;
+                sniper = weapon1;
             }
             // Below 70% of the requirement the mission is blocked and only an upgrade is offered.
             // For example, a requirement of 100 blocks at any power under 70.
             if (machineGun.power < param.missionInfo.machine_gun_power * 0.7f)
             {
-                object[] value = new object[]
+                object[] dialogArgs = new object[]
                 {
                     new TipsDialog.Message(string.Empty, Localization.Get("UIStartMissionTitle2"), string.Format(Localization.Get("UIStartMissionContant_21") + " {0} --> [ff0000]{1}[-]", machineGun.power, param.missionInfo.machine_gun_power * 0.7f), Localization.Get("UIStartMissionBtn_1"), machineGun.icon_id, delegate {
                         BackState();
-                        object[] value2 = new object[]
+                        object[] weaponArgs = new object[]
                         {
                             machineGun
                         };
-                        ChangeState("STATE_WEAPON", value2);
+                        ChangeState("STATE_WEAPON", weaponArgs);
                     }, delegate {
                         BackState();
                     },false)
                 };
-                ChangeState("STATE_NEEDUPGRADE", value);
+                ChangeState("STATE_NEEDUPGRADE", dialogArgs);
             }
             else if (machineGun.power < param.missionInfo.machine_gun_power && machineGun.power >= param.missionInfo.machine_gun_power * 0.7f && sniper.power >= param.missionInfo.sniper_power * 0.7f)
             {
-                object[] value3 = new object[]
+                object[] dialogArgs = new object[]
                 {
                     new ChoiceDialog.Message(Localization.Get("UIStartMissionTitle1"), string.Format(Localization.Get("UIStartMissionContant_11") + " {0} --> [ff6100]{1}[-]", machineGun.power, param.missionInfo.machine_gun_power), Localization.Get("UIStartMissionBtn_2"), Localization.Get("UIStartMissionBtn_1"), machineGun.icon_id, machineGun.icon_id, delegate {
                         BackState();
                         // A near-transparent black sprite covers the screen during the 0.2 second
                         // delay, so taps cannot reach the menu before the mission starts.
-                        UISprite uISprite2 = GameObjectPool.Instance.FindComponent<UISprite>("black");
-                        uISprite2.alpha = 0.01f;
-                        uISprite2.gameObject.SetActiveRecursively(true);
-                        uISprite2.enabled = true;
+                        UISprite blackCover = GameObjectPool.Instance.FindComponent<UISprite>("black");
+                        blackCover.alpha = 0.01f;
+                        blackCover.gameObject.SetActiveRecursively(true);
+                        blackCover.enabled = true;
                         // Back and main-menu clicks are turned off before submitting, so a second
                         // start or a navigation cannot happen while the mission loads.
                         ShooterUIManager.Instance.canBack = false;
@@ -74,20 +74,20 @@ public class UIStartMissionCheck : AbsShooterNormalTask
                         },0.2f);
                     }, delegate {
                         BackState();
-                        object[] value2 = new object[]
+                        object[] weaponArgs = new object[]
                         {
                             machineGun
                         };
-                        ChangeState("STATE_WEAPON", value2);
+                        ChangeState("STATE_WEAPON", weaponArgs);
                     }, delegate {
                         BackState();
                     })
                 };
-                ChangeState("STATE_HARD", value3);
+                ChangeState("STATE_HARD", dialogArgs);
             }
             else if (sniper.power < param.missionInfo.sniper_power && sniper.power >= param.missionInfo.sniper_power * 0.7f)
             {
-                object[] value4 = new object[]
+                object[] dialogArgs = new object[]
                 {
                     new ChoiceDialog.Message(Localization.Get("UIStartMissionTitle1"), string.Format(Localization.Get("UIStartMissionContant_12") + " {0} --> [ff6100]{1}[-]", sniper.power, param.missionInfo.sniper_power), Localization.Get("UIStartMissionBtn_2"), Localization.Get("UIStartMissionBtn_1"), sniper.icon_id, sniper.icon_id, delegate {
                         BackState();
@@ -99,33 +99,33 @@ public class UIStartMissionCheck : AbsShooterNormalTask
                         },0.2f);
                     }, delegate {
                         BackState();
-                        object[] value2 = new object[]
+                        object[] weaponArgs = new object[]
                         {
                             sniper
                         };
-                        ChangeState("STATE_WEAPON", value2);
+                        ChangeState("STATE_WEAPON", weaponArgs);
                     }, delegate {
                         BackState();
                     })
                 };
-                ChangeState("STATE_HARD", value4);
+                ChangeState("STATE_HARD", dialogArgs);
             }
             else if (sniper.power < param.missionInfo.sniper_power * 0.7f)
             {
-                object[] value5 = new object[]
+                object[] dialogArgs = new object[]
                 {
                     new TipsDialog.Message(string.Empty, Localization.Get("UIStartMissionTitle2"), string.Format(Localization.Get("UIStartMissionContant_22") + "{0} --> [ff0000]{1}[-]", sniper.power, param.missionInfo.sniper_power * 0.7f), Localization.Get("UIStartMissionBtn_1"), sniper.icon_id, delegate {
                         BackState();
-                        object[] value2 = new object[]
+                        object[] weaponArgs = new object[]
                         {
                             sniper
                         };
-                        ChangeState("STATE_WEAPON", value2);
+                        ChangeState("STATE_WEAPON", weaponArgs);
                     }, delegate {
                         BackState();
                     },false)
                 };
-                ChangeState("STATE_NEEDUPGRADE", value5);
+                ChangeState("STATE_NEEDUPGRADE", dialogArgs);
             }
             else
             {
