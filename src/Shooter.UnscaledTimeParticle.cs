@@ -40,11 +40,11 @@ public class UnscaledTimeParticle : MonoBehaviour
 	{
 		if (Time.timeScale <= 0.01f && this.playTime > 0f)
 		{
-			float num = Time.realtimeSinceStartup - this.lastTime;
-			this.playTime -= num;
+			float realElapsed = Time.realtimeSinceStartup - this.lastTime;
+			this.playTime -= realElapsed;
 			// Simulate moves the particles forward by the real elapsed time without restarting
 			// them.
-			base.particleSystem.Simulate(num, false);
+			base.particleSystem.Simulate(realElapsed, false);
 		}
 		// lastTime is refreshed every frame, so a pause that starts later does not count the
 		// frames that went before it.
