@@ -124,8 +124,8 @@ public class UnityInjector : MonoBehaviour
 			{
 				// GetComponentOrNew can add a component during teardown if the component is
 				// missing.
-				UnityEngine.Component componentOrNew = compImporter.go.GetComponentOrNew(compImporter.compType);
-				Injector.RemoveImporter(componentOrNew);
+				UnityEngine.Component importingComponent = compImporter.go.GetComponentOrNew(compImporter.compType);
+				Injector.RemoveImporter(importingComponent);
 			}
 		}
 		for (int l = 0; l < this.goExporters.Count; l++)
@@ -143,8 +143,8 @@ public class UnityInjector : MonoBehaviour
 			{
 				// GetComponent is used here, not GetComponentOrNew, so a component that is missing
 				// gives a null for RemoveExporter.
-				UnityEngine.Component component2 = compExporter.go.GetComponent(compExporter.compType);
-				Injector.RemoveExporter(component2);
+				UnityEngine.Component exportingComponent = compExporter.go.GetComponent(compExporter.compType);
+				Injector.RemoveExporter(exportingComponent);
 			}
 		}
 	}
@@ -181,11 +181,11 @@ public class UnityInjector : MonoBehaviour
 			{
 				ImportAttribute importAttribute = new ImportAttribute();
 				importAttribute.Key = compImporter.goName;
-				UnityEngine.Component componentOrNew = compImporter.go.GetComponentOrNew(compImporter.compType);
+				UnityEngine.Component importingComponent = compImporter.go.GetComponentOrNew(compImporter.compType);
 				// Only the first member with this name is used. An unknown name makes GetMember
 				// return an empty array, and indexing it throws.
-				MemberInfo member = componentOrNew.GetType().GetMember(compImporter.compMemberType)[0];
-				Injector.AddImporter(componentOrNew, member, importAttribute);
+				MemberInfo member = importingComponent.GetType().GetMember(compImporter.compMemberType)[0];
+				Injector.AddImporter(importingComponent, member, importAttribute);
 			}
 		}
 	}
