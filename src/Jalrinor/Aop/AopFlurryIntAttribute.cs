@@ -18,28 +18,28 @@ namespace Jalrinor.Aop
         {
             base.LogEvent(obj);
             // Throws unless the value is a boxed int.
-            int num = (int) obj;
-            String s = "0";
+            int value = (int) obj;
+            String label = "0";
             Dictionary<string, string> values = new Dictionary<string, string>();
 
             // The first bound above the value decides the label; a value at or above every
             // bound gives "last+".
             for (int i = 0; Range.Length > 0 && i <= Range.Length; i++)
             {
-                if (i == Range.Length || Range[i] > num)
+                if (i == Range.Length || Range[i] > value)
                 {
                     if(i == 0){
-                        s = Range[0] + "-";
+                        label = Range[0] + "-";
                     }else if(i == Range.Length){
-                        s = Range[Range.Length - 1] + "+";
+                        label = Range[Range.Length - 1] + "+";
                     }else{
-                        s = Range[i - 1] + "~" + Range[i];
+                        label = Range[i - 1] + "~" + Range[i];
                     }
                     break;
                 }
             }
             // Stays "0" when Range is empty.
-            values.Add(Key, s);
+            values.Add(Key, label);
             FlurryAgent.Instance.logEvent(Key, values);
         }
 
