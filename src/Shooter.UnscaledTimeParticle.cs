@@ -12,9 +12,6 @@ public class UnscaledTimeParticle : MonoBehaviour
 	private void Awake()
 	{
 		this.lastTime = Time.realtimeSinceStartup;
-		// Awake pauses the whole game by setting the global timescale to 0, and this affects every
-		// object in the scene.
-		Time.timeScale = 0f;
 		this.PlayOnce();
 	}
 

@@ -250,8 +250,8 @@ public class Temp_ShooterResponse :MonoBehaviour{
 		}
 	}
 	/// <summary>
-	/// Start overwrites the constructor's player values with fixed ones. The Medal setter adds 352
-	/// to the stored medal01 count on every run instead of assigning it.
+	/// Start overwrites the constructor's player values with fixed ones, the stored medal01 count
+	/// among them.
 	/// </summary>
 	void Start () {
 		_player.Name = "Player"+ UnityEngine.Random.Range(1000, 8999).ToString();
@@ -311,7 +311,7 @@ public class Temp_ShooterResponse :MonoBehaviour{
 
       /// <summary>
       /// medal_ is unused; the value lives in the medal01 item. The getter reads its count, and the
-      /// setter adds to that count and saves it.
+      /// setter sets that count and saves it.
       /// </summary>
       private int medal_ = 0;
       public int Medal {
@@ -321,7 +321,7 @@ public class Temp_ShooterResponse :MonoBehaviour{
         }
         set {
         	ItemInfo item = ShooterData.Instance.GetItemInfo("medal01");
-        	item.count += value;
+        	item.count = value;
         	ShooterData.Instance.Update(item);
         }
       }

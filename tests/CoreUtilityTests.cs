@@ -58,6 +58,7 @@ public class CoreUtilityTests
         Assert.Equal(102, (int)third);
         Assert.True(first < second && third > second);
         Assert.True(second != third);
+        Assert.True(second != null && !(null == third) && !third.Equals(null));
         Assert.Equal("third", third.ToString());
     }
 

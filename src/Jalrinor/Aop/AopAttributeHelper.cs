@@ -7,7 +7,7 @@ using UnityEngine;
 namespace Jalrinor.Aop
 {
     /// <summary>
-    /// Caches attribute, handler and property lookups per call message. The dictionaries are static
+    /// Caches attribute, handler and property lookups per called method. The dictionaries are static
     /// and are never cleared.
     /// </summary>
     public static class AopAttributeHelper
@@ -24,15 +24,11 @@ namespace Jalrinor.Aop
 
         private const string METHOD_SET_START = "set_";
 
-        /// <summary>
-        /// Keyed by message instance, so each new message does a fresh lookup and adds another
-        /// entry that is never removed.
-        /// </summary>
-        private static Dictionary<IMethodCallMessage, Attribute> sAttrDict = new Dictionary<IMethodCallMessage, Attribute>();
+        private static Dictionary<MethodBase, Attribute> sAttrDict = new Dictionary<MethodBase, Attribute>();
 
         private static Dictionary<Type, IMessageHandler> sMsgHandlerDict = new Dictionary<Type, IMessageHandler>();
 
-        private static Dictionary<IMethodCallMessage, PropertyInfo> sPropDict = new Dictionary<IMethodCallMessage, PropertyInfo>();
+        private static Dictionary<MethodBase, PropertyInfo> sPropDict = new Dictionary<MethodBase, PropertyInfo>();
 
         #endregion
 
@@ -41,12 +37,12 @@ namespace Jalrinor.Aop
         public static T GetAttr<T>(this IMethodCallMessage callMsg) where T : Attribute
         {
             Attribute attr = null;
-            if (!sAttrDict.TryGetValue(callMsg, out attr) || !(attr is T))
+            if (!sAttrDict.TryGetValue(callMsg.MethodBase, out attr) || !(attr is T))
             {
                 // The cache is shared with the other attribute getters, so a null or another
-                // type's attribute cached for the message is looked up again and replaced.
+                // type's attribute cached for the method is looked up again and replaced.
                 attr = Attribute.GetCustomAttribute(GetPropertyInfo(callMsg), typeof(T));
-                sAttrDict[callMsg] = attr;
+                sAttrDict[callMsg.MethodBase] = attr;
             }
 
             return attr as T;
@@ -69,11 +65,11 @@ namespace Jalrinor.Aop
         public static AopMethodAttribute GetMethodAttr(IMethodCallMessage callMsg)
         {
             Attribute attr = null;
-            if (!sAttrDict.TryGetValue(callMsg, out attr))
+            if (!sAttrDict.TryGetValue(callMsg.MethodBase, out attr))
             {
                 MethodInfo methodInfo = callMsg.MethodBase as MethodInfo;
                 attr = Attribute.GetCustomAttribute(methodInfo, typeof(AopMethodAttribute));
-                sAttrDict.Add(callMsg, attr);
+                sAttrDict.Add(callMsg.MethodBase, attr);
             }
 
             return attr as AopMethodAttribute;
@@ -82,10 +78,10 @@ namespace Jalrinor.Aop
         public static AopPropertyAttribute GetPropertyAttr(IMethodCallMessage callMsg)
         {
             Attribute attr = null;
-            if (!sAttrDict.TryGetValue(callMsg, out attr))
+            if (!sAttrDict.TryGetValue(callMsg.MethodBase, out attr))
             {
                 attr = Attribute.GetCustomAttribute(GetPropertyInfo(callMsg), typeof(AopPropertyAttribute));
-                sAttrDict.Add(callMsg, attr);
+                sAttrDict.Add(callMsg.MethodBase, attr);
             }
 
             return attr as AopPropertyAttribute;
@@ -94,12 +90,12 @@ namespace Jalrinor.Aop
         public static PropertyInfo GetPropertyInfo(IMethodCallMessage callMsg)
         {
             PropertyInfo info = null;
-            if (!sPropDict.TryGetValue(callMsg, out info))
+            if (!sPropDict.TryGetValue(callMsg.MethodBase, out info))
             {
                 // Only valid for property accessors: "get_Score" becomes "Score". Type.GetType
                 // returns null for types it cannot resolve, which then throws.
                 info = Type.GetType(callMsg.TypeName).GetProperty(callMsg.MethodName.Substring(FIELD_COUNT));
-                sPropDict.Add(callMsg, info);
+                sPropDict.Add(callMsg.MethodBase, info);
             }
             return info;
         }

@@ -62,7 +62,7 @@ namespace Jalrinor.Cs
 
 		public bool Equals(HEnum other) 
 		{
-			return Value.Equals(other.Value);
+			return !ReferenceEquals(other, null) && Value.Equals(other.Value);
 		}
 
 		public override int GetHashCode() 
@@ -85,7 +85,12 @@ namespace Jalrinor.Cs
 
 		public static bool operator ==(HEnum e1, HEnum e2) 
 		{
-			// Compares by Value, so two members with different names can be equal.
+			// Compares by Value, so two members with different names can be equal; null equals
+			// only null.
+			if (ReferenceEquals(e1, null) || ReferenceEquals(e2, null)) 
+			{
+				return ReferenceEquals(e1, e2);
+			}
 			return (e1.Value == e2.Value);
 		}
 
@@ -117,7 +122,7 @@ namespace Jalrinor.Cs
 		
 		public static bool operator !=(HEnum e1, HEnum e2) 
 		{
-			return !(e1.Value == e2.Value);
+			return !(e1 == e2);
 		}
 
 		public static bool operator <(HEnum e1, HEnum e2) 
